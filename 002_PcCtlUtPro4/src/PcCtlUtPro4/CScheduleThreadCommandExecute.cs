@@ -1,0 +1,21 @@
+using System;
+
+namespace PcCtlUtPro4
+{
+    public class CScheduleThreadCommandExecute : CScheduleThreadCommandBase
+    {
+        /// <summary>
+		/// 割込み時刻
+		/// </summary>
+		protected ValueType m_Date;
+
+        /// <summary>
+        /// Holds a boxed time or null; a null means no time was given.
+        /// </summary>
+        public ValueType Date
+        {
+            get { return this.m_Date; }
+            set { this.m_Date = value; }
+        }
+    }
+}
