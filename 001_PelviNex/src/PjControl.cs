@@ -68,6 +68,115 @@ public partial class PjControl : IDisposable {
   }
 
   /// <summary>
+  /// 要求のヘッダ行（HeadTableFormatの並び: コマンド1, コマンド2, 通信先ID, PJ種別, 返答コマンド1, 返答コマンド2）。
+  /// 行の順はCMD_INDEXの順。NAK応答は返答コマンド1に0x80を立てたもの。
+  /// </summary>
+  private static readonly byte[,] HeadTable = new byte[(int)CMD_INDEX.CMD_END, (int)HeadTableFormat.MaxHeadTableFormat] {
+    {0x02,0x00,0,0,0x22,0x00}, {0x02,0x01,0,0,0x22,0x01}, {0x02,0x03,0,0,0x22,0x03}, {0x02,0x10,0,0,0x22,0x10},
+    {0x02,0x11,0,0,0x22,0x11}, {0x02,0x12,0,0,0x22,0x12}, {0x02,0x13,0,0,0x22,0x13}, {0x02,0x14,0,0,0x22,0x14},
+    {0x02,0x15,0,0,0x22,0x15}, {0x03,0x10,0,0,0x23,0x10}, {0x00,0xC0,0,0,0x20,0xC0}, {0x03,0x04,0,0,0x23,0x04},
+    {0x03,0x05,0,0,0x23,0x05}, {0x00,0xB0,0,0,0x20,0xB0}, {0x03,0x8A,0,0,0x23,0x8A}, {0x00,0xC4,0,0,0x20,0xC4},
+    {0x00,0x88,0,0,0x20,0x88}, {0x03,0x70,0,0,0x23,0x70}, {0x03,0x71,0,0,0x23,0x71}, {0x03,0x72,0,0,0x23,0x72},
+    {0x03,0x73,0,0,0x23,0x73}, {0x03,0x74,0,0,0x23,0x74}, {0x03,0x75,0,0,0x23,0x75}, {0x00,0x81,0,0,0x20,0x81},
+    {0x03,0x60,0,0,0x23,0x60}, {0x03,0x61,0,0,0x23,0x61}, {0x03,0x62,0,0,0x23,0x62}, {0x03,0x63,0,0,0x23,0x63},
+    {0x00,0x85,0,0,0x20,0x85}, {0x03,0x95,0,0,0x23,0x95}, {0x00,0xD0,0,0,0x20,0xD0}, {0x00,0xD1,0,0,0x20,0xD1},
+    {0x03,0xB1,0,0,0x23,0xB1}, {0x03,0x06,0,0,0x23,0x06}, {0x00,0xD2,0,0,0x20,0xD2}, {0x03,0x76,0,0,0x23,0x76},
+    {0x03,0x64,0,0,0x23,0x64}, {0x03,0x80,0,0,0x23,0x80}, {0x03,0x81,0,0,0x23,0x81}, {0x03,0x82,0,0,0x23,0x82},
+    {0x03,0x96,0,0,0x23,0x96}, {0x00,0xBF,0,0,0x20,0xBF}
+  };
+
+  /// <summary>
+  /// コマンドを送信し、応答を受信バッファに受ける。
+  /// 番号-1は呼び出し元のフレームをそのまま送り、応答はAnaResbuffで解析する。
+  /// それ以外はヘッダ行、データ長、データ、チェックサムを送り、同じ形の応答(データは5バイト目から)を検査する。
+  /// </summary>
+  private int PjProtocolProc(CMD_INDEX tablenum, int datalen, byte[] data, int timeout, bool response)
+  {
+    int len;
+    int Ret;
+    int i;
+    byte[] rest;
+
+    if(tablenum == (CMD_INDEX)(-1)){
+      Array.Copy(data, Transbuff, datalen);
+      len = datalen;
+    }
+    else{
+      for(i = 0; i < (int)HeadTableFormat.AckCommand1; i++)
+        Transbuff[i] = HeadTable[(int)tablenum, i];
+      Transbuff[4] = (byte)datalen;
+      if(datalen > 0)
+        Array.Copy(data, 0, Transbuff, 5, datalen);
+      len = datalen + 5;
+      Transbuff[len] = CheckSumCal(Transbuff, (short)len);
+      len++;
+    }
+    Ret = Transfer(len);
+    m_LastAccessDateTime = DateTime.Now;
+    if(Ret < 0 || !response)
+      return (int)m_LastError.Code;
+    if(tablenum == (CMD_INDEX)(-1))
+      return Receive(tablenum, timeout, true);
+
+    m_ResbuffCount = 0;
+    Ret = m_device.Receive(Resbuff, 5, timeout, false);
+    if(Ret == 5){
+      rest = new byte[Resbuff[4] + 1];
+      Ret = m_device.Receive(rest, rest.Length, timeout, false);
+      if(Ret == rest.Length){
+        Array.Copy(rest, 0, Resbuff, 5, Ret);
+        len = Resbuff[4] + 5;
+        if(Resbuff[len] != CheckSumCal(Resbuff, (short)len))
+          m_LastError = new PjException(PjException.ErrorCode.CMDSUMERROR, "コマンドのサム値が不一致です。");
+        else if(Resbuff[0] == (HeadTable[(int)tablenum, (int)HeadTableFormat.AckCommand1] | 0x80))
+          m_LastError = new PjException(NakCode(Resbuff[5], Resbuff[6]), "NAKコマンドを受信しました。");
+        else if(Resbuff[0] != HeadTable[(int)tablenum, (int)HeadTableFormat.AckCommand1] || Resbuff[1] != HeadTable[(int)tablenum, (int)HeadTableFormat.AckCommand2])
+          m_LastError = new PjException(PjException.ErrorCode.RECEIVEDCMDERROR, "送受信コマンドが非対応(フォーマット不一致)です。");
+        else
+          m_ResbuffCount = len + 1;
+        return (int)m_LastError.Code;
+      }
+    }
+    if(Ret >= 0)
+      m_LastError = new PjException(PjException.ErrorCode.RXTIMEOUT, "受信タイムアウトが発生しました。");
+    else
+      m_LastError = m_device.LastError;
+    return (int)m_LastError.Code;
+  }
+
+  /// <summary>
+  /// NAK応答のエラー番号(上位, 下位)をエラーコードにする。例: 02h 03h は NAK_INSTANDBY。
+  /// </summary>
+  private static PjException.ErrorCode NakCode(byte err1, byte err2)
+  {
+    int[] bases = { -100, -110, -120, -140, -150, -160 };
+    if(err1 >= bases.Length)
+      return (err1 == 6) ? PjException.ErrorCode.NAK_RESERVED6XX : (err1 == 7) ? PjException.ErrorCode.NAK_RESERVED7XX : PjException.ErrorCode.NAK_EXTRAERROR;
+    if(err2 > ((err1 == 2) ? 0x12 : 8))
+      return (PjException.ErrorCode)(bases[err1] - ((err1 == 2) ? 19 : 9));
+    return (PjException.ErrorCode)(bases[err1] - err2);
+  }
+
+  /// <summary>
+  /// RS-232Cのボーレートを高い方から順に試し、稼動確認に応答したボーレートを返す。応答がなければnull。
+  /// </summary>
+  private string CheckSerialBaudrate(byte dstId)
+  {
+    string[] rates = { "38400", "19200", "9600", "4800" };
+    byte[] data = null;
+    foreach(string rate in rates){
+      if(m_device.IsConnected)
+        m_device.Close();
+      if(m_device.Open(m_type, m_name, rate, m_blocking) != 0)
+        continue;
+      m_LastError = new PjException(PjException.ErrorCode.NOERROR);
+      if(PjProtocolProc(CMD_INDEX.CMD_RUNNING_SENSE, 0, data, 1000, true) == 0)
+        return rate;
+    }
+    return null;
+  }
+
+  /// <summary>
   /// 送信バッファのコマンドをデバイスへ送信する
   /// </summary>
   /// <param name="len">送信長</param>
@@ -1102,9 +1211,9 @@ public partial class PjControl : IDisposable {
     // Any value other than 1 is sent as the off command. The same holds for the mute setters
     // below.
     if(Status == 1)
-      TableNum = CMD_INDEX.CMD_PJ_ON;
+      TableNum = CMD_INDEX.CMD_POWER_ON;
     else
-      TableNum = CMD_INDEX.CMD_PJ_OFF;
+      TableNum = CMD_INDEX.CMD_POWER_OFF;
 
     Ret = PjProtocolProc(TableNum, 0, data, timeout, true);
 

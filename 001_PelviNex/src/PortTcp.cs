@@ -63,7 +63,7 @@ namespace PelviNex
 		/// </summary>
 		public override int Open(string name, string number, [MarshalAs(UnmanagedType.U1)] bool blocking)
 		{
-			raise_OnProgress(0, 128);
+			RaiseOnProgress(0, 128);
 
 			int result;
 			if (connected)
@@ -108,7 +108,7 @@ namespace PelviNex
 					// effect while enabled is false.
 					LingerOption lingerState = new LingerOption(false, 10);
 					tcpClient.LingerState = lingerState;
-					raise_OnProgress(64, 128);
+					RaiseOnProgress(64, 128);
 					if (blocking)
 					{
 						try
@@ -163,7 +163,7 @@ namespace PelviNex
 		/// </summary>
 		public override int Close()
 		{
-			raise_OnProgress(0, 128);
+			RaiseOnProgress(0, 128);
 
 			int result;
 			if (tcpClient == null)
@@ -176,7 +176,7 @@ namespace PelviNex
 				// Cancel must run before the client is closed. Otherwise a worker thread could
 				// still be writing to a disposed stream.
 				Cancel();
-				raise_OnProgress(96, 128);
+				RaiseOnProgress(96, 128);
 
 				try
 				{
@@ -200,7 +200,7 @@ namespace PelviNex
 				connected = false;
 				wrote = false;
 				m_LastError = new PjException(PjException.ErrorCode.NOERROR);
-				raise_OnProgress(128, 128);
+				RaiseOnProgress(128, 128);
 				result = 1;
 			}
 			return result;
@@ -214,7 +214,7 @@ namespace PelviNex
 		public override int Send(byte[] data, int size)
 		{
 			int result;
-			raise_OnProgress(0, 128);
+			RaiseOnProgress(0, 128);
 			if (tcpClient == null)
 			{
 				Debug.WriteLine("接続されていないデバイスに対して操作を実行しようとしました。");
@@ -237,14 +237,14 @@ namespace PelviNex
 				Array.Copy(data, array, size);
 				sendQueueItem.size = size;
 				sendQueue.Enqueue(sendQueueItem);
-				raise_OnProgress(32, 128);
+				RaiseOnProgress(32, 128);
 
 				if (blocking)
 				{
 					try
 					{
 						SendProc();
-						raise_OnProgress(128, 128);
+						RaiseOnProgress(128, 128);
 						result = 0;
 					}
 					catch (PjException ex)
@@ -291,7 +291,7 @@ namespace PelviNex
 		/// </summary>
 		public override int Receive(byte[] data, int size)
 		{
-			raise_OnProgress(0, 0);
+			RaiseOnProgress(0, 0);
 			if (tcpClient == null)
 			{
 				Debug.WriteLine("接続されていないデバイスに対して操作を実行しようとしました。");
@@ -343,20 +343,21 @@ namespace PelviNex
 				if (num == 0)
 				{
 					Debug.WriteLine("受信時に接続先からソケットをリセットされました。");
+					m_LastError = new PjException(PjException.ErrorCode.RXSOCKETRESET, "受信時に接続先からソケットをリセットされました。");
 					result = -305;
 					return result;
 				}
-				raise_OnResponse(data, num);
-				raise_OnProgress(128, 128);
+				RaiseOnResponse(data, num);
+				RaiseOnProgress(128, 128);
 			}
 			return num;
 		}
 
 		public override void Cancel()
 		{
-			raise_OnProgress(0, 128);
+			RaiseOnProgress(0, 128);
 			_Cancel();
-			raise_OnProgress(128, 128);
+			RaiseOnProgress(128, 128);
 		}
 
 		/// <summary>
@@ -382,7 +383,7 @@ namespace PelviNex
 					{
 						throw ex2;
 					}
-					raise_OnError(ex2);
+					RaiseOnError(ex2);
 				}
 				catch (SocketException ex3)
 				{
@@ -392,7 +393,7 @@ namespace PelviNex
 					{
 						throw ex2;
 					}
-					raise_OnError(ex2);
+					RaiseOnError(ex2);
 				}
 			}
 			finally
@@ -401,8 +402,8 @@ namespace PelviNex
 				openThread = null;
 				Monitor.Exit(this);
 			}
-			raise_OnProgress(128, 128);
-			raise_OnConnected();
+			RaiseOnProgress(128, 128);
+			RaiseOnConnected();
 		}
 
 		protected void SendProc()
@@ -427,9 +428,9 @@ namespace PelviNex
 						}
 						Monitor.Exit(this);
 
-						raise_OnSend(sendQueueItem.data, sendQueueItem.size);
+						RaiseOnSend(sendQueueItem.data, sendQueueItem.size);
 					}
-					raise_OnProgress(128, 128);
+					RaiseOnProgress(128, 128);
 				}
 				catch (InvalidOperationException ex)
 				{
@@ -440,7 +441,7 @@ namespace PelviNex
 					{
 						throw ex2;
 					}
-					raise_OnError(ex2);
+					RaiseOnError(ex2);
 				}
 				catch (IOException ex3)
 				{
@@ -466,13 +467,13 @@ namespace PelviNex
 					{
 						throw m_LastError;
 					}
-					raise_OnError(m_LastError);
+					RaiseOnError(m_LastError);
 				}
 				catch (ThreadAbortException ex4)
 				{
 					PjException ex2 = new PjException(PjException.ErrorCode.USERCANCELED, "操作はキャンセルされました。", ex4);
 					m_LastError = ex2;
-					raise_OnError(ex2);
+					RaiseOnError(ex2);
 				}
 			}
 			finally
@@ -520,7 +521,7 @@ namespace PelviNex
 			if (tcpClient != null)
 			{
 				CancelThreads();
-				raise_OnProgress(32, 128);
+				RaiseOnProgress(32, 128);
 				Socket client = tcpClient.Client;
 				try
 				{
@@ -544,7 +545,7 @@ namespace PelviNex
 						connected = false;
 					}
 				}
-				raise_OnProgress(64, 128);
+				RaiseOnProgress(64, 128);
 				// Unsent frames are dropped, and the count is reset to match the empty queue.
 				sendQueue.Clear();
 

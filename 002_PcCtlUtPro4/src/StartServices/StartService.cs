@@ -2,7 +2,6 @@ using System;
 using System.Net.Sockets;
 using System.Windows.Forms;
 using Microsoft.Win32;
-using PJLinkNetUt2;
 using StartServices;
 
 namespace StartServices
