@@ -15,6 +15,26 @@ namespace CommonLib
 		public CGetSetupVersion()
 		{
 		}
+
+		/// <summary>
+		/// インストールされたバージョン文字列を返す。取得できない場合(msi.dll が無い等)は ""
+		/// </summary>
+		public unsafe string GetSetupVersion()
+		{
+			try
+			{
+				int len = 64;
+				StringBuilder buf = new StringBuilder(len);
+				if (MsiGetProductInfo(APP_PRODUCT_CODE, INSTALLPROPERTY_VERSIONSTRING, buf, &len) == ERROR_SUCCESS)
+				{
+					return buf.ToString();
+				}
+			}
+			catch (Exception)
+			{
+			}
+			return "";
+		}
         //--------
         // Constant definition
         //--------

@@ -557,6 +557,22 @@ namespace IniFile
 				while (fileData.Length > seek);
 			}
 		}
+		/// <summary>
+		/// 最初の改行文字("\r\n", "\n", "\r")を返す。改行が無い場合は""。
+		/// </summary>
+		protected string GetFeedCode(string fileData)
+		{
+			int i = fileData.IndexOfAny(new char[] { '\r', '\n' });
+			if (i == -1)
+			{
+				return "";
+			}
+			if (fileData[i] == '\r' && i + 1 < fileData.Length && fileData[i + 1] == '\n')
+			{
+				return "\r\n";
+			}
+			return fileData.Substring(i, 1);
+		}
 		protected string LineToSection(string strLine)
 		{
 			int		i;

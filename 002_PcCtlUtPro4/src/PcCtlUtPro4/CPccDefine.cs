@@ -125,6 +125,14 @@ namespace PcCtlUtPro4
             }
         }
 
+        /// <summary>
+        /// 基準日(2000/01/01)からの経過日数
+        /// </summary>
+        public int DayOffset
+        {
+            get { return CNoOperatingDate.ToDayOffset(this.m_dtDate); }
+        }
+
     }
     #endregion
 }

@@ -28,7 +28,7 @@ namespace PcCtlUtPro4
                 // ネットワーク接続ストリームを取得
                 netStream = tcpClientB.GetStream();
                 // 接続確認
-                if (ReadLine(netStream, ref strResult) > 0 && strResult.StartsWith("+OK", StringComparison.CurrentCultureIgnoreCase))
+                if (ReadLine(netStream, ref strResult) == SMTPThreads.SMTP_RESULT.SR_COMPLETED && strResult.StartsWith("+OK", StringComparison.CurrentCultureIgnoreCase))
                 {
                     // 成功
                     intResult = SMTPThreads.SMTP_RESULT.SR_COMPLETED;
@@ -72,7 +72,7 @@ namespace PcCtlUtPro4
                 // 送信応答
                 int intSend = (int)ReadLine(netStream, ref strResult);
                 // ユーザー名エラー確認
-                if (intSend < 0 || strResult.StartsWith("-ERR", StringComparison.CurrentCultureIgnoreCase))
+                if (intSend != (int)SMTPThreads.SMTP_RESULT.SR_COMPLETED || strResult.StartsWith("-ERR", StringComparison.CurrentCultureIgnoreCase))
                 {
                     // 応答エラー
                     intResult = SMTPThreads.SMTP_RESULT.SR_POP3_NOT_USERNAME;
@@ -84,7 +84,7 @@ namespace PcCtlUtPro4
                     // 送信応答
                     intSend = (int)ReadLine(netStream, ref strResult);
                     // 送信経路確認
-                    if (intSend > 0)
+                    if (intSend == (int)SMTPThreads.SMTP_RESULT.SR_COMPLETED)
                     {
                         // パスワード結果
                         if (strResult.StartsWith("+OK", StringComparison.CurrentCultureIgnoreCase))
@@ -176,7 +176,8 @@ namespace PcCtlUtPro4
                 string strBuff = Encoding.GetEncoding("utf-8").GetString(bs);
                 strText = strBuff;
                 Debug.Print("POP3 ReadLine:{0}", strBuff);
-                intResult = (SMTPThreads.SMTP_RESULT)intByte;
+                // 0 bytes: the server closed the connection
+                intResult = intByte > 0 ? SMTPThreads.SMTP_RESULT.SR_COMPLETED : SMTPThreads.SMTP_RESULT.SR_POP3_NOT_RESPONSE;
             }
             catch (System.Net.Sockets.SocketException se)
             {
@@ -211,7 +212,7 @@ namespace PcCtlUtPro4
             try
             {
                 WriteLine(netStream, "QUIT");
-                if (ReadLine(netStream, ref strResult) > 0 && strResult.StartsWith("+OK", StringComparison.CurrentCultureIgnoreCase))
+                if (ReadLine(netStream, ref strResult) == SMTPThreads.SMTP_RESULT.SR_COMPLETED && strResult.StartsWith("+OK", StringComparison.CurrentCultureIgnoreCase))
                 {
                     // 成功
                     intResult = SMTPThreads.SMTP_RESULT.SR_COMPLETED;

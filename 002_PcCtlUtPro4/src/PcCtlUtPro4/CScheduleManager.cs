@@ -266,12 +266,10 @@ namespace PcCtlUtPro4
 		{
 			string strTarget = data.TargetName;
 			
-			// Uses <=, so an add at exactly 1000 entries still goes through and gives 1001.
-			// f_IsMaxSchedule with EqualSign true is the check that stops at 1000. Above the limit
-			// the data is dropped without notice.
-			if(m_colScheduleData.Count <= CScheduleManager.SCHEDULECOUNT_MAX)
+			// At the limit (1000) the data is dropped without notice.
+			if(m_colScheduleData.Count < CScheduleManager.SCHEDULECOUNT_MAX)
 			{
-				if(f_GetSchedulesCount(strTarget) <= CScheduleManager.SCHEDULECOUNT_ONETARGETMAX)
+				if(f_GetSchedulesCount(strTarget) < CScheduleManager.SCHEDULECOUNT_ONETARGETMAX)
 				{
 					m_colScheduleData.Add( this.f_MakeScheduleKey(m_colScheduleData, EmptyCheck), data);
 				}
@@ -437,6 +435,62 @@ namespace PcCtlUtPro4
 				m_colScheduleData.Add( key, data);
 			}
 		}
+		/// <summary>
+		/// １スケジュールを now の日から７日分の実行日時に展開して list に追加する
+		/// キー: (日オフセット×SCHEDULECOUNT_MAX＋空き番号) &lt;&lt; SCHEDULEKEYBIT_ENABLE | 時 &lt;&lt; SCHEDULEKEYBIT_HOUR | 分 &lt;&lt; SCHEDULEKEYBIT_MINUTE
+		/// </summary>
+		/// <param name="dateUpdate">trueで実行日時をStartDayに入れたコピーを格納する</param>
+		protected void f_ExpandSchedules(System.ValueType now, CScheduleData data, ref System.Collections.SortedList list, bool dateUpdate)
+		{
+			DateTime today = ((DateTime)now).Date;
+			TimeSpan time = (TimeSpan)data.Time;
+			for(int day = 0; day < 7; day++)
+			{
+				DateTime date = today.AddDays(day);
+				if( !f_IsScheduleDate(data, date) )
+				{
+					continue;
+				}
+				uint serial = (uint)(day * SCHEDULECOUNT_MAX);
+				uint key;
+				while( list.ContainsKey(key = (serial << SCHEDULEKEYBIT_ENABLE) | ((uint)time.Hours << SCHEDULEKEYBIT_HOUR) | ((uint)time.Minutes << SCHEDULEKEYBIT_MINUTE)) )
+				{
+					serial++;
+				}
+				CScheduleData entry = data;
+				if( dateUpdate )
+				{
+					entry = new CScheduleData(data);
+					entry.StartDay = date + new TimeSpan(time.Hours, time.Minutes, 0);
+				}
+				list.Add(key, entry);
+			}
+		}
+
+		/// <summary>
+		/// 指定日時（時・分）に実行するスケジュールか判定する
+		/// </summary>
+		protected bool f_IsSpecifiedDateTimeSchedule(CScheduleData data, System.ValueType dtDateTime)
+		{
+			DateTime dt = (DateTime)dtDateTime;
+			TimeSpan time = (TimeSpan)data.Time;
+			return f_IsScheduleDate(data, dt.Date) && time.Hours == dt.Hour && time.Minutes == dt.Minute;
+		}
+
+		/// <summary>
+		/// 指定日に実行するスケジュールか判定する
+		/// DT_DATE: 開始日（終了日を使う時は開始日～終了日の毎日）、DT_DAYOFWEEK: DayOfWeekBitsの曜日
+		/// </summary>
+		protected bool f_IsScheduleDate(CScheduleData data, DateTime date)
+		{
+			if( data.DurationType == CScheduleData.DURATION_TYPE.DT_DAYOFWEEK )
+			{
+				return (data.DayOfWeekBits & (1 << (int)date.DayOfWeek)) != 0;
+			}
+			DateTime finish = data.UseFinishDay ? ((DateTime)data.FinishDay).Date : ((DateTime)data.StartDay).Date;
+			return ((DateTime)data.StartDay).Date <= date && date <= finish;
+		}
+
 		/// <summary>
 		/// スケジュールの数を戻す
 		/// </summary>

@@ -2,12 +2,15 @@ using System;
 using System.Threading;
 using System.Collections;
 using System.IO;
+using System.Text;
+using System.Globalization;
 
 namespace PcCtlUtPro4
 {
     public partial class CTransportLogManager : System.IDisposable
     {
         public const int LOG_ENCODING_NUM = 932; // SJIS
+        public const string LOG_FILE_NAME = "TransportLog.txt";
 
         public enum ErrorCode
         {
@@ -139,6 +142,38 @@ namespace PcCtlUtPro4
             }
         }
 
+        /// <summary>
+        /// 有効時、１フレームを１行(時刻, 相手, 方向, データ)で LogPath\LOG_FILE_NAME に追記する
+        /// </summary>
+        /// <returns>0:正常 負:書込み失敗</returns>
+        protected int _AddLogProc(bool blnAppend, CLogThreadCommandBase command)
+        {
+            CLogThreadCommandAddLog cmd = (CLogThreadCommandAddLog)command;
+            if (!m_blnEnable)
+            {
+                return 0;
+            }
+            StringBuilder line = new StringBuilder(((DateTime)cmd.LogTime).ToString("yyyy/MM/dd HH:mm:ss.fff", CultureInfo.InvariantCulture));
+            line.Append('\t').Append(cmd.Target).Append('\t').Append(cmd.Direction == 0 ? "Send" : "Receive").Append('\t');
+            for (int i = 0; i < cmd.Length; i++)
+            {
+                line.Append(i == 0 ? "" : " ").Append(cmd.Data[i].ToString("X2"));
+            }
+            try
+            {
+                using (StreamWriter sw = new StreamWriter(Path.Combine(m_strLogPath, LOG_FILE_NAME), blnAppend, Encoding.GetEncoding(LOG_ENCODING_NUM)))
+                {
+                    sw.WriteLine(line.ToString());
+                }
+            }
+            catch (System.Exception e)
+            {
+                this.raise_ProcessError(e.Message, command.Command);
+                return -1;
+            }
+            return 0;
+        }
+
         protected void ThreadAbort()
         {
             if ((this.WorkThread != null))
@@ -160,7 +195,9 @@ namespace PcCtlUtPro4
             m_blThreadAbort = false;
             try
             {
-                ThreadPool.QueueUserWorkItem(new WaitCallback(this.WorkThreadProc));
+                WorkThread = new Thread(new ParameterizedThreadStart(this.WorkThreadProc));
+                WorkThread.IsBackground = true;
+                WorkThread.Start();
             }
             catch (System.OutOfMemoryException)
             {

@@ -1134,6 +1134,38 @@ namespace PcCtlUtPro4
             return m_blnNoOperatingDateSearchList[intDayOffset];
         }
 
+        /// <summary>
+        /// 稼動しない日かどうかを判定する処理（年月日指定）
+        /// </summary>
+        public bool IsNoOperatingDate(ValueType dtDate)
+        {
+            return IsNoOperatingDate(ToDayOffset(dtDate));
+        }
+
+        /// <summary>
+        /// 稼動しない日をリストから削除する処理（年月日指定）
+        /// </summary>
+        public void Remove(ValueType dtDate)
+        {
+            Remove(ToDayOffset(dtDate));
+        }
+
+        /// <summary>
+        /// 基準日(2000/01/01)からの経過日数を年月日にする
+        /// </summary>
+        public ValueType ToDateTime(int intDayOffset)
+        {
+            return new DateTime(2000, 1, 1).AddDays(intDayOffset);
+        }
+
+        /// <summary>
+        /// 年月日を基準日(2000/01/01)からの経過日数にする
+        /// </summary>
+        public static int ToDayOffset(ValueType dtDate)
+        {
+            return (((DateTime)dtDate).Date - new DateTime(2000, 1, 1)).Days;
+        }
+
 		#endregion
 	}
 

@@ -72,6 +72,10 @@ namespace ScheduleFile
 		/// </summary>
 		public const string SoundSignal_Key = "SoundSignal";
 		/// <summary>
+		/// Schedule picture mode key name.
+		/// </summary>
+		public const string PictureMode_Key = "PictureMode";
+		/// <summary>
 		/// Schedule type of duration key name. 
 		/// </summary>
 		public const string DurationType_Key = "DurationType";
@@ -483,6 +487,78 @@ namespace ScheduleFile
 				}
 			}
 			return true;
+		}
+
+		protected PcCtlUtPro4.CScheduleData f_GetScheduleData(string Section)
+		{
+			// Missing keys keep the defaults of a new schedule.
+			PcCtlUtPro4.CScheduleData data = new PcCtlUtPro4.CScheduleData();
+			string str = null;
+			data.TargetType = (PcCtlUtPro4.CScheduleData.TARGET_TYPE)m_IniFileAccess.GetIniInt(Section, TargetType_Key, (int)data.TargetType);
+			m_IniFileAccess.GetIniString(Section, TargetName_Key, data.TargetName, ref str);
+			data.TargetName = str;
+			data.Function = (PcCtlUtPro4.CScheduleData.FUNCTION_ID)m_IniFileAccess.GetIniInt(Section, Function_Key, (int)data.Function);
+			data.InputTerminal = (PcCtlUtPro4.CScheduleData.INPUTTERMINAL_ID)m_IniFileAccess.GetIniInt(Section, InputTerminal_Key, (int)data.InputTerminal);
+			data.SoundSignal = (PcCtlUtPro4.CScheduleData.SOUNDTERMINAL_ID)m_IniFileAccess.GetIniInt(Section, SoundSignal_Key, (int)data.SoundSignal);
+			data.PictureMode = (PcCtlUtPro4.CScheduleData.PICMODE_ID)m_IniFileAccess.GetIniInt(Section, PictureMode_Key, (int)data.PictureMode);
+			data.DurationType = (PcCtlUtPro4.CScheduleData.DURATION_TYPE)m_IniFileAccess.GetIniInt(Section, DurationType_Key, (int)data.DurationType);
+			data.StartDay = f_GetDateTime(Section, (DateTime)data.StartDay, StartDayYear_Key, StartDayMonth_Key, StartDayDay_Key, StartDayHour_Key, StartDayMinute_Key, StartDaySecond_Key);
+			data.FinishDay = f_GetDateTime(Section, (DateTime)data.FinishDay, FinishDayYear_Key, FinishDayMonth_Key, FinishDayDay_Key, FinishDayHour_Key, FinishDayMinute_Key, FinishDaySecond_Key);
+			TimeSpan ts = (TimeSpan)data.Time;
+			data.Time = new TimeSpan(m_IniFileAccess.GetIniInt(Section, ExecuteTimeHour_Key, ts.Hours),
+				m_IniFileAccess.GetIniInt(Section, ExecuteTimeMinute_Key, ts.Minutes),
+				m_IniFileAccess.GetIniInt(Section, ExecuteTimeSecond_Key, ts.Seconds));
+			data.DayOfWeekBits = (byte)m_IniFileAccess.GetIniInt(Section, DayOfWeek_Key, data.DayOfWeekBits);
+			data.Enable = m_IniFileAccess.GetIniInt(Section, Enable_Key, data.Enable ? 1 : 0) != 0;
+			data.UseFinishDay = m_IniFileAccess.GetIniInt(Section, UseFinishDay_Key, data.UseFinishDay ? 1 : 0) != 0;
+			m_IniFileAccess.GetIniString(Section, Comment_Key, data.Comment, ref str);
+			data.Comment = str;
+			data.Status = (PcCtlUtPro4.CScheduleData.STATUS_TYPE)m_IniFileAccess.GetIniInt(Section, ExecuteStatus_Key, (int)data.Status);
+			data.MonitorID = m_IniFileAccess.GetIniInt(Section, MonitorID_Key, data.MonitorID);
+			data.GroupID = m_IniFileAccess.GetIniInt(Section, GroupID_Key, data.GroupID);
+			return data;
+		}
+
+		protected DateTime f_GetDateTime(string Section, DateTime dt, string Year, string Month, string Day, string Hour, string Minute, string Second)
+		{
+			return new DateTime(m_IniFileAccess.GetIniInt(Section, Year, dt.Year), m_IniFileAccess.GetIniInt(Section, Month, dt.Month),
+				m_IniFileAccess.GetIniInt(Section, Day, dt.Day), m_IniFileAccess.GetIniInt(Section, Hour, dt.Hour),
+				m_IniFileAccess.GetIniInt(Section, Minute, dt.Minute), m_IniFileAccess.GetIniInt(Section, Second, dt.Second));
+		}
+
+		protected void f_SetScheduleData(string Section, PcCtlUtPro4.CScheduleData data)
+		{
+			// Names and comments are quoted so that leading or trailing blanks survive.
+			m_IniFileAccess.SetIniInt(Section, TargetType_Key, (int)data.TargetType);
+			m_IniFileAccess.SetIniString(Section, TargetName_Key, data.TargetName, true);
+			m_IniFileAccess.SetIniInt(Section, Function_Key, (int)data.Function);
+			m_IniFileAccess.SetIniInt(Section, InputTerminal_Key, (int)data.InputTerminal);
+			m_IniFileAccess.SetIniInt(Section, SoundSignal_Key, (int)data.SoundSignal);
+			m_IniFileAccess.SetIniInt(Section, PictureMode_Key, (int)data.PictureMode);
+			m_IniFileAccess.SetIniInt(Section, DurationType_Key, (int)data.DurationType);
+			f_SetDateTime(Section, (DateTime)data.StartDay, StartDayYear_Key, StartDayMonth_Key, StartDayDay_Key, StartDayHour_Key, StartDayMinute_Key, StartDaySecond_Key);
+			f_SetDateTime(Section, (DateTime)data.FinishDay, FinishDayYear_Key, FinishDayMonth_Key, FinishDayDay_Key, FinishDayHour_Key, FinishDayMinute_Key, FinishDaySecond_Key);
+			TimeSpan ts = (TimeSpan)data.Time;
+			m_IniFileAccess.SetIniInt(Section, ExecuteTimeHour_Key, ts.Hours);
+			m_IniFileAccess.SetIniInt(Section, ExecuteTimeMinute_Key, ts.Minutes);
+			m_IniFileAccess.SetIniInt(Section, ExecuteTimeSecond_Key, ts.Seconds);
+			m_IniFileAccess.SetIniInt(Section, DayOfWeek_Key, data.DayOfWeekBits);
+			m_IniFileAccess.SetIniInt(Section, Enable_Key, data.Enable ? 1 : 0);
+			m_IniFileAccess.SetIniInt(Section, UseFinishDay_Key, data.UseFinishDay ? 1 : 0);
+			m_IniFileAccess.SetIniString(Section, Comment_Key, data.Comment, true);
+			m_IniFileAccess.SetIniInt(Section, ExecuteStatus_Key, (int)data.Status);
+			m_IniFileAccess.SetIniInt(Section, MonitorID_Key, data.MonitorID);
+			m_IniFileAccess.SetIniInt(Section, GroupID_Key, data.GroupID);
+		}
+
+		protected void f_SetDateTime(string Section, DateTime dt, string Year, string Month, string Day, string Hour, string Minute, string Second)
+		{
+			m_IniFileAccess.SetIniInt(Section, Year, dt.Year);
+			m_IniFileAccess.SetIniInt(Section, Month, dt.Month);
+			m_IniFileAccess.SetIniInt(Section, Day, dt.Day);
+			m_IniFileAccess.SetIniInt(Section, Hour, dt.Hour);
+			m_IniFileAccess.SetIniInt(Section, Minute, dt.Minute);
+			m_IniFileAccess.SetIniInt(Section, Second, dt.Second);
 		}
 
 		protected int f_GetHoliday(string Section, string Key)

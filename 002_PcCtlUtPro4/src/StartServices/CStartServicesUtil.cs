@@ -272,8 +272,10 @@ namespace StartServices
             // Exclusive use makes a second registration of the same port fail, which is how a
             // running instance is detected.
             props["exclusiveAddressUse"] = true;
-            // Only the current user's account may connect to the channel.
-            props["authorizedGroup"] = WindowsIdentity.GetCurrent().User.Translate(typeof(NTAccount)).ToString();
+            // Only the current user's account may connect to the channel. Windows only: mono's
+            // IPC channel is a unix socket without this property, and WindowsIdentity throws there.
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                props["authorizedGroup"] = WindowsIdentity.GetCurrent().User.Translate(typeof(NTAccount)).ToString();
 
             BinaryServerFormatterSinkProvider provider = new BinaryServerFormatterSinkProvider();
             // Low filter level limits which types the binary formatter will deserialise from
