@@ -220,8 +220,8 @@ namespace PJData
                     // unchanged; any other completed command clears them.
                     if (command.Command != CThreadCommandBase.ThreadCommand.Disconnect)
                     {
-                        Pj_Data.m_blnTransportNAK = false;
-                        Pj_Data.m_blnTransportError = false;
+                        Pj_Data.IsTransportNAK = false;
+                        Pj_Data.IsTransportError = false;
                     }
 
                     // The completion is reported per member key rather than with the group's
@@ -271,11 +271,11 @@ namespace PJData
                     // every other code is flagged as a transport error.
                     if ((code >= -190) && (code <= -100))
                     {
-                        Pj_Data.m_blnTransportNAK = true;
+                        Pj_Data.IsTransportNAK = true;
                     }
                     else
                     {
-                        Pj_Data.m_blnTransportError = true;
+                        Pj_Data.IsTransportError = true;
                     }
                 }
             }
@@ -356,7 +356,7 @@ namespace PJData
                     gainCommand.Value = Int16.Parse(cmd.TargetPosList[key].ToString());
 
                     //コマンド毎に送信先IDを変更する
-                    m_MonitorID = nowProjectorData.m_MonitorID;
+                    m_MonitorID = nowProjectorData.MonitorID;
 
                     if (cmd.Command != CThreadCommandBase.ThreadCommand.SetLayoutFixSchedule)
                     {
@@ -423,7 +423,7 @@ namespace PJData
             if (data != null)
             {
                 //接続ステータスを更新
-                if (ConnectionStatus != CProjectorDataThread.CONNECTION_STATUS.CS_NOSET)
+                if (ConnectionStatus != CProjectorDataThread.CONNECTION_STATUS.CS_UNCONNECTION)
                 {
                     data.ConnectionStatus = ConnectionStatus;
                 }
@@ -437,36 +437,36 @@ namespace PJData
                 //前回値の更新
                 if (m_LastFanControl != CGroupIDDataThread.NOSET_VALUE)
                 {
-                    data.m_LastFanControl = m_LastFanControl;
+                    data.FanControl = m_LastFanControl;
 				}
 
                 if (m_LastRunningState != CGroupIDDataThread.NOSET_VALUE)     
 				{
-                    data.m_LastRunningState = m_LastRunningState;
+                    data.LastRunningState = m_LastRunningState;
                 }
                 if (m_LastInputSignal != CGroupIDDataThread.NOSET_VALUE)
                 {
-                    data.m_LastInputSignal = m_LastInputSignal;
+                    data.InputSignal = m_LastInputSignal;
                 }
                 if (m_LastSoundSignal != CGroupIDDataThread.NOSET_VALUE)
                 {
-                    data.m_LastSoundSignal = m_LastSoundSignal;
+                    data.SoundSignal = m_LastSoundSignal;
                 }
                 if (m_LastSoundMuteState != CGroupIDDataThread.NOSET_VALUE)
                 {
-                    data.m_LastSoundMuteState = m_LastSoundMuteState;
+                    data.SoundMuteState = m_LastSoundMuteState;
                 }
                 if (m_LastOSDMuteState != CGroupIDDataThread.NOSET_VALUE)
                 {
-                    data.m_LastOSDMuteState = m_LastOSDMuteState;
+                    data.OSDMuteState = m_LastOSDMuteState;
                 }
                 if (m_LastPictureMode != CGroupIDDataThread.NOSET_VALUE)
                 {
-                    data.m_LastPictureMode = m_LastPictureMode;
+                    data.PictureMode = m_LastPictureMode;
                 }
                 if (m_LastSize != CGroupIDDataThread.NOSET_VALUE)
                 {
-                    data.m_LastSize = m_LastSize;
+                    data.Size = m_LastSize;
                 }
 
                 if (EnableCurrent != CGroupIDDataThread.NOSET_VALUE)

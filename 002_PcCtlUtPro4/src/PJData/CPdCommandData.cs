@@ -123,6 +123,68 @@ namespace PJData
 			PDANA_ERROR_NON=0
 		}
 		#endregion
+
+		//----------------------------------------------------------------------
+		//	送信フレームと要求コード表
+		//----------------------------------------------------------------------
+		#region
+		// Request frame (m_TransBuff, built by SendCommandGet), text fields are ASCII:
+		//   [0] SOH 0x01  [1] '0'  [2] destination: '*' (42) when the monitor ID is 0,
+		//   else 64 + ID ('A' = ID 1)  [3] '0'  [4] kind: 'A' command, 'C' get parameter,
+		//   'E' set parameter  [5-6] length of STX..ETX as two hex digits  [7] STX 0x02
+		//   [8..] request code below, then the value for sets (four hex digits, 50 -> "0032")
+		//   then ETX 0x03, the XOR of bytes 1..ETX, CR 0x0D.
+		// Reply frame (m_ResBuff, checked by PjControl.AnaResbuff): [0-3] as sent,
+		//   [4] kind + 1 ('B', 'D', 'F'), [5-6] length, [7] STX, [8..] reply payload, ETX,
+		//   XOR of bytes 1..ETX, CR. Reply payloads, by request:
+		//   'C' op / 'E' op+val : "00" op "00" max(4) current(4)   (a set returns the value
+		//                         it set as current; NAK "01" at [8-9] -> -503, other -> -501)
+		//   'C' 00D6 (power)    : "00" "00D6" "00" max(4) state(4)   (state 1 = running)
+		//   'A' 0C (save)       : "00" "0C"
+		//   'A' C203D6+val      : "00" "C203D6" val(4)
+		//   'A' C216 / C217     : "C316" / "C317" then the serial / model name, two hex
+		//                         digits per character ("AB" -> "4142")
+		//   'A' A0 (errors)     : "A1" then two hex digits per error code
+		//   'A' 4D (timing)     : "4E" status(2) horizontal(4) vertical(4)
+		//   'A' C21A (MAC)      : "C31A" then six bytes, two hex digits each
+		//   'A' NAK             : "BE" at [8-9] -> -502
+		// Entry = kind character + request code.
+		private static readonly System.Collections.Generic.Dictionary<PD_COMMAND_ID, string> s_ReqCode =
+			new System.Collections.Generic.Dictionary<PD_COMMAND_ID, string> {
+			{ PD_COMMAND_ID.PDCMD_NONE, "A" },						// 呼び出し元のデータのみ
+			{ PD_COMMAND_ID.PDCMD_SAVE, "A0C" },
+			{ PD_COMMAND_ID.PDCMD_GET_POWERSTAT, "C00D6" },		{ PD_COMMAND_ID.PDCMD_SET_POWER, "AC203D6" },
+			{ PD_COMMAND_ID.PDCMD_GET_SERIALNUMBER, "AC216" },	{ PD_COMMAND_ID.PDCMD_GET_MODELNAME, "AC217" },
+			{ PD_COMMAND_ID.PDCMD_GET_ERROR, "AA0" },				{ PD_COMMAND_ID.PDCMD_GET_TIMING, "A4D" },
+			{ PD_COMMAND_ID.PDCMD_GET_MACADDR, "AC21A" },
+			{ PD_COMMAND_ID.PDCMD_GET_PICSELECT, "C0001" },		{ PD_COMMAND_ID.PDCMD_SET_PICSELECT, "E0001" },
+			{ PD_COMMAND_ID.PDCMD_GET_SNDSELECT, "C0002" },		{ PD_COMMAND_ID.PDCMD_SET_SNDSELECT, "E0002" },
+			{ PD_COMMAND_ID.PDCMD_GET_SNDMUTE, "C0003" },			{ PD_COMMAND_ID.PDCMD_SET_SNDMUTE, "E0003" },
+			{ PD_COMMAND_ID.PDCMD_GET_OSDMUTE, "C0004" },			{ PD_COMMAND_ID.PDCMD_SET_OSDMUTE, "E0004" },
+			{ PD_COMMAND_ID.PDCMD_GET_PICMODE, "C0005" },			{ PD_COMMAND_ID.PDCMD_SET_PICMODE, "E0005" },
+			{ PD_COMMAND_ID.PDCMD_GET_FANMODE, "C0006" },			{ PD_COMMAND_ID.PDCMD_SET_FANMODE, "E0006" },
+			{ PD_COMMAND_ID.PDCMD_GET_SIZE, "C0007" },			{ PD_COMMAND_ID.PDCMD_SET_SIZE, "E0007" },
+			{ PD_COMMAND_ID.PDCMD_GET_BRIGHTNESS, "C0008" },		{ PD_COMMAND_ID.PDCMD_SET_BRIGHTNESS, "E0008" },
+			{ PD_COMMAND_ID.PDCMD_GET_CONTRAST, "C0009" },		{ PD_COMMAND_ID.PDCMD_SET_CONTRAST, "E0009" },
+			{ PD_COMMAND_ID.PDCMD_GET_SHARPNESS, "C000A" },		{ PD_COMMAND_ID.PDCMD_SET_SHARPNESS, "E000A" },
+			{ PD_COMMAND_ID.PDCMD_GET_BLACKLEVEL, "C000B" },		{ PD_COMMAND_ID.PDCMD_SET_BLACKLEVEL, "E000B" },
+			{ PD_COMMAND_ID.PDCMD_GET_HUE, "C000C" },				{ PD_COMMAND_ID.PDCMD_SET_HUE, "E000C" },
+			{ PD_COMMAND_ID.PDCMD_GET_COLOR, "C000D" },			{ PD_COMMAND_ID.PDCMD_SET_COLOR, "E000D" },
+			{ PD_COMMAND_ID.PDCMD_GET_COLORTEMP, "C000E" },		{ PD_COMMAND_ID.PDCMD_SET_COLORTEMP, "E000E" },
+			{ PD_COMMAND_ID.PDCMD_GET_VOLUME, "C000F" },			{ PD_COMMAND_ID.PDCMD_SET_VOLUME, "E000F" },
+			{ PD_COMMAND_ID.PDCMD_GET_HPARTNUM, "C0010" },		{ PD_COMMAND_ID.PDCMD_SET_HPARTNUM, "E0010" },
+			{ PD_COMMAND_ID.PDCMD_GET_VPARTNUM, "C0011" },		{ PD_COMMAND_ID.PDCMD_SET_VPARTNUM, "E0011" },
+			{ PD_COMMAND_ID.PDCMD_GET_POSITION, "C0012" },		{ PD_COMMAND_ID.PDCMD_SET_POSITION, "E0012" },
+			{ PD_COMMAND_ID.PDCMD_GET_TILECOMP, "C0013" },		{ PD_COMMAND_ID.PDCMD_SET_TILECOMP, "E0013" },
+			{ PD_COMMAND_ID.PDCMD_GET_ENABLE, "C0014" },			{ PD_COMMAND_ID.PDCMD_SET_ENABLE, "E0014" },
+			{ PD_COMMAND_ID.PDCMD_GET_POWERLAMP, "C0015" },		{ PD_COMMAND_ID.PDCMD_SET_POWERLAMP, "E0015" },
+			{ PD_COMMAND_ID.PDCMD_GET_GROUPID, "C0016" },
+			{ PD_COMMAND_ID.PDCMD_GET_TOTALTIME, "C0017" },		{ PD_COMMAND_ID.PDCMD_GET_ONTIME, "C0018" },
+			{ PD_COMMAND_ID.PDCMD_SET_DISPLAYID, "E0019" },
+			{ PD_COMMAND_ID.PDCMD_GET_TEMPERATURE, "C001A" },		{ PD_COMMAND_ID.PDCMD_SET_TEMPERATURE, "E001A" },
+		};
+		private const string MACADDR_RESCODE = "C31A";				// ＭＡＣアドレス応答コード
+		#endregion
 		
 		//----------------------------------------------------------------------
 		//	変数定義
@@ -579,6 +641,102 @@ namespace PJData
 			}
 
 			return iRet;
+		}
+
+		/// <summary>
+		/// 送信フレームの作成（要求コード表のコード＋データ）
+		/// </summary>
+		/// <param name="data">要求コードに続くデータ（null：なし）</param>
+		/// <returns>フレーム長</returns>
+		private int SendCommandGet( byte[] data )
+		{
+			string sReq = s_ReqCode[m_CndId];
+			byte[] btCode = new ASCIIEncoding().GetBytes( sReq.Substring( 1 ) );
+			byte[] btBody = new byte[btCode.Length + (data == null ? 0 : data.Length)];
+			btCode.CopyTo( btBody, 0 );
+			if( data != null )
+			{
+				data.CopyTo( btBody, btCode.Length );
+			}
+
+			m_TransBuff = new byte[btBody.Length + 11];
+			m_TransBuff[0] = 0x01;												// SOH
+			m_TransBuff[1] = 0x30;
+			m_TransBuff[2] = (m_MonitorID == 0) ? (byte)42 : (byte)((byte)m_MonitorID + 64);	// 宛先
+			m_TransBuff[3] = 0x30;
+			m_TransBuff[4] = (byte)sReq[0];										// 種別
+			SetFrameBody( m_TransBuff, btBody );
+			return m_TransBuff.Length;
+		}
+
+		/// <summary>
+		/// 応答フレームの作成（オフライン動作時）
+		/// </summary>
+		/// <param name="payload">各解析が読むデータ（シリアル番号・モデル名・エラーは長さとSTXから）</param>
+		/// <returns>結果（1：成功/0：失敗）</returns>
+		private int DummyResGet( byte[] payload )
+		{
+			string sCode = s_ReqCode[m_CndId].Substring( 1 );
+			string sHead;
+			int nSkip = 0;
+
+			switch( m_CndId )
+			{
+				case PD_COMMAND_ID.PDCMD_SAVE:					// 結果＋コード
+				case PD_COMMAND_ID.PDCMD_SET_POWER:				// 結果＋コード＋設定値
+					sHead = "00" + sCode;
+					break;
+				case PD_COMMAND_ID.PDCMD_GET_SERIALNUMBER:		// 長さ・STXの後に応答コードを含む
+				case PD_COMMAND_ID.PDCMD_GET_MODELNAME:
+				case PD_COMMAND_ID.PDCMD_GET_ERROR:
+					sHead = "";
+					nSkip = 3;
+					break;
+				case PD_COMMAND_ID.PDCMD_GET_TIMING:
+					sHead = "4E";
+					break;
+				case PD_COMMAND_ID.PDCMD_GET_MACADDR:
+					sHead = MACADDR_RESCODE;
+					break;
+				default:										// 結果＋オペコード＋タイプ＋最大値＋現在値
+					sHead = "00" + sCode + "00";
+					break;
+			}
+
+			byte[] btHead = new ASCIIEncoding().GetBytes( sHead );
+			int nData = (payload == null) ? 0 : payload.Length - nSkip;
+			byte[] btBody = new byte[btHead.Length + nData];
+			btHead.CopyTo( btBody, 0 );
+			if( nData > 0 )
+			{
+				Array.Copy( payload, nSkip, btBody, btHead.Length, nData );
+			}
+
+			Array.Copy( m_TransBuff, m_ResBuff, 4 );							// 送信ヘッダの折り返し
+			m_ResBuff[4] = (byte)(m_TransBuff[4] + 1);
+			SetFrameBody( m_ResBuff, btBody );
+			return 1;
+		}
+
+		/// <summary>
+		/// フレームの長さ・STX・データ・ETX・チェックサム・CRを設定
+		/// </summary>
+		private void SetFrameBody( byte[] frame, byte[] body )
+		{
+			byte[] btLen = null;
+			GetNumToByte( body.Length + 2, 2, ref btLen );						// STX～ETXのバイト数
+			Array.Copy( btLen, 0, frame, 5, 2 );
+			frame[7] = 0x02;													// STX
+			body.CopyTo( frame, 8 );
+			int nEtx = body.Length + 8;
+			frame[nEtx] = 0x03;												// ETX
+			byte bySum = 0;
+			for( int i = 1; i <= nEtx; i++ )
+			{
+				bySum ^= frame[i];
+			}
+			frame[nEtx + 1] = bySum;
+			frame[nEtx + 2] = 0x0D;											// CR
 		}
 
 		/// <summary>
@@ -1444,6 +1602,35 @@ namespace PJData
 			return (int)PD_ANALIZE_ERROR.PDANA_ERROR_NON;
 		}
 		
+		/// <summary>
+		/// プロジェクターデータの解析（ＭＡＣアドレス）
+		/// </summary>
+		/// <returns>解析結果</returns>
+		private int AnalyzeGetMacAddrData()
+		{
+			byte[] btCode = new ASCIIEncoding().GetBytes( MACADDR_RESCODE );
+			byte[] btTemp = new byte[2];
+
+			// 応答コードチェック
+			for( int i = 0; i < btCode.Length; i++ )
+			{
+				if( m_ResBuff[i+8] != btCode[i] )
+				{
+					return (int)PD_ANALIZE_ERROR.PDANA_ERROR_COMMAND;
+				}
+			}
+
+			// Six bytes, two hex digits each from offset 12, become boxed bytes 0 to 5.
+			m_ResDataList = new ArrayList();
+			for( int i = 0; i < 6; i++ )
+			{
+				Array.Copy( m_ResBuff, 12 + i * 2, btTemp, 0, 2 );
+				m_ResDataList.Add( (byte)GetByteToNum( btTemp ) );
+			}
+
+			return (int)PD_ANALIZE_ERROR.PDANA_ERROR_NON;
+		}
+
 		/// <summary>
 		/// プロジェクターデータの解析（タイミング情報）
 		/// </summary>

@@ -246,7 +246,7 @@ namespace PJData
         /// </summary>
         protected int m_intModelCodeLen;                                // 機種コードのバイト数H3、H4
         /// <summary>
-        /// Packed model code, highest byte first. Year and Base read its two lowest bytes.
+        /// Packed model code, highest byte first: Model, Type, Year, Base.
         /// </summary>
         protected int m_lngModelCode;                                   // 機種コード H0、H9
         protected string m_strMonitorName;                              // 機種名
@@ -1589,6 +1589,22 @@ namespace PJData
             {
                 // The constructors set this to 0, and the load methods here leave it unchanged.
                 return m_lngModelCode;
+            }
+        }
+        public byte Model
+        {
+            get
+            {
+                // Highest byte of the model code, e.g. 0x12345678 gives 0x12.
+                return (byte)(m_lngModelCode >> 24);
+            }
+        }
+        public byte Type
+        {
+            get
+            {
+                // Second-highest byte of the model code, e.g. 0x12345678 gives 0x34.
+                return (byte)(m_lngModelCode >> 16);
             }
         }
         public byte Year

@@ -1344,7 +1344,7 @@ namespace PJData
             // overwrite them through ConnectName, ConnectNumber and the related properties.
             m_ConnectName = "192.168.0.10";
             m_ConnectNumber = "7142";
-            m_ConnectType = PelviNex.DeviceType.LAN;
+            m_ConnectType = PelviNex.DeviceType.LAN_DEV;
             m_LanType = CProjectorData.TYPE_LAN.IP;
             m_SettingName = "Setting1";
             m_LampMode = LAMP_MODE.LM_INVALID;						// ランプモード
@@ -1509,7 +1509,7 @@ namespace PJData
 
             m_ConnectName = "192.168.0.10";
             m_ConnectNumber = "7142";
-            m_ConnectType = PelviNex.DeviceType.LAN;
+            m_ConnectType = PelviNex.DeviceType.LAN_DEV;
             m_LanType = CProjectorData.TYPE_LAN.IP;
             m_SettingName = "Setting1";
             m_LampMode = LAMP_MODE.LM_INVALID;						// ランプモード

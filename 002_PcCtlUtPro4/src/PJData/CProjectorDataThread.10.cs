@@ -630,10 +630,10 @@ namespace PJData {
         /// </summary>
         public string f_GetMultiMonitorMutexString() {
             string mutex_str;
-            // Only DeviceType.NONE adds the number to the name, for example name "A" with number
+            // Only DeviceType.LAN_DEV adds the number to the name, for example name "A" with number
             // "3" gives "A:3". Other types lock on the bare name, so entries that differ only by
             // number share one lock.
-            if (m_ConnectType == DeviceType.NONE) {
+            if (m_ConnectType == DeviceType.LAN_DEV) {
                 string num_str = m_ConnectNumber;
                 mutex_str = m_ConnectName + ":"+ num_str;
             } else {

@@ -581,12 +581,12 @@ namespace PJData
                 f_ReleaseMultiMonitorMutex();
 
                 // 失敗してたら・・
-                if (m_Transport.LastError.Code != PjException.ErrorCode.None)
+                if (m_Transport.LastError.Code != PjException.ErrorCode.NOERROR)
                 {
                     // エラー発生通知
                     f_ProcessError(f_CreateResultString(command, m_Transport.LastError),
                          m_DataID, command, (m_Transport.LastError != null) ?
-                         (int)m_Transport.LastError.Code : (int)PjException.ErrorCode.Abort);
+                         (int)m_Transport.LastError.Code : (int)PjException.ErrorCode.RECEIVEDCMDERROR);
                     // On a disconnect error this returns before the status reset and before
                     // completion, so the connection status keeps its earlier value and only the
                     // error is reported.
@@ -600,13 +600,13 @@ namespace PJData
                 f_ReleaseMultiMonitorMutex();
             }
 
-                    // A failed or unknown connection status is kept as it is rather than
+                    // A failed or unconnected status is kept as it is rather than
                     // overwritten with disconnected, so the earlier failure stays visible after
                     // the disconnect.
                     switch (m_csConnectionStatus)
                     {
                         case CONNECTION_STATUS.CS_CONNECTFAILED:
-                        case CONNECTION_STATUS.CS_UNKNOWN:
+                        case CONNECTION_STATUS.CS_UNCONNECTION:
                             break;
 
                         default:
@@ -785,8 +785,8 @@ namespace PJData
                         // In a schedule, Ack and Nak errors are reported but do not return early.
                         // Every other error returns at once. Both paths still pass through the
                         // finally.
-                        if (ret == (int)PjException.ErrorCode.AckError ||
-                            ret == (int)PjException.ErrorCode.NakError)
+                        if (ret == (int)PjException.ErrorCode.PDNOTSUPPORTEDCMD ||
+                            ret == (int)PjException.ErrorCode.PDRESULTERROR)
                         {
                             // エラー発生通知
                             f_ProcessError(f_CreateResultString(command,
@@ -894,8 +894,8 @@ namespace PJData
                     // エラーは無視する
                     switch (ret)
                     {
-                        case (int)PjException.ErrorCode.AckError:
-                        case (int)PjException.ErrorCode.NakError:
+                        case (int)PjException.ErrorCode.PDNOTSUPPORTEDCMD:
+                        case (int)PjException.ErrorCode.PDRESULTERROR:
                             break;
                         default:
                             // エラー発生通知
@@ -917,8 +917,8 @@ namespace PJData
                     // エラーは無視する
                     switch (ret2)
                     {
-                        case (int)PjException.ErrorCode.AckError:
-                        case (int)PjException.ErrorCode.NakError:
+                        case (int)PjException.ErrorCode.PDNOTSUPPORTEDCMD:
+                        case (int)PjException.ErrorCode.PDRESULTERROR:
                             break;
                         default:
                             // エラー発生通知
@@ -1006,8 +1006,8 @@ namespace PJData
                     // エラーは無視する
                     switch (ret)
                     {
-                        case (int)PjException.ErrorCode.AckError:
-                        case (int)PjException.ErrorCode.NakError:
+                        case (int)PjException.ErrorCode.PDNOTSUPPORTEDCMD:
+                        case (int)PjException.ErrorCode.PDRESULTERROR:
                             break;
                         default:
                             // エラー発生通知
@@ -1029,8 +1029,8 @@ namespace PJData
                     // エラーは無視する
                     switch (ret2)
                     {
-                        case (int)PjException.ErrorCode.AckError:
-                        case (int)PjException.ErrorCode.NakError:
+                        case (int)PjException.ErrorCode.PDNOTSUPPORTEDCMD:
+                        case (int)PjException.ErrorCode.PDRESULTERROR:
                             break;
                         default:
                             // エラー発生通知
@@ -1118,8 +1118,8 @@ namespace PJData
                     // エラーは無視する
                     switch (ret)
                     {
-                        case (int)PjException.ErrorCode.AckError:
-                        case (int)PjException.ErrorCode.NakError:
+                        case (int)PjException.ErrorCode.PDNOTSUPPORTEDCMD:
+                        case (int)PjException.ErrorCode.PDRESULTERROR:
                             break;
                         default:
                             // エラー発生通知
@@ -1140,8 +1140,8 @@ namespace PJData
                     // エラーは無視する
                     switch (ret2)
                     {
-                        case (int)PjException.ErrorCode.AckError:
-                        case (int)PjException.ErrorCode.NakError:
+                        case (int)PjException.ErrorCode.PDNOTSUPPORTEDCMD:
+                        case (int)PjException.ErrorCode.PDRESULTERROR:
                             break;
                         default:
                             // エラー発生通知
@@ -1191,7 +1191,7 @@ namespace PJData
                 f_ProcessError(f_CreateResultString(command,
                             m_Transport.LastError),
                             new List<int> { m_DataID }, command, (m_Transport.LastError != null) ?
-                            (int)m_Transport.LastError.Code : (int)PjException.ErrorCode.Abort, 0);
+                            (int)m_Transport.LastError.Code : (int)PjException.ErrorCode.RECEIVEDCMDERROR, 0);
                 return;
             }
 
@@ -1202,7 +1202,7 @@ namespace PJData
                 f_ProcessError(f_CreateResultString(command,
                             m_Transport.LastError),
                             m_DataID, command, (m_Transport.LastError != null) ?
-                            (int)m_Transport.LastError.Code : (int)PjException.ErrorCode.Abort);
+                            (int)m_Transport.LastError.Code : (int)PjException.ErrorCode.RECEIVEDCMDERROR);
                 return;
             }
 
@@ -1236,7 +1236,7 @@ namespace PJData
                 f_ProcessError(f_CreateResultString(command,
                             m_Transport.LastError),
                             new List<int> { m_DataID }, command, (m_Transport.LastError != null) ?
-                            (int)m_Transport.LastError.Code : (int)PjException.ErrorCode.Abort, 0);
+                            (int)m_Transport.LastError.Code : (int)PjException.ErrorCode.RECEIVEDCMDERROR, 0);
                 return;
             }
 
@@ -1247,7 +1247,7 @@ namespace PJData
                 f_ProcessError(f_CreateResultString(command,
                             m_Transport.LastError),
                             m_DataID, command, (m_Transport.LastError != null) ?
-                            (int)m_Transport.LastError.Code : (int)PjException.ErrorCode.Abort);
+                            (int)m_Transport.LastError.Code : (int)PjException.ErrorCode.RECEIVEDCMDERROR);
                 return;
             }
 
@@ -1281,7 +1281,7 @@ namespace PJData
                 f_ProcessError(f_CreateResultString(command,
                             m_Transport.LastError),
                             new List<int> { m_DataID }, command, (m_Transport.LastError != null) ?
-                            (int)m_Transport.LastError.Code : (int)PjException.ErrorCode.Abort, 0);
+                            (int)m_Transport.LastError.Code : (int)PjException.ErrorCode.RECEIVEDCMDERROR, 0);
                 return;
             }
 
@@ -1292,7 +1292,7 @@ namespace PJData
                 f_ProcessError(f_CreateResultString(command,
                             m_Transport.LastError),
                             m_DataID, command, (m_Transport.LastError != null) ?
-                            (int)m_Transport.LastError.Code : (int)PjException.ErrorCode.Abort);
+                            (int)m_Transport.LastError.Code : (int)PjException.ErrorCode.RECEIVEDCMDERROR);
                 return;
             }
 
@@ -1326,7 +1326,7 @@ namespace PJData
                 f_ProcessError(f_CreateResultString(command,
                             m_Transport.LastError),
                             new List<int> { m_DataID }, command, (m_Transport.LastError != null) ?
-                            (int)m_Transport.LastError.Code : (int)PjException.ErrorCode.Abort, 0);
+                            (int)m_Transport.LastError.Code : (int)PjException.ErrorCode.RECEIVEDCMDERROR, 0);
                 return;
             }
 
@@ -1337,7 +1337,7 @@ namespace PJData
                 f_ProcessError(f_CreateResultString(command,
                             m_Transport.LastError),
                             m_DataID, command, (m_Transport.LastError != null) ?
-                            (int)m_Transport.LastError.Code : (int)PjException.ErrorCode.Abort);
+                            (int)m_Transport.LastError.Code : (int)PjException.ErrorCode.RECEIVEDCMDERROR);
                 return;
             }
 
@@ -1372,7 +1372,7 @@ namespace PJData
                 f_ProcessError(f_CreateResultString(command,
                             m_Transport.LastError),
                             new List<int> { m_DataID }, command, (m_Transport.LastError != null) ?
-                            (int)m_Transport.LastError.Code : (int)PjException.ErrorCode.Abort, 0);
+                            (int)m_Transport.LastError.Code : (int)PjException.ErrorCode.RECEIVEDCMDERROR, 0);
                 return;
             }
 
@@ -1383,7 +1383,7 @@ namespace PJData
                 f_ProcessError(f_CreateResultString(command,
                             m_Transport.LastError),
                             m_DataID, command, (m_Transport.LastError != null) ?
-                            (int)m_Transport.LastError.Code : (int)PjException.ErrorCode.Abort);
+                            (int)m_Transport.LastError.Code : (int)PjException.ErrorCode.RECEIVEDCMDERROR);
                 return;
             }
 
@@ -1417,7 +1417,7 @@ namespace PJData
                 f_ProcessError(f_CreateResultString(command,
                             m_Transport.LastError),
                             new List<int> { m_DataID }, command, (m_Transport.LastError != null) ?
-                            (int)m_Transport.LastError.Code : (int)PjException.ErrorCode.Abort, 0);
+                            (int)m_Transport.LastError.Code : (int)PjException.ErrorCode.RECEIVEDCMDERROR, 0);
                 return;
             }
 
@@ -1428,7 +1428,7 @@ namespace PJData
                 f_ProcessError(f_CreateResultString(command,
                             m_Transport.LastError),
                             m_DataID, command, (m_Transport.LastError != null) ?
-                            (int)m_Transport.LastError.Code : (int)PjException.ErrorCode.Abort);
+                            (int)m_Transport.LastError.Code : (int)PjException.ErrorCode.RECEIVEDCMDERROR);
                 return;
             }
 

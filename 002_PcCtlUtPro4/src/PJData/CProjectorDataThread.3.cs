@@ -353,9 +353,9 @@ namespace PJData
                 }
                 this.VPartitionNumberCurrent = cmd.VPartNum;
 
-                // A result of 0 from the position step skips saving and completion, so neither
-                // completion nor error is reported for that case.
-                if (f_SetPositionProcForLayoutFix(cmd) != 0)
+                // A negative result from the position step was already reported there, so
+                // saving and completion are skipped.
+                if (f_SetPositionProcForLayoutFix(cmd) >= 0)
                 {
                     rval = this._SetSaveSetting(false, command);
                     if (rval < 0)
@@ -817,7 +817,7 @@ namespace PJData
                     {
                         // A transport can come back non-null yet carry an error. It is then kept
                         // in m_Transport while the status is set to failed.
-                        if (this.m_Transport.LastError.Code != PjException.ErrorCode.OK)
+                        if (this.m_Transport.LastError.Code != PjException.ErrorCode.NOERROR)
                         {
                             // 転送エラー
                             this.m_LastPjException = this.m_Transport.LastError;
@@ -878,11 +878,11 @@ namespace PJData
                 case OFFLINE_MODE.OM_OFFLINE:
                     this.m_csConnectionStatus = CONNECTION_STATUS.CS_CONNECTED;
                     // 子プロジェクタのモニタ設定情報取得
-                    this.m_bytModelBase = this.m_opOfflineProjector.m_bytModelBase;
-                    this.m_bytModelID = this.m_opOfflineProjector.m_bytModelID;
-                    this.m_bytModelType = this.m_opOfflineProjector.m_bytModelType;
-                    this.m_bytModelYear = this.m_opOfflineProjector.m_bytModelYear;
-                    this.m_LastModelName = this.m_opOfflineProjector.m_LastModelName;
+                    this.m_bytModelBase = this.m_opOfflineProjector.ModelBase;
+                    this.m_bytModelID = this.m_opOfflineProjector.ModelID;
+                    this.m_bytModelType = this.m_opOfflineProjector.ModelType;
+                    this.m_bytModelYear = this.m_opOfflineProjector.ModelYear;
+                    this.m_LastModelName = this.m_opOfflineProjector.LastModelName;
                     this.m_blnProjectorIDValidate = true;
                     // In the offline path here, the profile lookup result is ignored and the id is
                     // always marked valid. The offline path in _ReConnectProc instead uses the
@@ -918,34 +918,34 @@ namespace PJData
             PjManager.ERROR_CODE ret = this.m_PjManager.Connect(f_GetDestID(), type, name, number, true, ref rval);
             PjException.ErrorCode pjerrcode;
             // Which error code a failure is reported with depends only on the link type. LAN gets
-            // a response error, other types get a create failure.
-            if (type == PelviNex.DeviceType.LAN)
+            // a socket open error, other types get a no-device error.
+            if (type == PelviNex.DeviceType.LAN_DEV)
             {
-                pjerrcode = PjException.ErrorCode.CONTROLLER_RESPONSE;
+                pjerrcode = PjException.ErrorCode.OPENSOCKETEXCEPTION;
             }
             else
             {
-                pjerrcode = PjException.ErrorCode.DEVICE_CREATE_FAILED;
+                pjerrcode = PjException.ErrorCode.NODEVICE;
             }
             // Results other than the three listed are not reported. rval is returned as the
             // manager set it.
             switch (ret)
             {
-                case PjManager.ERROR_CODE.CREATE_FAILED:
+                case PjManager.ERROR_CODE.EC_CREATEDEVICE:
                     if (blProcessError == true)
                     {
                         this.f_ProcessError(
                             this.m_Resources.GetString("MsgDeviceCreateFailedMessage"), new List<int>() { this.m_DataID }, command, (int)pjerrcode, 0);
                     }
                     break;
-                case PjManager.ERROR_CODE.OVER_MAXCOUNT:
+                case PjManager.ERROR_CODE.EC_DEVICECOUNT:
                     if (blProcessError == true)
                     {
                         this.f_ProcessError(
                             this.m_Resources.GetString("MsgDeviceCountOverMessage"), new List<int>() { this.m_DataID }, command, (int)pjerrcode, 0);
                     }
                     break;
-                case PjManager.ERROR_CODE.NOT_CONNECTED:
+                case PjManager.ERROR_CODE.EC_CONNECTERROR:
                     if (blProcessError == true)
                     {
                         this.f_ProcessError(
@@ -1011,7 +1011,7 @@ namespace PJData
                         this.m_Transport.Reconnect();
                     }
 
-                    if (this.m_Transport.LastError.Code != PjException.ErrorCode.OK)
+                    if (this.m_Transport.LastError.Code != PjException.ErrorCode.NOERROR)
                     {
                         // 転送エラー
                         this.m_csConnectionStatus = CONNECTION_STATUS.CS_CONNECTFAILED;
@@ -1062,11 +1062,11 @@ namespace PJData
                     this.m_csConnectionStatus = CONNECTION_STATUS.CS_CONNECTED;
 
                     // 子プロジェクタのモニタ設定情報取得
-                    this.m_bytModelBase = this.m_opOfflineProjector.m_bytModelBase;
-                    this.m_bytModelID = this.m_opOfflineProjector.m_bytModelID;
-                    this.m_bytModelType = this.m_opOfflineProjector.m_bytModelType;
-                    this.m_bytModelYear = this.m_opOfflineProjector.m_bytModelYear;
-                    string st = this.m_opOfflineProjector.m_LastModelName;
+                    this.m_bytModelBase = this.m_opOfflineProjector.ModelBase;
+                    this.m_bytModelID = this.m_opOfflineProjector.ModelID;
+                    this.m_bytModelType = this.m_opOfflineProjector.ModelType;
+                    this.m_bytModelYear = this.m_opOfflineProjector.ModelYear;
+                    string st = this.m_opOfflineProjector.LastModelName;
                     this.m_LastModelName = st;
                     this.m_blnProjectorIDValidate = this.m_Profiles.f_GetProfile(st, ref this.m_CurrentProfile);
                     m_intMaxProgress = 128;

@@ -15,6 +15,53 @@ namespace PJData
 	public partial class CProjectorDataThread : CProjectorData, IDisposable
 	{
 		/// <summary>
+		/// Sends one frame and leaves the reply in cmd.rcvData. Returns 1 when the profile flag
+		/// (blEnabled) is off and nothing is sent, 0 when the reply is ready for AnalyzeData, or
+		/// the negative transport error code (m_Transport.LastError holds it). Offline, the reply
+		/// comes from the offline projector.
+		/// </summary>
+		protected unsafe int _SendCommand(CPdCommandData cmd, bool blEnabled, bool blProcessError, CThreadCommandBase command)
+		{
+			if (!blEnabled)
+			{
+				return 1;
+			}
+
+			if (m_intOfflineMode == OFFLINE_MODE.OM_OFFLINE)
+			{
+				cmd.CreateDummyRes();
+				return 0;
+			}
+
+			int len = 0;
+			int nRes = m_Transport.SendCommand(cmd.sendData, cmd.sendData.Length, cmd.rcvData, &len, m_TimeOut);
+			if (nRes < 0)
+			{
+				m_LastPjException = m_Transport.LastError;
+			}
+			else
+			{
+				// 受信データ受渡し用
+				m_ReceiveData = cmd.rcvData;
+				m_ReceiveDataLen = len;
+			}
+			return nRes;
+		}
+
+		/// <summary>
+		/// Error text for a failed command: the transport error code, or the receive-error message
+		/// when there is no transport error.
+		/// </summary>
+		protected string f_CreateResultString(CThreadCommandBase command, PjException exception)
+		{
+			if (exception == null || exception.Code == PjException.ErrorCode.NOERROR)
+			{
+				return m_Resources.GetString("MsgRxCommandErrorMessage");
+			}
+			return String.Format("{0}: {1} ({2})", command.Command, exception.Code, (int)exception.Code);
+		}
+
+		/// <summary>
 		/// Sends the save-settings command. Returns 0 on success or when the send reports a
 		/// positive result, a negative code on failure, and reports the error only when
 		/// blProcessError is true.
@@ -166,7 +213,7 @@ namespace PJData
 			if (profile != null)
 			{
 				// No acquisition in standby mode after a connection is established
-				if (m_csConnectionStatus != CONNECTION_STATUS.CS_SELECTSIGNAL
+				if (m_csConnectionStatus != CONNECTION_STATUS.CS_UNCONNECTION
 					&& m_csConnectionStatus != CONNECTION_STATUS.CS_CONNECTFAILED
 					&& m_LastRunningState != 1)
 				{
@@ -420,7 +467,7 @@ namespace PJData
 			if (profile != null)
 			{
 				// No acquisition in standby mode after a connection is established
-				if (m_csConnectionStatus != CONNECTION_STATUS.CS_SELECTSIGNAL
+				if (m_csConnectionStatus != CONNECTION_STATUS.CS_UNCONNECTION
 					&& m_csConnectionStatus != CONNECTION_STATUS.CS_CONNECTFAILED
 					&& m_LastRunningState != 1)
 				{
@@ -579,7 +626,7 @@ namespace PJData
 			if (profile != null)
 			{
 				// No acquisition in standby mode after a connection is established
-				if (m_csConnectionStatus != CONNECTION_STATUS.CS_SELECTSIGNAL
+				if (m_csConnectionStatus != CONNECTION_STATUS.CS_UNCONNECTION
 					&& m_csConnectionStatus != CONNECTION_STATUS.CS_CONNECTFAILED
 					&& m_LastRunningState != 1)
 				{
@@ -739,7 +786,7 @@ namespace PJData
 			if (profile != null)
 			{
 				// No acquisition in standby mode after a connection is established
-				if (m_csConnectionStatus != CONNECTION_STATUS.CS_SELECTSIGNAL
+				if (m_csConnectionStatus != CONNECTION_STATUS.CS_UNCONNECTION
 					&& m_csConnectionStatus != CONNECTION_STATUS.CS_CONNECTFAILED
 					&& m_LastRunningState != 1)
 				{
@@ -898,7 +945,7 @@ namespace PJData
 			if (profile != null)
 			{
 				// No acquisition in standby mode after a connection is established
-				if (m_csConnectionStatus != CONNECTION_STATUS.CS_SELECTSIGNAL
+				if (m_csConnectionStatus != CONNECTION_STATUS.CS_UNCONNECTION
 					&& m_csConnectionStatus != CONNECTION_STATUS.CS_CONNECTFAILED
 					&& m_LastRunningState != 1)
 				{
@@ -1042,7 +1089,7 @@ namespace PJData
 			if (profile != null)
 			{
 				// No acquisition in standby mode after a connection is established
-				if (m_csConnectionStatus != CONNECTION_STATUS.CS_SELECTSIGNAL
+				if (m_csConnectionStatus != CONNECTION_STATUS.CS_UNCONNECTION
 					&& m_csConnectionStatus != CONNECTION_STATUS.CS_CONNECTFAILED
 					&& m_LastRunningState != 1)
 				{
@@ -1180,7 +1227,7 @@ namespace PJData
 			if (profile != null)
 			{
 				// No acquisition in standby mode after a connection is established
-				if (m_csConnectionStatus != CONNECTION_STATUS.CS_SELECTSIGNAL
+				if (m_csConnectionStatus != CONNECTION_STATUS.CS_UNCONNECTION
 					&& m_csConnectionStatus != CONNECTION_STATUS.CS_CONNECTFAILED
 					&& m_LastRunningState != 1)
 				{
@@ -1309,7 +1356,7 @@ namespace PJData
 			if (profile != null)
 			{
 				// No acquisition in standby mode after a connection is established
-				if (m_csConnectionStatus != CONNECTION_STATUS.CS_SELECTSIGNAL
+				if (m_csConnectionStatus != CONNECTION_STATUS.CS_UNCONNECTION
 					&& m_csConnectionStatus != CONNECTION_STATUS.CS_CONNECTFAILED
 					&& m_LastRunningState != 1)
 				{

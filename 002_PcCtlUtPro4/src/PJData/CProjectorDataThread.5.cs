@@ -832,7 +832,7 @@ namespace PJData
             foreach (GAIN_INFO gain in m_GainCollection)
             {
                 // Only the general subcategory entry is taken, and the first match wins.
-                if (gain.ID == GAIN_ID.GID_BRIGHTNESS && gain.SubCat == GAIN_SUBCAT.GSC_GENERAL)
+                if (gain.ID == GAIN_ID.GID_BRIGHTNESS && gain.SubCat == GAIN_SUBCAT.GSUB_NONE)
                 {
                     gpBrightness = gain;
                     // Max and current are zeroed before the request is sent, so any failure or
@@ -1023,7 +1023,7 @@ namespace PJData
             {
                 // The contrast entry is reset in the same way as brightness, so a failed read
                 // shows 0/0.
-                if (gain.ID == GAIN_ID.GID_CONTRAST && gain.SubCat == GAIN_SUBCAT.GSC_GENERAL)
+                if (gain.ID == GAIN_ID.GID_CONTRAST && gain.SubCat == GAIN_SUBCAT.GSUB_NONE)
                 {
                     gpContrast = gain;
                     gpContrast.intMax = 0;
@@ -1209,7 +1209,7 @@ namespace PJData
             {
                 // Only the general subcategory entry is reset and updated, and the first match
                 // wins.
-                if (gain.ID == GAIN_ID.GID_SHARPNESS && gain.SubCat == GAIN_SUBCAT.GSC_GENERAL)
+                if (gain.ID == GAIN_ID.GID_SHARPNESS && gain.SubCat == GAIN_SUBCAT.GSUB_NONE)
                 {
                     gpSharpness = gain;
                     gpSharpness.intMax = 0;
@@ -1394,7 +1394,7 @@ namespace PJData
             {
                 // Only the general subcategory entry is reset to 0/0 before the read, and the
                 // first match wins.
-                if (gain.ID == GAIN_ID.GID_BLACKLEVEL && gain.SubCat == GAIN_SUBCAT.GSC_GENERAL)
+                if (gain.ID == GAIN_ID.GID_BLACKLEVEL && gain.SubCat == GAIN_SUBCAT.GSUB_NONE)
                 {
                     gpBlack = gain;
                     gpBlack.intMax = 0;

@@ -33,7 +33,7 @@ namespace PJData
                 {
                     // While not connected or after a failed connect, the running state is not
                     // used; the normal picture-read permission decides whether sending is allowed.
-                    case CProjectorDataThread.CONNECTION_STATUS.CS_NOT_CONNECTED:
+                    case CProjectorDataThread.CONNECTION_STATUS.CS_UNCONNECTION:
                     case CProjectorDataThread.CONNECTION_STATUS.CS_CONNECTFAILED:
                         blStandby = profile.ReqGainPictureEnabled;      // 無信号による通信可能への変化
                         break;
@@ -199,7 +199,7 @@ namespace PJData
                 {
                     // While not connected or after a failed connect, the normal picture-read
                     // permission decides whether sending is allowed.
-                    case CProjectorDataThread.CONNECTION_STATUS.CS_NOT_CONNECTED:
+                    case CProjectorDataThread.CONNECTION_STATUS.CS_UNCONNECTION:
                     case CProjectorDataThread.CONNECTION_STATUS.CS_CONNECTFAILED:
                         blStandby = profile.ReqGainPictureEnabled;      // 無信号による通信可能への変化
                         break;
@@ -358,7 +358,7 @@ namespace PJData
                 {
                     // While not connected or after a failed connect, the normal picture-read
                     // permission applies.
-                    case CProjectorDataThread.CONNECTION_STATUS.CS_NOT_CONNECTED:
+                    case CProjectorDataThread.CONNECTION_STATUS.CS_UNCONNECTION:
                     case CProjectorDataThread.CONNECTION_STATUS.CS_CONNECTFAILED:
                         blStandby = profile.ReqGainPictureEnabled;      // 無信号による通信可能への変化
                         break;
@@ -513,7 +513,7 @@ namespace PJData
                 {
                     // While not connected or after a failed connect, the normal volume-read
                     // permission applies.
-                    case CProjectorDataThread.CONNECTION_STATUS.CS_NOT_CONNECTED:
+                    case CProjectorDataThread.CONNECTION_STATUS.CS_UNCONNECTION:
                     case CProjectorDataThread.CONNECTION_STATUS.CS_CONNECTFAILED:
                         blStandby = profile.ReqGainVolumeEnabled;      // 無信号による通信可能への変化
                         break;
@@ -662,7 +662,7 @@ namespace PJData
                 {
                     // While not connected or after a failed connect, the normal multi-settings
                     // read permission applies.
-                    case CProjectorDataThread.CONNECTION_STATUS.CS_NOT_CONNECTED:
+                    case CProjectorDataThread.CONNECTION_STATUS.CS_UNCONNECTION:
                     case CProjectorDataThread.CONNECTION_STATUS.CS_CONNECTFAILED:
                         blStandby = profile.ReqMultiSettingsEnabled;      // 無信号による通信可能への変化
                         break;
@@ -834,7 +834,7 @@ namespace PJData
                 {
                     // While not connected or after a failed connect, the normal multi-settings
                     // read permission applies.
-                    case CProjectorDataThread.CONNECTION_STATUS.CS_NOT_CONNECTED:
+                    case CProjectorDataThread.CONNECTION_STATUS.CS_UNCONNECTION:
                     case CProjectorDataThread.CONNECTION_STATUS.CS_CONNECTFAILED:
                         blStandby = profile.ReqMultiSettingsEnabled;      // 無信号による通信可能への変化
                         break;
@@ -1002,7 +1002,7 @@ namespace PJData
                 {
                     // While not connected or after a failed connect, the normal multi-settings
                     // read permission applies.
-                    case CProjectorDataThread.CONNECTION_STATUS.CS_NOT_CONNECTED:
+                    case CProjectorDataThread.CONNECTION_STATUS.CS_UNCONNECTION:
                     case CProjectorDataThread.CONNECTION_STATUS.CS_CONNECTFAILED:
                         blStandby = profile.ReqMultiSettingsEnabled;      // 無信号による通信可能への変化
                         break;
@@ -1170,7 +1170,7 @@ namespace PJData
                 {
                     // While not connected or after a failed connect, the normal multi-settings
                     // read permission applies.
-                    case CProjectorDataThread.CONNECTION_STATUS.CS_NOT_CONNECTED:
+                    case CProjectorDataThread.CONNECTION_STATUS.CS_UNCONNECTION:
                     case CProjectorDataThread.CONNECTION_STATUS.CS_CONNECTFAILED:
                         blStandby = profile.ReqMultiSettingsEnabled;      // 無信号による通信可能への変化
                         break;

@@ -68,7 +68,7 @@ namespace PJData
 					// the display rejected. Only the first valid tile-compensation entry is
 					// changed.
 					foreach (GAIN_INFO tmpGain in m_GainCollection) {
-						if (tmpGain.ID == GAIN_ID.GID_TILECOMP && tmpGain.SubCat == GAIN_INFO.GAIN_SUBCAT.GSC_VALID) {
+						if (tmpGain.ID == GAIN_ID.GID_TILECOMP && tmpGain.SubCat == GAIN_SUBCAT.GSUB_NONE) {
 							//現在状態の書き換え
 							tmpGain.intCurrent = reqState;
 							break;
@@ -148,7 +148,7 @@ namespace PJData
 			else
 			{
 				foreach (GAIN_INFO tmpGain in m_GainCollection) {
-					if (tmpGain.ID == GAIN_ID.GID_ENABLE && tmpGain.SubCat == GAIN_INFO.GAIN_SUBCAT.GSC_VALID) {
+					if (tmpGain.ID == GAIN_ID.GID_ENABLE && tmpGain.SubCat == GAIN_SUBCAT.GSUB_NONE) {
 						//現在状態の書き換え
 						tmpGain.intCurrent = reqState;
 						break;
@@ -199,7 +199,7 @@ namespace PJData
 			}
 			foreach (GAIN_INFO tmpWork in m_GainCollection) {
 				tmpGain = tmpWork;
-				if (tmpWork.ID == GAIN_ID.GID_ENABLE && tmpWork.SubCat == GAIN_INFO.GAIN_SUBCAT.GSC_VALID) {
+				if (tmpWork.ID == GAIN_ID.GID_ENABLE && tmpWork.SubCat == GAIN_SUBCAT.GSUB_NONE) {
 					//仕様により、エネーブル状態の小項目の有無によらず対象の値を常に消去しておく
 					tmpWork.intMax = 0;
 					tmpWork.intCurrent = 0;
@@ -276,7 +276,7 @@ namespace PJData
 			}
 			foreach (GAIN_INFO tmpWork in m_GainCollection) {
 				tmpGain = tmpWork;
-				if (tmpWork.ID == GAIN_ID.GID_POWERLAMP && tmpWork.SubCat == GAIN_INFO.GAIN_SUBCAT.GSC_VALID) {
+				if (tmpWork.ID == GAIN_ID.GID_POWERLAMP && tmpWork.SubCat == GAIN_SUBCAT.GSUB_NONE) {
 					//仕様により、エネーブル状態の小項目の有無によらず対象の値を常に消去しておく
 					tmpWork.intMax = 0;
 					tmpWork.intCurrent = 0;
@@ -448,7 +448,7 @@ namespace PJData
 			}
 			foreach (GAIN_INFO tmpWork in m_GainCollection) {
 				tmpGain = tmpWork;
-				if (tmpWork.ID == GAIN_ID.GID_GROUPID && tmpWork.SubCat == GAIN_INFO.GAIN_SUBCAT.GSC_VALID) {
+				if (tmpWork.ID == GAIN_ID.GID_GROUPID && tmpWork.SubCat == GAIN_SUBCAT.GSUB_NONE) {
 					//仕様により、エネーブル状態の小項目の有無によらず対象の値を常に消去しておく
 					tmpWork.intMax = 0;
 					tmpWork.intCurrent = 0;

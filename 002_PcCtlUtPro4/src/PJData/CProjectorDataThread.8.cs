@@ -640,7 +640,7 @@ namespace PJData
 				byte[] cln_aryTxData = (byte[])aryTxData.Clone();
 				// Copying the delegate to a local first means it cannot become null between the
 				// check and the call if a listener unsubscribes on another thread.
-				OnSendDelegate _hOnSendDelegate = hy;
+				OnSendDelegate _hOnSendDelegate = OnSend;
 				// Direction flag 0 marks sent data. The receive path passes 1.
 				if (_hOnSendDelegate != null)
 					_hOnSendDelegate(date, m_ConnectName, 0, cln_aryTxData, intSize);
@@ -653,7 +653,7 @@ namespace PJData
 			{
 				DateTime date = System.DateTime.Now;
 				byte[] cln_aryTxData = (byte[])aryTxData.Clone();
-				OnReceiveDelegate _hOnReceiveDelegate = hz;
+				OnReceiveDelegate _hOnReceiveDelegate = OnReceive;
 				// intSize is passed unchanged, so listeners should use it and not the array
 				// length.
 				if (_hOnReceiveDelegate != null)
@@ -667,7 +667,7 @@ namespace PJData
 			{
 				// The delegate is copied to a local for the same null-race reason as the send and
 				// receive callbacks.
-				UpdateProgressDelegate _hProgressDelegate = hv;
+				UpdateProgressDelegate _hProgressDelegate = UpdateProgress;
 				if (_hProgressDelegate != null)
 					_hProgressDelegate(max, value, dataID, cmd);
 			}

@@ -33,7 +33,7 @@ namespace PJData
 			switch(command.Command)
 			{
 				// スケジュール設定
-				case EThreadCommand.TcSetPower:
+				case CThreadCommandBase.ThreadCommand.SetPowerSchedule:
 				{
 					// No error is raised for a device already deleted, but the transport flags
 					// above are still set first.
@@ -45,7 +45,7 @@ namespace PJData
 					break;
 				}
 
-				case EThreadCommand.TcSetInputTerminal:
+				case CThreadCommandBase.ThreadCommand.SetInputTerminalSchedule:
 				{
 					if(m_csConnectionStatus != CONNECTION_STATUS.CS_DELETED)
 					{
@@ -55,7 +55,7 @@ namespace PJData
 					break;
 				}
 
-				case EThreadCommand.TcSetPictureMute:
+				case CThreadCommandBase.ThreadCommand.SetPictureMuteSchedule:
 				{
 					if(m_csConnectionStatus != CONNECTION_STATUS.CS_DELETED)
 					{
@@ -65,7 +65,7 @@ namespace PJData
 					break;
 				}
 
-				case EThreadCommand.TcSetSoundMute:
+				case CThreadCommandBase.ThreadCommand.SetSoundMuteSchedule:
 				{
 					if(m_csConnectionStatus != CONNECTION_STATUS.CS_DELETED)
 					{
@@ -75,7 +75,7 @@ namespace PJData
 					break;
 				}
 
-				case EThreadCommand.TcSetOSDMute:
+				case CThreadCommandBase.ThreadCommand.SetOSDMuteSchedule:
 				{
 					if(m_csConnectionStatus != CONNECTION_STATUS.CS_DELETED)
 					{
@@ -85,7 +85,7 @@ namespace PJData
 					break;
 				}
 
-				case EThreadCommand.TcSetMuteAll:
+				case CThreadCommandBase.ThreadCommand.SetMuteAllSchedule:
 				{
 					if(m_csConnectionStatus != CONNECTION_STATUS.CS_DELETED)
 					{
@@ -95,7 +95,7 @@ namespace PJData
 					break;
 				}
 
-				case EThreadCommand.TcSetSoundTerminal:
+				case CThreadCommandBase.ThreadCommand.SetSoundTerminalSchedule:
 				{
 					if(m_csConnectionStatus != CONNECTION_STATUS.CS_DELETED)
 					{
@@ -105,7 +105,7 @@ namespace PJData
 					break;
 				}
 
-        case EThreadCommand.TcSetPictureMode:
+        case CThreadCommandBase.ThreadCommand.SetPictureModeSchedule:
 				{
 					if(m_csConnectionStatus != CONNECTION_STATUS.CS_DELETED)
 					{
@@ -115,7 +115,7 @@ namespace PJData
 					break;
 				}
 
-        case EThreadCommand.TcSetTileMatrix:
+        case CThreadCommandBase.ThreadCommand.SetTileMatrixSchedule:
 				{
 					if(m_csConnectionStatus != CONNECTION_STATUS.CS_DELETED)
 					{
@@ -125,7 +125,7 @@ namespace PJData
 					break;
 				}
 
-        case EThreadCommand.TcSetLayoutFix:
+        case CThreadCommandBase.ThreadCommand.SetLayoutFixSchedule:
 				{
 					if(m_csConnectionStatus != CONNECTION_STATUS.CS_DELETED)
 					{
@@ -144,7 +144,7 @@ namespace PJData
 						{
 							// The handler is copied to a local before the null check so it is not
 							// read twice while other threads subscribe or unsubscribe.
-							ProcessErrorDelegate errDele = hx;
+							ProcessErrorDelegate errDele = ProcessError;
 							if (null != errDele)
 							{
 								errDele(result, dataID, command.Command, code);
@@ -163,6 +163,12 @@ namespace PJData
 			List<int> tmpDataIDList = new List<int>();
 			tmpDataIDList.Add(dataID);
 			this.f_ProcessError(result, tmpDataIDList, command, code, 0);
+		}
+
+		// プロジェクタ通信要求を送信した場合のエラー処理（送信グループなし）
+		protected void f_ProcessError(string result, List<int> dataIDList, CThreadCommandBase command, int code)
+		{
+			this.f_ProcessError(result, dataIDList, command, code, 0);
 		}
     #endregion
 
@@ -304,6 +310,20 @@ namespace PJData
 			m_ListViewItemUpdate = true;
 		}
     #endregion
+
+		//
+		//	最終更新日時取得（最後に通信した日時）
+		//
+		public string f_GetLastUpdateString()
+		{
+			if ((m_csConnectionStatus == CONNECTION_STATUS.CS_UNCONNECTION) ||
+				(m_csConnectionStatus == CONNECTION_STATUS.CS_CONNECTFAILED) ||
+				(m_Transport == null) || (m_Transport.LastAccessDateTime == null))
+			{
+				return "---";
+			}
+			return ((DateTime)m_Transport.LastAccessDateTime).ToString("yyyy/MM/dd HH:mm:ss");
+		}
 
 		//
 		//	稼働状況取得
@@ -836,8 +856,8 @@ namespace PJData
     {
       string retStr;
 	  
-      // Every connection type other than a TCP client is shown as RS-232C.
-      if (m_ConnectType == PelviNex.DeviceType.DT_TCP_CLIENT)
+      // Every connection type other than LAN is shown as RS-232C.
+      if (m_ConnectType == PelviNex.DeviceType.LAN_DEV)
       {
         retStr = m_Resources.GetString("DeviceStrLan");
       }
@@ -856,7 +876,7 @@ namespace PJData
     {
 			string retStr;
 			
-			if (m_ConnectType == PelviNex.DeviceType.DT_TCP_CLIENT)
+			if (m_ConnectType == PelviNex.DeviceType.LAN_DEV)
 			{
 				// For LAN devices the number field is the port. For serial devices the connection
 				// name is shown instead.
@@ -882,7 +902,7 @@ namespace PJData
 			// 未接続、接続失敗の場合
 			if ((m_csConnectionStatus == CONNECTION_STATUS.CS_UNCONNECTION) ||
 					(m_csConnectionStatus == CONNECTION_STATUS.CS_CONNECTFAILED) ||
-					(m_ConnectType != PelviNex.DeviceType.DT_TCP_CLIENT))
+					(m_ConnectType != PelviNex.DeviceType.LAN_DEV))
 			{
         // "---"を返す
         retStr = "---";
@@ -906,7 +926,7 @@ namespace PJData
 			// 未接続、接続失敗の場合
 			if ((m_csConnectionStatus == CONNECTION_STATUS.CS_UNCONNECTION) ||
 					(m_csConnectionStatus == CONNECTION_STATUS.CS_CONNECTFAILED) ||
-					(m_ConnectType != PelviNex.DeviceType.DT_TCP_CLIENT))
+					(m_ConnectType != PelviNex.DeviceType.LAN_DEV))
 			{
         // "---"を返す
         retStr = "---";
@@ -928,7 +948,7 @@ namespace PJData
 			
 			// The setting column shows the connection name only for LAN devices. Serial devices
 			// show "---".
-			if (m_ConnectType == PelviNex.DeviceType.DT_TCP_CLIENT)
+			if (m_ConnectType == PelviNex.DeviceType.LAN_DEV)
 			{
 				retStr = m_ConnectName ?? "";
 			}

@@ -39,26 +39,40 @@ namespace PJData
 		//----------------------------------------------------------
 		// イベント定義
 		//----------------------------------------------------------
-		public delegate void UpdateProgressDelegate(int value0, int value1, int value2, CThreadCommandBase.ThreadCommand value3);
 		public event UpdateProgressDelegate UpdateProgress;
 
-		public delegate void ProcessCompletedDelegate(object value0, int value1, CThreadCommandBase.ThreadCommand value2);
 		public event ProcessCompletedDelegate ProcessCompleted;
 
-		public delegate void ProcessErrorDelegate(string value0, int value1, CThreadCommandBase.ThreadCommand value2, int value3);
 		public event ProcessErrorDelegate ProcessError;
 
-		public delegate void OnSendDelegate(ValueType value0, string value1, int value2, byte[] value3, int value4);
 		public event OnSendDelegate OnSend;
 
-		public delegate void OnReceiveDelegate(ValueType value0, string value1, int value2, byte[] value3, int value4);
 		public event OnReceiveDelegate OnReceive;
 
-		public delegate void ProcessCompletedInScheduleDelegate(object value0, int value1, CThreadCommandBase.ThreadCommand value2, int value3, ValueType value4);
 		public event ProcessCompletedInScheduleDelegate ProcessCompletedInSchedule;
 
-		public delegate void ProcessErrorInScheduleDelegate(string value0, List<int> value1, CThreadCommandBase.ThreadCommand value2, int value3, int value4, ValueType value5, CThreadCommandBase value6, int value7);
 		public event ProcessErrorInScheduleDelegate ProcessErrorInSchedule;
+
+		protected void raise_ProcessCompleted(object result, int dataID, CThreadCommandBase.ThreadCommand cmd)
+		{
+			ProcessCompletedDelegate handler = this.ProcessCompleted;
+			if (handler != null)
+				handler(result, dataID, cmd);
+		}
+
+		protected void raise_ProcessCompletedInSchedule(object result, int dataID, CThreadCommandBase.ThreadCommand cmd, int ScheduleId, ValueType ExcDateTime)
+		{
+			ProcessCompletedInScheduleDelegate handler = this.ProcessCompletedInSchedule;
+			if (handler != null)
+				handler(result, dataID, cmd, ScheduleId, ExcDateTime);
+		}
+
+		protected void raise_ProcessErrorInSchedule(string result, List<int> dataIDList, CThreadCommandBase.ThreadCommand cmd, int ScheduleId, int code, ValueType ExcDateTime, CThreadCommandBase thCmd, int sendGroupID)
+		{
+			ProcessErrorInScheduleDelegate handler = this.ProcessErrorInSchedule;
+			if (handler != null)
+				handler(result, dataIDList, cmd, ScheduleId, code, ExcDateTime, thCmd, sendGroupID);
+		}
 
 		// コンストラクタ
 		protected CProjectorDataThread()
@@ -83,15 +97,9 @@ namespace PJData
 			f_Finalize();
 		}
 
-		public void Dispose()
-		{
-			DisposeResources();
-			GC.SuppressFinalize(this);
-		}
-
 		~CProjectorDataThread()
 		{
-			FinalizeResources();
+			Dispose(false);
 		}
 
 		//------------------------------------------------------------------------------
@@ -442,7 +450,7 @@ namespace PJData
 					d.Dispose();
 			}
 
-			this.m_LastPjException = new PjException(PjException.ErrorCode.OK);
+			this.m_LastPjException = new PjException(PjException.ErrorCode.NOERROR);
 
 			//オフライン
 			if (blnOfflineMode)
@@ -663,6 +671,7 @@ namespace PJData
 
 									case CThreadCommandBase.ThreadCommand.SendCommand:
 										//スレッド終了
+										m_blnThreadExist = false;
 										return;
 
 									case CThreadCommandBase.ThreadCommand.Abort:
@@ -687,6 +696,7 @@ namespace PJData
 
 									case CThreadCommandBase.ThreadCommand.SetPictureMuteSchedule:
 										//スレッド終了
+										m_blnThreadExist = false;
 										return;
 
 									case CThreadCommandBase.ThreadCommand.SetSoundMuteSchedule:
@@ -699,6 +709,7 @@ namespace PJData
 
 									case CThreadCommandBase.ThreadCommand.SetMuteAllSchedule:
 										//スレッド終了
+										m_blnThreadExist = false;
 										return;
 
 									case CThreadCommandBase.ThreadCommand.SetSoundTerminalSchedule:
@@ -719,6 +730,7 @@ namespace PJData
 
 									default:
 										//スレッド終了
+										m_blnThreadExist = false;
 										return;
 								}
 							}
@@ -870,15 +882,26 @@ namespace PJData
 			f_DataInit(m_PjManager, m_Profiles, this.m_DataID, this.m_intOfflineMode == OFFLINE_MODE.OM_OFFLINE);
 
 			//機種情報
-			this.m_ConnectType = newData.m_ConnectType;
-			this.m_LanType = newData.m_LanType;
-			this.m_ConnectName = newData.m_ConnectName;
-			this.m_ConnectNumber = newData.m_ConnectNumber;
-			this.m_Comment = newData.m_Comment;
-			this.m_SettingName = newData.m_SettingName;
+			this.m_ConnectType = newData.ConnectType;
+			this.m_LanType = newData.LanType;
+			this.m_ConnectName = newData.ConnectName;
+			this.m_ConnectNumber = newData.ConnectNumber;
+			this.m_Comment = newData.Comment;
+			this.m_SettingName = newData.SettingName;
 
-			this.m_blCheckEnabled = newData.m_blCheckEnabled;
-			this.m_MonitorID = newData.m_MonitorID;
+			this.m_blCheckEnabled = newData.CheckEnabled;
+			this.m_MonitorID = newData.MonitorID;
+		}
+
+		//----------------------------------------------------------
+		// Public 接続先が同じか（ConnectionResetでコピーする接続設定を比較）
+		//----------------------------------------------------------
+		public bool f_IsConnectDestinationCompare(CProjectorData newData)
+		{
+			return (this.m_ConnectType == newData.ConnectType) &&
+				(this.m_LanType == newData.LanType) &&
+				(this.m_ConnectName == newData.ConnectName) &&
+				(this.m_ConnectNumber == newData.ConnectNumber);
 		}
 				
 		//----------------------------------------------------------

@@ -1,4 +1,3 @@
-using PJLinkNetUt2.depend;
 
 namespace PJData
 {

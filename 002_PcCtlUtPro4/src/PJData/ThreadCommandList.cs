@@ -94,8 +94,7 @@ namespace PJData
 		}
 
 		/// <summary>
-		/// The constructor does not set this, so it defaults to Connect (0) until the sender
-		/// assigns Command.
+		/// Each subclass constructor sets its own command.
 		/// </summary>
 		protected ThreadCommand m_command;     //コマンド
 
@@ -121,6 +120,9 @@ namespace PJData
 	/// </summary>
 	public class CThreadCommandConnect : CThreadCommandBase
 	{
+		/// <summary>コンストラクタ</summary>
+		public CThreadCommandConnect() { m_command = ThreadCommand.Connect; }
+
 		private string m_Name;           //本体名称
 		private string m_Number;         //本体番号
 		/// <summary>
@@ -176,6 +178,9 @@ namespace PJData
 	/// </summary>
 	public class CThreadCommandSetPower : CThreadCommandBase
 	{
+		/// <summary>コンストラクタ</summary>
+		public CThreadCommandSetPower() { m_command = ThreadCommand.SetPower; }
+
 		/// <summary>
 		/// Passed through to the device as is; this class does no range checking.
 		/// </summary>
@@ -197,6 +202,9 @@ namespace PJData
 	/// </summary>
 	public class CThreadCommandSetInputTerminal : CThreadCommandBase
 	{
+		/// <summary>コンストラクタ</summary>
+		public CThreadCommandSetInputTerminal() { m_command = ThreadCommand.SetInputTerminal; }
+
 		int m_Signal;	//入力端子
 
 		/// <summary>
@@ -214,6 +222,9 @@ namespace PJData
 	/// </summary>
 	public class CThreadCommandSetSoundMute : CThreadCommandBase
 	{
+		/// <summary>コンストラクタ</summary>
+		public CThreadCommandSetSoundMute() { m_command = ThreadCommand.SetSoundMute; }
+
 		private int m_State; //状態
 
 		/// <summary>
@@ -232,6 +243,9 @@ namespace PJData
 	/// </summary>
 	public class CThreadCommandSetOSDMute : CThreadCommandBase
 	{
+		/// <summary>コンストラクタ</summary>
+		public CThreadCommandSetOSDMute() { m_command = ThreadCommand.SetOSDMute; }
+
 		int m_state;
 
 		/// <summary>
@@ -250,6 +264,9 @@ namespace PJData
 	/// </summary>
 	public class CThreadCommandSetGain : CThreadCommandBase
 	{
+		/// <summary>コンストラクタ</summary>
+		public CThreadCommandSetGain() { m_command = ThreadCommand.SetGain; }
+
 
 		/// <summary>
 		/// Selects which adjustment Value applies to; MAX_GDN marks the end of the range, not a
@@ -314,6 +331,9 @@ namespace PJData
 	/// </summary>
 	public class CThreadCommandSetLayoutFix : CThreadCommandBase
 	{
+		/// <summary>コンストラクタ</summary>
+		public CThreadCommandSetLayoutFix() { m_command = ThreadCommand.SetLayoutFix; }
+
 		/// <summary>部分画面位置のリスト</summary>
 		public Hashtable TargetPosList;
 		/// <summary>部分画面の横方向分割数</summary>
@@ -369,6 +389,9 @@ namespace PJData
 	/// </summary>
 	public class CThreadCommandSendCommand : CThreadCommandBase
 	{
+		/// <summary>コンストラクタ</summary>
+		public CThreadCommandSendCommand() { m_command = ThreadCommand.SendCommand; }
+
 		/// <summary>
 		/// Raw bytes sent without change; the array is stored by reference, not copied, so it must
 		/// not be reused while the command is pending.
@@ -391,6 +414,13 @@ namespace PJData
 	/// </summary>
 	public class CThreadCommandGetGain : CThreadCommandBase
 	{
+		/// <summary>コンストラクタ</summary>
+		public CThreadCommandGetGain()
+		{
+			m_command = ThreadCommand.GetGain;
+			m_gainIDList = new List<GAIN_DETAIL_NO>();
+		}
+
 		private List<GAIN_DETAIL_NO> m_gainIDList;		//取得したい個別利得番号
 
 		/// <summary>
@@ -398,8 +428,6 @@ namespace PJData
 		/// </summary>
 		public List<GAIN_DETAIL_NO> GainIDList
 		{
-			// There is no setter and nothing in this class assigns the field, so the list stays
-			// null unless something else fills it; callers must check for null before enumerating.
 			get{ return( m_gainIDList ); }
 		}
 
@@ -410,6 +438,9 @@ namespace PJData
 	/// </summary>
 	public class CThreadCommandSetPowerSchedule : CThreadCommandBase
 	{
+		/// <summary>コンストラクタ</summary>
+		public CThreadCommandSetPowerSchedule() { m_command = ThreadCommand.SetPowerSchedule; }
+
 		private int m_State; //状態
 		/// <summary>
 		/// Identifies which schedule entry this command creates or replaces.
@@ -453,6 +484,9 @@ namespace PJData
 	/// </summary>
 	public class CThreadCommandSetInputTerminalSchedule : CThreadCommandBase
 	{
+		/// <summary>コンストラクタ</summary>
+		public CThreadCommandSetInputTerminalSchedule() { m_command = ThreadCommand.SetInputTerminalSchedule; }
+
 		/// <summary>
 		/// Holds the input terminal even though the field comment says state.
 		/// </summary>
@@ -492,6 +526,9 @@ namespace PJData
 	/// </summary>
 	public class CThreadCommandSetPictureMuteSchedule : CThreadCommandBase
 	{
+		/// <summary>コンストラクタ</summary>
+		public CThreadCommandSetPictureMuteSchedule() { m_command = ThreadCommand.SetPictureMuteSchedule; }
+
 		private int m_State; //状態
 		private int m_ScheduleId;	//スケジュールID
 		private ValueType m_ExcDateTime;	//実行日時設定（Time構造体）
@@ -527,6 +564,9 @@ namespace PJData
 	/// </summary>
 	public class CThreadCommandSetSoundMuteSchedule : CThreadCommandBase
 	{
+		/// <summary>コンストラクタ</summary>
+		public CThreadCommandSetSoundMuteSchedule() { m_command = ThreadCommand.SetSoundMuteSchedule; }
+
 		private int m_State; //状態
 		private int m_ScheduleId;	//スケジュールID
 		private ValueType m_ExcDateTime;	//実行日時設定（Time構造体）
@@ -562,6 +602,9 @@ namespace PJData
 	/// </summary>
 	public class CThreadCommandSetOSDMuteSchedule : CThreadCommandBase
 	{
+		/// <summary>コンストラクタ</summary>
+		public CThreadCommandSetOSDMuteSchedule() { m_command = ThreadCommand.SetOSDMuteSchedule; }
+
 		private int m_state;
 		private int m_ScheduleId;	//スケジュールID
 		private ValueType m_ExcDateTime;	//実行日時設定（Time構造体）
@@ -597,6 +640,9 @@ namespace PJData
 	/// </summary>
 	public class CThreadCommandSetMuteAllSchedule : CThreadCommandBase
 	{
+		/// <summary>コンストラクタ</summary>
+		public CThreadCommandSetMuteAllSchedule() { m_command = ThreadCommand.SetMuteAllSchedule; }
+
 		private int m_State; //状態
 		private int m_ScheduleId;	//スケジュールID
 		private ValueType m_ExcDateTime;	//実行日時設定（Time構造体）
@@ -633,6 +679,9 @@ namespace PJData
 	/// </summary>
 	public class CThreadCommandSetSoundTerminal : CThreadCommandBase
 	{
+		/// <summary>コンストラクタ</summary>
+		public CThreadCommandSetSoundTerminal() { m_command = ThreadCommand.SetSoundTerminal; }
+
 		int m_Signal;	//入力端子
 
 		/// <summary>
@@ -650,6 +699,9 @@ namespace PJData
 	/// </summary>
 	public class CThreadCommandSetFanMode : CThreadCommandBase
 	{
+		/// <summary>コンストラクタ</summary>
+		public CThreadCommandSetFanMode() { m_command = ThreadCommand.SetFanMode; }
+
 		int m_state;
 
 		/// <summary>
@@ -668,6 +720,9 @@ namespace PJData
 	/// </summary>
 	public class CThreadCommandSetPictureMode : CThreadCommandBase
 	{
+		/// <summary>コンストラクタ</summary>
+		public CThreadCommandSetPictureMode() { m_command = ThreadCommand.SetPictureMode; }
+
 		int m_state;
 
 		/// <summary>
@@ -686,6 +741,9 @@ namespace PJData
 	/// </summary>
 	public class CThreadCommandSetTileMatrix : CThreadCommandBase
 	{
+		/// <summary>コンストラクタ</summary>
+		public CThreadCommandSetTileMatrix() { m_command = ThreadCommand.SetTileMatrix; }
+
 		int m_state;
 
 		/// <summary>
@@ -704,6 +762,9 @@ namespace PJData
 	/// </summary>
 	public class CThreadCommandSetTileCompStatus : CThreadCommandBase
 	{
+		/// <summary>コンストラクタ</summary>
+		public CThreadCommandSetTileCompStatus() { m_command = ThreadCommand.SetTileCompStatus; }
+
 		int m_state;
 
 		/// <summary>
@@ -722,6 +783,9 @@ namespace PJData
 	/// </summary>
 	public class CThreadCommandSetAspect : CThreadCommandBase
 	{
+		/// <summary>コンストラクタ</summary>
+		public CThreadCommandSetAspect() { m_command = ThreadCommand.SetAspect; }
+
 		int m_state;
 
 		/// <summary>
@@ -740,6 +804,9 @@ namespace PJData
 	/// </summary>
 	public class CThreadCommandSetSoundTerminalSchedule : CThreadCommandBase
 	{
+		/// <summary>コンストラクタ</summary>
+		public CThreadCommandSetSoundTerminalSchedule() { m_command = ThreadCommand.SetSoundTerminalSchedule; }
+
 		/// <summary>
 		/// Holds the sound terminal even though the field comment says state.
 		/// </summary>
@@ -779,6 +846,9 @@ namespace PJData
 	/// </summary>
 	public class CThreadCommandSetPictureModeSchedule : CThreadCommandBase
 	{
+		/// <summary>コンストラクタ</summary>
+		public CThreadCommandSetPictureModeSchedule() { m_command = ThreadCommand.SetPictureModeSchedule; }
+
 		int m_state;
 		private int m_ScheduleId;	//スケジュールID
 		private ValueType m_ExcDateTime;	//実行日時設定（Time構造体）
@@ -814,6 +884,9 @@ namespace PJData
 	/// </summary>
 	public class CThreadCommandSetTileMatrixSchedule : CThreadCommandBase
 	{
+		/// <summary>コンストラクタ</summary>
+		public CThreadCommandSetTileMatrixSchedule() { m_command = ThreadCommand.SetTileMatrixSchedule; }
+
 		int m_state;
 		private int m_ScheduleId;	//スケジュールID
 		private ValueType m_ExcDateTime;	//実行日時設定（Time構造体）
@@ -849,6 +922,9 @@ namespace PJData
 	/// </summary>
 	public class CThreadCommandSetLayoutFixSchedule : CThreadCommandSetLayoutFix
 	{
+		/// <summary>コンストラクタ</summary>
+		public CThreadCommandSetLayoutFixSchedule() { m_command = ThreadCommand.SetLayoutFixSchedule; }
+
 		/// <summary>
 		/// Identifies which schedule entry this layout change belongs to, as in the other schedule
 		/// commands.
@@ -874,4 +950,53 @@ namespace PJData
 			set{ m_ExcDateTime = value; }
 		}
 	}//end of CThreadCommandSetLayoutFixSchedule
+
+	/// <summary>スレッドに対する命令（切断）</summary>
+	public class CThreadCommandDisconnect : CThreadCommandBase
+	{
+		/// <summary>コンストラクタ</summary>
+		public CThreadCommandDisconnect() { m_command = ThreadCommand.Disconnect; }
+	}
+
+	/// <summary>スレッドに対する命令（再接続）</summary>
+	public class CThreadCommandReConnect : CThreadCommandBase
+	{
+		/// <summary>コンストラクタ</summary>
+		public CThreadCommandReConnect() { m_command = ThreadCommand.ReConnect; }
+	}
+
+	/// <summary>スレッドに対する命令（全状態取得）</summary>
+	public class CThreadCommandAllUpdate : CThreadCommandBase
+	{
+		/// <summary>コンストラクタ</summary>
+		public CThreadCommandAllUpdate() { m_command = ThreadCommand.AllUpdate; }
+	}
+
+	/// <summary>スレッドに対する命令（全利得取得）</summary>
+	public class CThreadCommandGetAllGain : CThreadCommandBase
+	{
+		/// <summary>コンストラクタ</summary>
+		public CThreadCommandGetAllGain() { m_command = ThreadCommand.GetAllGain; }
+	}
+
+	/// <summary>スレッドに対する命令（設定保存）</summary>
+	public class CThreadCommandSetSaveSetting : CThreadCommandBase
+	{
+		/// <summary>コンストラクタ</summary>
+		public CThreadCommandSetSaveSetting() { m_command = ThreadCommand.SetSaveSetting; }
+	}
+
+	/// <summary>スレッドに対する命令（スレッド停止）</summary>
+	public class CThreadCommandAbort : CThreadCommandBase
+	{
+		/// <summary>コンストラクタ</summary>
+		public CThreadCommandAbort() { m_command = ThreadCommand.Abort; }
+	}
+
+	/// <summary>スレッドに対する命令（プロジェクタ識別表示）</summary>
+	public class CThreadCommandIdentification : CThreadCommandBase
+	{
+		/// <summary>コンストラクタ</summary>
+		public CThreadCommandIdentification() { m_command = ThreadCommand.Identification; }
+	}
 }
