@@ -1,0 +1,125 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using CultureLib;
+using PelviNex;
+using PJData;
+using Xunit;
+
+namespace PcCtlUtPro4.Tests
+{
+    // CProjectorDataThread against the projector stand-in (stubs/ProjectorStandIn, copied beside the tests
+    // and run as its own process, as the README starts it), and once against COfflineProjector.
+    // Shadow copying is off (xunit.runner.json) so Profile.ini is found beside PcCtlUtPro4.dll.
+    public class ProjectorThreadTests : IDisposable
+    {
+        // As CPcCtlUtPro4Data.LoadProfile(false) creates it.
+        readonly CProfileList m_Profiles = new CProfileList(CLanguageCodeTable.LANGUAGE_CODE.LC_ENGLISH);
+        Process m_StandIn;
+
+        // Starts the stand-in on a free port; its first line names the port.
+        string StartStandIn()
+        {
+            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ProjectorStandIn.exe");
+            m_StandIn = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" 0") { UseShellExecute = false, RedirectStandardOutput = true });
+            string line = m_StandIn.StandardOutput.ReadLine();
+            return line.Substring(line.LastIndexOf(':') + 1);
+        }
+
+        public void Dispose() { StopStandIn(); }
+
+        void StopStandIn()
+        {
+            if (m_StandIn != null && !m_StandIn.HasExited)
+            {
+                m_StandIn.Kill();
+                m_StandIn.WaitForExit();
+            }
+        }
+
+        // Set up as CPcCtlUtPro4Data.AddProjector sets up a LAN projector.
+        CProjectorDataThread NewThread(int id, string port, bool offline)
+        {
+            CProjectorDataThread th = new CProjectorDataThread(new PjManager(), m_Profiles, id, offline);
+            th.SettingName = "Setting " + id;
+            th.ConnectType = DeviceType.LAN_DEV;
+            th.LanType = CProjectorData.TYPE_LAN.IP;
+            th.ConnectName = "127.0.0.1";
+            th.ConnectNumber = port;
+            return th;
+        }
+
+        // Each public call queues its command and a Disconnect; waits for the Disconnect and returns the error codes.
+        static List<int> Run(CProjectorDataThread th, Action call)
+        {
+            List<int> errors = new List<int>();
+            ManualResetEvent done = new ManualResetEvent(false);
+            CProjectorDataThread.ProcessErrorDelegate onError = (r, id, c, code) => errors.Add(code);
+            CProjectorDataThread.ProcessCompletedDelegate onDone = (r, id, c) => { if (c == CThreadCommandBase.ThreadCommand.Disconnect) done.Set(); };
+            th.ProcessError += onError;
+            th.ProcessCompleted += onDone;
+            call();
+            Assert.True(done.WaitOne(60000), "no Disconnect completion");
+            th.ProcessError -= onError;
+            th.ProcessCompleted -= onDone;
+            return errors;
+        }
+
+        [Fact]
+        public void ConnectsAndReadsStatus()
+        {
+            CProjectorDataThread th = NewThread(201, StartStandIn(), false);
+            Assert.Empty(Run(th, th.AllUpdate));
+            Assert.Equal("P461", th.LastModelName);
+            Assert.Equal("P461", th.CurrentProfile.ModelName);
+            Assert.Equal("SB0012345", th.SerialNumber);
+            Assert.Equal(0, th.PowerState);
+            Assert.Equal(CProjectorDataThread.CONNECTION_STATUS.CS_DISCONNECTED, th.ConnectionStatus);
+        }
+
+        [Fact]
+        public void PowerOnShowsOnInALaterStatus()
+        {
+            string port = StartStandIn();
+            CProjectorDataThread th = NewThread(202, port, false);
+            Assert.Empty(Run(th, () => th.SetPower(1)));
+            // A second projector entry on the same address reads the state back from the device.
+            CProjectorDataThread reader = NewThread(203, port, false);
+            Assert.Empty(Run(reader, reader.GetAllGain));
+            Assert.Equal(1, reader.PowerState);
+        }
+
+        [Fact]
+        public void SetGainIsReadBack()
+        {
+            CProjectorDataThread th = NewThread(204, StartStandIn(), false);
+            Assert.Empty(Run(th, () => th.SetGain(CThreadCommandBase.GAIN_DETAIL_NO.GDN_BRIGHT, 0, CThreadCommandBase.GAIN_ADJUST_MODE.GAM_ABSOLUTE, 20)));
+            Assert.Empty(Run(th, () => th.GetGain(CThreadCommandBase.GAIN_DETAIL_NO.GDN_BRIGHT)));
+            Assert.Equal(20, th.BrightnessCurrent);
+            Assert.Equal(100, th.BrightnessMax);
+        }
+
+        [Fact]
+        public void StoppedProjectorGivesSocketOpenError()
+        {
+            string port = StartStandIn();
+            StopStandIn();
+            CProjectorDataThread th = NewThread(205, port, false);
+            Assert.Equal(new List<int> { (int)PjException.ErrorCode.OPENSOCKETEXCEPTION }, Run(th, th.AllUpdate));
+            Assert.False(th.IsConnected);
+        }
+
+        [Fact]
+        public void OfflineRepliesComeFromOfflineProjector()
+        {
+            CProjectorDataThread th = NewThread(206, "1", true);
+            Assert.Empty(Run(th, th.GetAllGain));
+            Assert.Equal("X462UN", th.LastModelName);
+            Assert.Equal(1, th.PowerState);
+            Assert.Equal(32, th.BrightnessCurrent);
+            Assert.Equal((int)BRIGHTNESS_VALUE.BRIGHTNESS_MAX, th.BrightnessMax);
+        }
+    }
+}
