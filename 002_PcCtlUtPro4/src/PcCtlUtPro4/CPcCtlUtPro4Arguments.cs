@@ -16,6 +16,10 @@ namespace PcCtlUtPro4
 		/// </summary>
 		protected bool m_VirtualTime;
 
+		public CPcCtlUtPro4Arguments(string[] args) : base(args)
+		{
+		}
+
 		/// <summary>
 		/// コマンドライン引数文字列を解析します。
 		/// </summary>

@@ -1662,7 +1662,7 @@ namespace PcCtlUtPro4
                 m_UserList.SetIniString(path, "Comment", data.Comment);
                 // Every device type other than LAN is stored as Serial, with the connect name
                 // under CommPort.
-                if (data.ConnectType == DeviceType.LAN)
+                if (data.ConnectType == DeviceType.LAN_DEV)
                 {
                     m_UserList.SetIniString(path, "DeviceType", "LAN");
                     switch (data.LanType)
@@ -1714,6 +1714,132 @@ namespace PcCtlUtPro4
                 }
                 m_UserList.SetIniString(path, "MonitorID", data.MonitorID.ToString());
             }
+        }
+
+        /// <summary>
+        /// ユーザーリストからプロジェクタ情報とグループを作成する（SetPjList/SetGroupListの逆）
+        /// </summary>
+        /// <param name="listDst">格納先（スレッドならm_colPjDatas）</param>
+        /// <param name="blDstThread">格納先がスレッドならtrue, データならfalse</param>
+        private void UpdatePjListByUserList(ref SortedList listDst, bool blDstThread)
+        {
+            const string strSecGroup = "Group";
+            string strValue = null;
+            string path;
+
+            // 全モニタの表示方法（保存されていなければ現状のまま）
+            m_UserList.GetIniString(strSecGroup, "000ViewStyle", null, ref strValue);
+            if (strValue != null)
+            {
+                m_viewModeAllMonitors = (strValue == "Icons") ? PD_VIEW.ICON : PD_VIEW.LIST;
+                m_iconLayoutAllMonitors = new Size(m_UserList.GetIniInt(strSecGroup, "000LayoutH", 3),
+                                                   m_UserList.GetIniInt(strSecGroup, "000LayoutV", 3));
+            }
+
+            // グループ [Group] NNN=フルパス（空は削除済み）
+            for (int id = 1; id <= MAX_GROUPNUM; id++)
+            {
+                path = String.Format("{0:D3}", id);
+                m_UserList.GetIniString(strSecGroup, path, "", ref strValue);
+                if (strValue == "" || f_GetProjectorGroup(id) != null) continue;
+                CProjectorGroup group = AddProjectorGroups(strValue, id);
+                m_UserList.GetIniString(strSecGroup, path + "ViewStyle", "", ref strValue);
+                group.ViewMode = (strValue == "Icons") ? PD_VIEW.ICON : PD_VIEW.LIST;
+                group.IconLayout = new Size(m_UserList.GetIniInt(strSecGroup, path + "LayoutH", 3),
+                                            m_UserList.GetIniInt(strSecGroup, path + "LayoutV", 3));
+            }
+
+            // プロジェクタ [Setting NNN]、IDはセクション番号
+            bool[] bUsedId = null;
+            GetSectionIDUsedList("Setting ", ref bUsedId, MAX_PROJECTORIDNUM);
+            for (int id = 1; id <= MAX_PROJECTORIDNUM; id++)
+            {
+                if (!bUsedId[id]) continue;
+                path = String.Format("Setting {0:D3}", id);
+                PJData.CProjectorData data;
+                if (blDstThread)
+                {
+                    data = f_AddProjectorThread(id);
+                }
+                else
+                {
+                    data = new PJData.CProjectorData(id);
+                    listDst.Add(id, data);
+                }
+                data.SectionName = path;
+                data.PreSection = false;
+                m_UserList.GetIniString(path, "SettingName", "", ref strValue);
+                data.SettingName = strValue;
+                m_UserList.GetIniString(path, "Comment", "", ref strValue);
+                data.Comment = strValue;
+                m_UserList.GetIniString(path, "DeviceType", "", ref strValue);
+                if (strValue == "LAN")
+                {
+                    data.ConnectType = DeviceType.LAN_DEV;
+                    m_UserList.GetIniString(path, "LanType", "", ref strValue);
+                    switch (strValue)
+                    {
+                        case "HOST":
+                            data.LanType = PJData.CProjectorData.TYPE_LAN.HOST;
+                            m_UserList.GetIniString(path, "HostName", "", ref strValue);
+                            break;
+                        case "Network":
+                            data.LanType = PJData.CProjectorData.TYPE_LAN.NETWORK;
+                            m_UserList.GetIniString(path, "Network", "", ref strValue);
+                            break;
+                        case "RANGE":
+                            data.LanType = PJData.CProjectorData.TYPE_LAN.RANGE;
+                            m_UserList.GetIniString(path, "Network", "", ref strValue);
+                            break;
+                        default:
+                            data.LanType = PJData.CProjectorData.TYPE_LAN.IP;
+                            m_UserList.GetIniString(path, "IPAddress", "", ref strValue);
+                            break;
+                    }
+                    data.ConnectName = strValue;
+                    m_UserList.GetIniString(path, "LanPort", "", ref strValue);
+                    data.ConnectNumber = strValue;
+                }
+                else
+                {
+                    data.ConnectType = DeviceType.RS232C_DEV;
+                    m_UserList.GetIniString(path, "CommPort", "", ref strValue);
+                    data.ConnectName = strValue;
+                }
+                m_UserList.GetIniString(path, "LastPjName", "", ref strValue);
+                data.LocalProjectorName = strValue;
+                m_UserList.GetIniString(path, "Enabled", "", ref strValue);
+                data.CheckEnabled = (String.Compare(strValue, "True", true) == 0);
+                data.MonitorID = m_UserList.GetIniInt(path, "MonitorID", PJData.CProjectorData.MONITOR_ID_DEF);
+
+                // 所属グループ（ID 0 は空き）と位置
+                int[] groupList = new int[10];
+                m_UserList.GetIniString(path, "GroupList", "", ref strValue);
+                GroupListGet(strValue, ref groupList);
+                foreach (int idGroup in groupList)
+                {
+                    CProjectorGroup group = (idGroup > 0) ? f_GetProjectorGroup(idGroup) : null;
+                    if (group == null || data.m_GroupList.ContainsKey(idGroup)) continue;
+                    data.m_GroupList.Add(idGroup, group.m_FullPath);
+                    if (blDstThread) AddRegisteredProjector(id, idGroup);
+                }
+                data.m_blGroupListChanged = false;
+                m_UserList.GetIniString(path, "PositionList", "", ref strValue);
+                PositionListGet(strValue, ref data.m_GroupIconPosList);
+            }
+        }
+
+        /// <summary>
+        /// 指定IDのグループを取得する
+        /// </summary>
+        /// <returns>グループ、なければnull</returns>
+        private CProjectorGroup f_GetProjectorGroup(int id)
+        {
+            foreach (CProjectorGroup group in m_ProjectorGroups)
+            {
+                if (group.m_intGroupID == id) return group;
+            }
+            return null;
         }
 
         /// <summary>
@@ -2826,6 +2952,32 @@ namespace PcCtlUtPro4
             if (intIndex < 0) return null;
 
             return f_AddProjectorThread(intIndex);
+        }
+
+        /// <summary>
+        /// 指定IDで項目を追加(スレッド用)
+        /// </summary>
+        /// <param name="intID">プロジェクタID（未使用であること）</param>
+        /// <returns>追加したPjDataThread</returns>
+        private PJData.CProjectorDataThread f_AddProjectorThread(int intID)
+        {
+            PJData.CProjectorDataThread data = new PJData.CProjectorDataThread(m_PjManager, m_Profiles, intID, m_blnWorkOfflineEnabled);
+            System.Threading.Mutex mutex = new System.Threading.Mutex(false, MUTEXKEYWORD_PJLISTACCESS);
+
+            //プロジェクタ管理データアクセスの排他
+            if (mutex.WaitOne(-1, false))
+            {
+                try
+                {
+                    m_colPjDatas.Add(intID, data);
+                    m_usedDataID[intID] = true;
+                }
+                finally
+                {
+                    mutex.ReleaseMutex();
+                }
+            }
+            return data;
         }
 
         /// <summary>

@@ -295,6 +295,150 @@ namespace PcCtlUtPro4
             return REG_RESULT.RR_NOERROR;
         }
 
+        /// <summary>
+        /// 文字列値を読む。読めなければ空文字列。
+        /// </summary>
+        protected String f_ReadString(String strKey, String strName)
+        {
+            String strDst = null;
+            ReadRegistryString(strKey, strName, ref strDst);
+            return (strDst != null) ? strDst : "";
+        }
+
+        /// <summary>
+        /// WriteWndSettings の逆。列状態は列数が一致する配列だけを反映する。
+        /// </summary>
+        protected REG_RESULT ReadWndSettings()
+        {
+            String strKeyPos        = APPREG_KEY_POSITION;
+            String strKeyViewOption = APPREG_KEY_VIEWOPTION;
+            String strKeyList       = APPREG_KEY_VIEWPJLIST;
+
+            // メインウィンドウ位置
+            m_blnReadPosMain = (ReadRegistryInt(strKeyPos, APPREG_NAME_POSMAINX, ref m_intMainX) == REG_RESULT.RR_NOERROR)
+                             & (ReadRegistryInt(strKeyPos, APPREG_NAME_POSMAINY, ref m_intMainY) == REG_RESULT.RR_NOERROR);
+            m_blnReadSizeMain = (ReadRegistryInt(strKeyPos, APPREG_NAME_POSMAINW, ref m_intMainW) == REG_RESULT.RR_NOERROR)
+                              & (ReadRegistryInt(strKeyPos, APPREG_NAME_POSMAINH, ref m_intMainH) == REG_RESULT.RR_NOERROR);
+
+            // メインウィンドウオプション
+            ReadRegistryBoolean(strKeyViewOption, APPREG_NAME_ERRORVISIBLE,    out m_blnErrorVisible, true);
+            ReadRegistryBoolean(strKeyViewOption, APPREG_NAME_SCHEDULEVISIBLE, out m_blnScheduleVisible, true);
+
+            // プロジェクタ情報一覧表示での列状態
+            int intCount = m_arrPjListColumnStatus.Count;
+            byte[] vbyt = null, wbyts = null, byDisplayIndex = null;
+            ReadRegistryBin(strKeyList, APPREG_NAME_COLUMNVISIBLE,      ref vbyt);
+            ReadRegistryBin(strKeyList, APPREG_NAME_COLUMNDISPLAYINDEX, ref byDisplayIndex);
+            ReadRegistryBin(strKeyList, APPREG_NAME_COLUMNWIDTH,        ref wbyts);
+            for (int Idx = 0; Idx < intCount; Idx++)
+            {
+                CListViewColumnStatus lcs = (CListViewColumnStatus)m_arrPjListColumnStatus[Idx];
+                if (vbyt != null && vbyt.Length == intCount)
+                    lcs.Visible = (vbyt[Idx] != 0x00);
+                if (wbyts != null && wbyts.Length == (intCount << 2))
+                    lcs.Width = BitConverter.ToInt32(wbyts, Idx * 4);
+                if (byDisplayIndex != null && byDisplayIndex.Length == intCount)
+                    lcs.DisplayIndex = byDisplayIndex[Idx];
+            }
+            ReadRegistryInt(strKeyList, APPREG_NAME_SORTID, ref m_intPjListSortID);
+            ReadRegistryBoolean(strKeyList, APPREG_NAME_SORTASSENDING, out m_blnPjListSortAssending, m_blnPjListSortAssending);
+            return REG_RESULT.RR_NOERROR;
+        }
+
+        /// <summary>
+        /// WriteMailSettings の逆。m_MailSetting を新しく作る。
+        /// </summary>
+        protected REG_RESULT ReadMailSettings()
+        {
+            String strKeyMail = APPREG_KEY_MAIL;
+            bool blnEnable;
+            int intAuthority = 0;
+
+            m_MailSetting = new CMailSetting();
+            foreach (String strName in new String[] { APPREG_NAME_MAILRECIPIENT1, APPREG_NAME_MAILRECIPIENT2, APPREG_NAME_MAILRECIPIENT3 })
+            {
+                String strAddress = f_ReadString(strKeyMail, strName);
+                if (strAddress != "")
+                    m_MailSetting.ToAddress.Add(strAddress);
+            }
+            m_MailSetting.Comment       = f_ReadString(strKeyMail, APPREG_NAME_MAILCOMMENT);
+            ReadRegistryBoolean(strKeyMail, APPREG_NAME_MAILENABLED, out blnEnable, false);
+            m_MailSetting.IsSendEnable  = blnEnable;
+            m_MailSetting.SMTPServer    = f_ReadString(strKeyMail, APPREG_NAME_MAILSMTPSERVER);
+            m_MailSetting.POP3Server    = f_ReadString(strKeyMail, APPREG_NAME_MAILPOP3SERVER);
+            m_MailSetting.UserName      = f_ReadString(strKeyMail, APPREG_NAME_MAILUSER);
+            m_MailSetting.Password      = f_ReadString(strKeyMail, APPREG_NAME_MAILPASS);
+            m_MailSetting.SenderAddress = f_ReadString(strKeyMail, APPREG_NAME_MAILSENDER);
+            ReadRegistryInt(strKeyMail, APPREG_NAME_MAILAUTHORITY, ref intAuthority);
+            m_MailSetting.nAuthorityMethod = intAuthority;
+            return REG_RESULT.RR_NOERROR;
+        }
+
+        /// <summary>
+        /// WriteScheduleSettings の逆。自動実行フラグも読む。
+        /// </summary>
+        protected REG_RESULT ReadScheduleSettings()
+        {
+            String strKeySchedule = APPREG_KEY_SCHEDULE;
+            byte[] byteNoOpeDate = null;
+
+            // 実行無し日設定（1の日が実行無し）
+            m_nodNoOperatingDate = new CNoOperatingDate();
+            if (ReadRegistryBin(strKeySchedule, APPREG_NAME_SCHEDULENOOPE, ref byteNoOpeDate) == REG_RESULT.RR_NOERROR)
+            {
+                for (int intIndex = 0; intIndex < byteNoOpeDate.Length; intIndex++)
+                {
+                    if (byteNoOpeDate[intIndex] == 0x01)
+                        m_nodNoOperatingDate.Add(intIndex);
+                }
+            }
+
+            // スケジュールファイルのファイルパス
+            m_ScheduleFilePath = f_ReadString(strKeySchedule, APPREG_NAME_SCHEDULE_FILEPATH);
+
+            ReadRegistryBoolean(strKeySchedule, APPREG_NAME_AUTOEXECUTESCHEDULE, out m_blnScheduleAutoExecute, SCHEDULEAUTOEXECUTE_DEFAULT);
+            return REG_RESULT.RR_NOERROR;
+        }
+
+        /// <summary>
+        /// WriteOptionSettings の逆。読めない値は現在値のまま。
+        /// </summary>
+        protected REG_RESULT ReadOptionSettings()
+        {
+            String strKeyOption = APPREG_KEY_OPTION;
+            COptionSetting opt = m_optOptionSetting;
+            bool blnValue;
+            int intValue = opt.AutoUpdateInterval;
+            String strValue = null;
+
+            ReadRegistryBoolean(strKeyOption, APPREG_NAME_OPTRESIDENT, out blnValue, opt.Resident);
+            opt.Resident = blnValue;
+            ReadRegistryBoolean(strKeyOption, APPREG_NAME_OPTSAVELOG, out blnValue, opt.SaveTransportLog);
+            opt.SaveTransportLog = blnValue;
+            ReadRegistryBoolean(strKeyOption, APPREG_NAME_OPTAUTOUPDATE, out blnValue, opt.ProjectorInfoAutoUpdate);
+            opt.ProjectorInfoAutoUpdate = blnValue;
+            if (ReadRegistryString(strKeyOption, APPREG_NAME_OPTSAVELOGPATH, ref strValue) == REG_RESULT.RR_NOERROR)
+                opt.TransportLogPath = strValue;
+            ReadRegistryInt(strKeyOption, APPREG_NAME_OPTAUTOUPDATEINTERVAL, ref intValue);
+            opt.AutoUpdateInterval = intValue;
+            ReadRegistryBoolean(strKeyOption, APPREG_NAME_OPTSAVESCHEDULELOG, out blnValue, opt.SaveScheduleLog);
+            opt.SaveScheduleLog = blnValue;
+            strValue = null;
+            if (ReadRegistryString(strKeyOption, APPREG_NAME_OPTSAVESCHEDULELOGPATH, ref strValue) == REG_RESULT.RR_NOERROR)
+                opt.ScheduleLogPath = strValue;
+            ReadRegistryBoolean(strKeyOption, APPREG_NAME_COMMUNICATEGROUPID, out blnValue, opt.CommunicateGroupID);
+            opt.CommunicateGroupID = blnValue;
+            return REG_RESULT.RR_NOERROR;
+        }
+
+        protected REG_RESULT ReadOfflineModeSettings()
+        {
+            String strKeyMode = APPREG_KEY_OFFLINE_MODE;
+            ReadRegistryBoolean(strKeyMode, APPREG_NAME_OFFLINEMENU,    out m_blnOfflineModeMenu,    false);
+            ReadRegistryBoolean(strKeyMode, APPREG_NAME_OFFLINEOFFLINE, out m_blnOfflineModeOffline, false);
+            return REG_RESULT.RR_NOERROR;
+        }
+
         protected REG_RESULT WritePathSettings()
         {
             String strKeyPath = APPREG_KEY_PATH;

@@ -525,7 +525,7 @@ namespace PcCtlUtPro4
 			return aryPortNames.Contains(strPort);
 		}
 		// PJ存在チェック
-		private int f_SerialSearch(string strPort, string strBaud, ref string strName)
+		private unsafe int f_SerialSearch(string strPort, string strBaud, ref string strName)
 		{
 			int intResult;
 			PjControl mngPjControlTemp = null;
@@ -545,7 +545,7 @@ namespace PcCtlUtPro4
 				}
 				
 				byPjName = new byte[50];
-				if(m_mngTemp.Connect((byte) 0, DeviceType.PROJECTOR, strPort, strBaud, true, ref mngPjControlTemp, true) == 0)
+				if(m_mngTemp.Connect((byte) 0, DeviceType.RS232C_DEV, strPort, strBaud, true, ref mngPjControlTemp, true) == 0)
 				{
 					intBaud = int.Parse(strBaud);
 					// The reply timeout grows as the baud drops: 38400 gives 1000 ms, 19200 gives
@@ -586,7 +586,7 @@ namespace PcCtlUtPro4
 							}
 						}
 					}
-					intEstablishCommunicationResult = mngPjControlTemp.GetProjectorInformation((byte) 0, (byte) 0, (byte) 0, (byte) 0, (byte) 0, (byte) 0, (byte) 0, (byte) 0, (int) intTimeOut);
+					intEstablishCommunicationResult = mngPjControlTemp.GetProjectorInformation(null, null, null, null, null, null, null, null, (int) intTimeOut);
 					// On a failure result other than -101 the connection is closed, so IsConnected
 					// below decides between reading the name and SEARCH_NOPJ.
 					if (intEstablishCommunicationResult != 0)
@@ -615,7 +615,7 @@ namespace PcCtlUtPro4
 						{
 							// If the name read fails, a status reply other than -21 still counts
 							// as a hit, with an empty name.
-							if (mngPjControlTemp.GetRunningStatus((byte) 0, (byte) 0, (byte) 0, (byte) 0, 1000) != -21)
+							if (mngPjControlTemp.GetRunningStatus(null, null, null, null, 1000) != -21)
 							{
 								strName = "";
 								intResult = SEARCH_NOERROR;

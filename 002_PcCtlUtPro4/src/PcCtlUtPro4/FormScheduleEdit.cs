@@ -10,7 +10,6 @@ using System.Diagnostics;
 using System.Windows.Forms;
 using CommonLib;
 using PJData;
-using NecPdCtlPort;
 
 namespace PcCtlUtPro4
 {
@@ -569,6 +568,24 @@ namespace PcCtlUtPro4
 		}
 
 		/// <summary>System Event</summary>
+		private void btnStart_Click(object sender, System.EventArgs e)
+		{
+			if (f_SelectDate(ref m_dtStartCurrent))
+			{
+				f_UpdateDateLimit();
+			}
+		}
+
+		/// <summary>System Event</summary>
+		private void btnFinish_Click(object sender, System.EventArgs e)
+		{
+			if (f_SelectDate(ref m_dtFinishCurrent))
+			{
+				f_UpdateDateLimit();
+			}
+		}
+
+		/// <summary>System Event</summary>
 		private void dateFinish_ValueChanged(object sender, System.EventArgs e)
 		{
 			f_UpdateDateLimit();
@@ -719,6 +736,179 @@ namespace PcCtlUtPro4
 			f_UpdateData(false);
 		}
 
+		/// <summary>Date selection by the calendar (single-select mode); true when OK</summary>
+		private bool f_SelectDate(ref DateTime dtDate)
+		{
+			using (FormSettingNoOperatingDate frm = new FormSettingNoOperatingDate(FormSettingNoOperatingDate.CALENDARMODE.CM_SINGLESELECT))
+			{
+				frm.CurrentSelect = dtDate;
+				if (frm.ShowDialog(this) != DialogResult.OK)
+				{
+					return false;
+				}
+				dtDate = (DateTime)frm.CurrentSelect;
+				return true;
+			}
+		}
+
+		/// <summary>Keeps the start date within its limits and the finish date from it to its
+		/// upper limit, and shows both</summary>
+		private void f_UpdateDateLimit()
+		{
+			if (m_dtStartCurrent < m_dtStartMin) m_dtStartCurrent = m_dtStartMin;
+			if (m_dtStartCurrent > m_dtStartMax) m_dtStartCurrent = m_dtStartMax;
+			m_dtFinishMin = m_dtStartCurrent;
+			if (m_dtFinishCurrent < m_dtFinishMin) m_dtFinishCurrent = m_dtFinishMin;
+			if (m_dtFinishCurrent > m_dtFinishMax) m_dtFinishCurrent = m_dtFinishMax;
+			edtStart.Text = m_dtStartCurrent.ToLongDateString();
+			edtFinish.Text = m_dtFinishCurrent.ToLongDateString();
+		}
+
+		/// <summary>false: schedule data to controls; true: controls to schedule data</summary>
+		private void f_UpdateData(bool blnSave)
+		{
+			CScheduleData data = m_ScheduleData;
+			CheckBox[] chkDays = { chkSunday, chkMonday, chkTuesday, chkWednesday, chkThursday, chkFriday, chkSaturday };
+			int i;
+
+			if (blnSave)
+			{
+				// Target
+				if (optTargetProjector.Checked)
+				{
+					CProjectorDataThread target = (CProjectorDataThread)cmbTargetProjector.SelectedItem;
+					data.TargetType = CScheduleData.TARGET_TYPE.TT_PROJECTOR;
+					data.TargetName = target.ConnectName;
+					data.MonitorID = target.MonitorID;
+					data.GroupID = 0;
+				}
+				else
+				{
+					data.TargetType = CScheduleData.TARGET_TYPE.TT_GROUP;
+					data.TargetName = cmbTargetGroup.Text;
+					data.MonitorID = 0;
+					data.GroupID = f_GetGroupIDValue();
+				}
+
+				// Function: the advanced value is the terminal/mode for the three selections,
+				// otherwise the function ID itself
+				int intAdvanced = (int)cmbAdvancedSetting.SelectedValue;
+				switch ((CScheduleData.FUNCTION_ID)(int)cmbFunction.SelectedValue)
+				{
+					case CScheduleData.FUNCTION_ID.FID_INPUTCHANGE:
+						data.Function = CScheduleData.FUNCTION_ID.FID_INPUTCHANGE;
+						data.InputTerminal = (CScheduleData.INPUTTERMINAL_ID)intAdvanced;
+						break;
+					case CScheduleData.FUNCTION_ID.FID_SNDCHANGE:
+						data.Function = CScheduleData.FUNCTION_ID.FID_SNDCHANGE;
+						data.SoundSignal = (CScheduleData.SOUNDTERMINAL_ID)intAdvanced;
+						break;
+					case CScheduleData.FUNCTION_ID.FID_PICMODE:
+						data.Function = CScheduleData.FUNCTION_ID.FID_PICMODE;
+						data.PictureMode = (CScheduleData.PICMODE_ID)intAdvanced;
+						break;
+					default:
+						data.Function = (CScheduleData.FUNCTION_ID)intAdvanced;
+						break;
+				}
+
+				// Duration and time
+				TimeSpan tsTime = new TimeSpan((int)udcHour.Value, (int)udcMinute.Value, 0);
+				data.DurationType = (CScheduleData.DURATION_TYPE)(int)cmbDayOfTheWeekDate.SelectedValue;
+				data.StartDay = m_dtStartCurrent.Add(tsTime);
+				data.FinishDay = m_dtFinishCurrent.Add(tsTime);
+				data.Time = tsTime;
+				byte bytBits = 0;
+				for (i = 0; i < chkDays.Length; i++)
+				{
+					if (chkDays[i].Checked) bytBits |= (byte)(1 << i);
+				}
+				data.DayOfWeekBits = bytBits;
+				data.UseFinishDay = chkFinishDate.Checked;
+				data.Enable = chkEnable.Checked;
+				data.Comment = edtComment.Text;
+				return;
+			}
+
+			// Target (falls back to the group target when the projector is not in the list)
+			int intProjector = -1;
+			for (i = 0; i < m_aryProjectors.Count; i++)
+			{
+				CProjectorDataThread target = (CProjectorDataThread)m_aryProjectors[i];
+				if (data.TargetType == CScheduleData.TARGET_TYPE.TT_PROJECTOR
+						&& target.ConnectName == data.TargetName && target.MonitorID == data.MonitorID)
+				{
+					intProjector = i;
+					break;
+				}
+			}
+			if (intProjector >= 0)
+			{
+				cmbTargetProjector.SelectedIndex = intProjector;
+				optTargetProjector.Checked = true;
+			}
+			else
+			{
+				cmbTargetGroup.SelectedIndex = Math.Max(0, cmbTargetGroup.FindStringExact(data.TargetName));
+				if (data.GroupID != 0)
+				{
+					cmbTargetGroupID.SelectedItem = CPcCtlUtPro4Data.GetGroupIDStr(data.GroupID);
+					chkGroupID.Checked = true;
+				}
+				optTargetGroup.Checked = true;
+			}
+			f_UpdateTargetSelectControls();
+
+			// Function
+			CScheduleData.FUNCTION_ID fidItem = data.Function;
+			int intValue = (int)data.Function;
+			switch (data.Function)
+			{
+				case CScheduleData.FUNCTION_ID.FID_POWERON:
+				case CScheduleData.FUNCTION_ID.FID_POWEROFF:
+					fidItem = CScheduleData.FUNCTION_ID.FID_PICMUTEON;
+					break;
+				case CScheduleData.FUNCTION_ID.FID_SNDMUTEOFF:
+					fidItem = CScheduleData.FUNCTION_ID.FID_SNDMUTEON;
+					break;
+				case CScheduleData.FUNCTION_ID.FID_OSDMUTEOFF:
+					fidItem = CScheduleData.FUNCTION_ID.FID_OSDMUTEON;
+					break;
+				case CScheduleData.FUNCTION_ID.FID_TILEMATRIXOFF:
+					fidItem = CScheduleData.FUNCTION_ID.FID_TILEMATRIXON;
+					break;
+				case CScheduleData.FUNCTION_ID.FID_INPUTCHANGE:
+					intValue = (int)data.InputTerminal;
+					break;
+				case CScheduleData.FUNCTION_ID.FID_SNDCHANGE:
+					intValue = (int)data.SoundSignal;
+					break;
+				case CScheduleData.FUNCTION_ID.FID_PICMODE:
+					intValue = (int)data.PictureMode;
+					break;
+			}
+			cmbFunction.SelectedValue = (int)fidItem;
+			cmbAdvancedSetting.SelectedValue = intValue;
+
+			// Duration and time
+			TimeSpan tsSet = (TimeSpan)data.Time;
+			udcHour.Value = tsSet.Hours;
+			udcMinute.Value = tsSet.Minutes;
+			for (i = 0; i < chkDays.Length; i++)
+			{
+				chkDays[i].Checked = (data.DayOfWeekBits & (1 << i)) != 0;
+			}
+			m_dtStartCurrent = ((DateTime)data.StartDay).Date;
+			m_dtFinishCurrent = ((DateTime)data.FinishDay).Date;
+			f_UpdateDateLimit();
+			chkFinishDate.Checked = data.UseFinishDay;
+			f_UpdateDateEnable();
+			cmbDayOfTheWeekDate.SelectedValue = (int)data.DurationType;
+			f_SelectDayOfWeekDate(cmbDayOfTheWeekDate.SelectedIndex);
+			chkEnable.Checked = data.Enable;
+			edtComment.Text = data.Comment;
+		}
+
 		/// <summary>Enable/Disable of Finish Date</summary>
 		private void f_UpdateDateEnable()
 		{
@@ -759,31 +949,29 @@ namespace PcCtlUtPro4
 					break;
 				case CScheduleData.FUNCTION_ID.FID_PICMUTEOFF:
 					break;
-				case CScheduleData.FUNCTION_ID.FID_SOUND_MUTEON:
+				case CScheduleData.FUNCTION_ID.FID_SNDMUTEON:
 					cmbAdvancedSetting.SelectedValue = 5;	// AdvancanedSetting:5
 					break;
-				case CScheduleData.FUNCTION_ID.FID_SOUND_MUTEOFF:
+				case CScheduleData.FUNCTION_ID.FID_SNDMUTEOFF:
 					break;
-				case CScheduleData.FUNCTION_ID.FID_OSD_MUTEON:
+				case CScheduleData.FUNCTION_ID.FID_OSDMUTEON:
 					cmbAdvancedSetting.SelectedValue = 7;	// AdvancanedSetting:7
 					break;
-				case CScheduleData.FUNCTION_ID.FID_OSD_MUTEOFF:
+				case CScheduleData.FUNCTION_ID.FID_OSDMUTEOFF:
 					break;
-				case CScheduleData.FUNCTION_ID.FID_SOURCE_AIRMODE:
-					break;
-				case CScheduleData.FUNCTION_ID.FID_SOURCE:
+				case CScheduleData.FUNCTION_ID.FID_INPUTCHANGE:
 					cmbAdvancedSetting.SelectedValue = 1;
 					break;
-				case CScheduleData.FUNCTION_ID.FID_VOLUME_CTRLSOUND:
+				case CScheduleData.FUNCTION_ID.FID_SNDCHANGE:
 					cmbAdvancedSetting.SelectedValue = 1;
 					break;
-				case CScheduleData.FUNCTION_ID.FID_IMAGE_MODE:
+				case CScheduleData.FUNCTION_ID.FID_PICMODE:
 					cmbAdvancedSetting.SelectedValue = 1;
 					break;
-				case CScheduleData.FUNCTION_ID.FID_TILE_MATRIX:
+				case CScheduleData.FUNCTION_ID.FID_TILEMATRIXON:
 					cmbAdvancedSetting.SelectedValue = 14;
 					break;
-				case CScheduleData.FUNCTION_ID.FID_MULTIPROJECTOR_LAYOUT:
+				case CScheduleData.FUNCTION_ID.FID_ADJUSTLAYOUT:
 					cmbAdvancedSetting.SelectedValue = 16;
 					break;
 			}
@@ -800,15 +988,15 @@ namespace PcCtlUtPro4
 			intselect = new ArrayList();
 			switch((int)cmbFunction.SelectedValue)
 			{
-				case (int)CScheduleData.FUNCTION_ID.FID_SOUND_MUTEON:
+				case (int)CScheduleData.FUNCTION_ID.FID_SNDMUTEON:
 					intselect.Add( new CListItem(m_Resources.GetString("ScheduleEditComboItemSoundMuteON"), 5) );
 					intselect.Add( new CListItem(m_Resources.GetString("ScheduleEditComboItemSoundMuteOFF"), 6) );
 					break;
-				case (int)CScheduleData.FUNCTION_ID.FID_OSD_MUTEON:
+				case (int)CScheduleData.FUNCTION_ID.FID_OSDMUTEON:
 					intselect.Add( new CListItem(m_Resources.GetString("ScheduleEditComboItemOSDMuteON"), 7) );
 					intselect.Add( new CListItem(m_Resources.GetString("ScheduleEditComboItemOSDMuteOFF"), 8) );
 					break;
-				case (int)CScheduleData.FUNCTION_ID.FID_SOURCE:
+				case (int)CScheduleData.FUNCTION_ID.FID_INPUTCHANGE:
 					// Source-List
 					intselect.Add(new CListItem(m_Resources.GetString("MainMultiSignalSelectVGA"), 1));
 					intselect.Add(new CListItem(m_Resources.GetString("MainMultiSignalSelectRGBHV"), 2));
@@ -833,7 +1021,7 @@ namespace PcCtlUtPro4
 					intselect.Add(new CListItem(m_Resources.GetString("MainMultiSignalSelectPRESET2"), 133));
 					intselect.Add(new CListItem(m_Resources.GetString("MainMultiSignalSelectPRESET3"), 134));
 					break;
-				case (int)CScheduleData.FUNCTION_ID.FID_VOLUME_CTRLSOUND:
+				case (int)CScheduleData.FUNCTION_ID.FID_SNDCHANGE:
 					intselect.Add(new CListItem(m_Resources.GetString("MainMultiSoundSelectAudio1"), 1));
 					intselect.Add(new CListItem(m_Resources.GetString("MainMultiSoundSelectAudio2"), 2));
 					intselect.Add(new CListItem(m_Resources.GetString("MainMultiSoundSelectAudio3"), 3));
@@ -846,7 +1034,7 @@ namespace PcCtlUtPro4
 					intselect.Add(new CListItem(m_Resources.GetString("MainMultiSoundSelectDisplayPort2"), 8));
 					intselect.Add(new CListItem(m_Resources.GetString("MainMultiSoundSelectDisplayPort3"), 9));
 					break;
-				case (int)CScheduleData.FUNCTION_ID.FID_IMAGE_MODE:
+				case (int)CScheduleData.FUNCTION_ID.FID_PICMODE:
 					intselect.Add(new CListItem(m_Resources.GetString("MainMultiPictureModesRGB"), 1));
 					intselect.Add(new CListItem(m_Resources.GetString("MainMultiPictureModeHiBright"), 3));
 					intselect.Add(new CListItem(m_Resources.GetString("MainMultiPictureModeStandard"), 4));
@@ -859,11 +1047,11 @@ namespace PcCtlUtPro4
 					intselect.Add(new CListItem(m_Resources.GetString("MainMultiPictureModeSVESettings4"), 16));
 					intselect.Add(new CListItem(m_Resources.GetString("MainMultiPictureModeSVESettings5"), 17));
 					break;
-				case (int)CScheduleData.FUNCTION_ID.FID_TILE_MATRIX:
+				case (int)CScheduleData.FUNCTION_ID.FID_TILEMATRIXON:
 					intselect.Add( new CListItem(m_Resources.GetString("ScheduleEditComboItemTileMatrixON"), 14) );
 					intselect.Add( new CListItem(m_Resources.GetString("ScheduleEditComboItemTileMatrixOFF"), 15) );
 					break;
-				case (int)CScheduleData.FUNCTION_ID.FID_MULTIPROJECTOR_LAYOUT:
+				case (int)CScheduleData.FUNCTION_ID.FID_ADJUSTLAYOUT:
 					// Layout has a single option with empty text, and the combo box is disabled
 					// below, so the stored option is always 16.
 					intselect.Add(new CListItem("", 16));
@@ -881,7 +1069,7 @@ namespace PcCtlUtPro4
 			cmbAdvancedSetting.ValueMember		= "Value";
 			cmbAdvancedSetting.DataSource = intselect;
 			// The option box is disabled only for layout, which has nothing to choose.
-			if((int)cmbFunction.SelectedValue == (int)CScheduleData.FUNCTION_ID.FID_MULTIPROJECTOR_LAYOUT)
+			if((int)cmbFunction.SelectedValue == (int)CScheduleData.FUNCTION_ID.FID_ADJUSTLAYOUT)
 				cmbAdvancedSetting.Enabled = false;
 			else
 				cmbAdvancedSetting.Enabled = true;
@@ -986,14 +1174,14 @@ namespace PcCtlUtPro4
 			// List for Combo-Box
 			intselect = new ArrayList();
 			intselect.Add( new CListItem(m_Resources.GetString("ScheduleEditComboItemPower"),			(int)CScheduleData.FUNCTION_ID.FID_PICMUTEON			) );
-			intselect.Add( new CListItem(m_Resources.GetString("ScheduleEditComboItemSignalSelect"),	(int)CScheduleData.FUNCTION_ID.FID_SOURCE				) );
-			intselect.Add( new CListItem(m_Resources.GetString("ScheduleEditComboItemSoundSelect"),	(int)CScheduleData.FUNCTION_ID.FID_VOLUME_CTRLSOUND	) );
-			intselect.Add( new CListItem(m_Resources.GetString("ScheduleEditComboItemSoundMute"),		(int)CScheduleData.FUNCTION_ID.FID_SOUND_MUTEON			) );
-			intselect.Add( new CListItem(m_Resources.GetString("ScheduleEditComboItemTileMatrix"),		(int)CScheduleData.FUNCTION_ID.FID_TILE_MATRIX			) );
+			intselect.Add( new CListItem(m_Resources.GetString("ScheduleEditComboItemSignalSelect"),	(int)CScheduleData.FUNCTION_ID.FID_INPUTCHANGE				) );
+			intselect.Add( new CListItem(m_Resources.GetString("ScheduleEditComboItemSoundSelect"),	(int)CScheduleData.FUNCTION_ID.FID_SNDCHANGE	) );
+			intselect.Add( new CListItem(m_Resources.GetString("ScheduleEditComboItemSoundMute"),		(int)CScheduleData.FUNCTION_ID.FID_SNDMUTEON			) );
+			intselect.Add( new CListItem(m_Resources.GetString("ScheduleEditComboItemTileMatrix"),		(int)CScheduleData.FUNCTION_ID.FID_TILEMATRIXON			) );
 			// Layout is offered only for group targets.
 			if (true == this.optTargetGroup.Checked)
 			{
-				intselect.Add(	new CListItem(m_Resources.GetString("ScheduleEditComboItemAdjustLayout"), (int)CScheduleData.FUNCTION_ID.FID_MULTIPROJECTOR_LAYOUT));
+				intselect.Add(	new CListItem(m_Resources.GetString("ScheduleEditComboItemAdjustLayout"), (int)CScheduleData.FUNCTION_ID.FID_ADJUSTLAYOUT));
 			}
 
 			// The handler is detached while DataSource is rebound. Otherwise the rebinding would

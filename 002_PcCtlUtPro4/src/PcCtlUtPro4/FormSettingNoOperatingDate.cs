@@ -1183,6 +1183,76 @@ namespace PcCtlUtPro4
             
             f_SetCurrentDay(dtSelect);
         }
+
+        /// <summary>
+        /// 指定日を選択日にしてカレンダーを更新します。
+        /// </summary>
+        private void f_SetCurrentDay(ValueType dtDate)
+        {
+            m_dtCurrentSelect = ((DateTime)dtDate).Date;
+            f_UpdateCarendar();
+            f_UpdateButtonEnable();
+        }
+
+        /// <summary>
+        /// 前月の同じ日へ移動します（FIRST_YEAR年より前には行かない）。
+        /// </summary>
+        private void f_GoLastMonth()
+        {
+            DateTime dt = ((DateTime)m_dtCurrentSelect).AddMonths(-1);
+            if (dt.Year >= FIRST_YEAR)
+            {
+                f_SetCurrentDay(dt);
+            }
+        }
+
+        /// <summary>
+        /// 翌月の同じ日へ移動します（LAST_YEAR年より後には行かない）。
+        /// </summary>
+        private void f_GoNextMonth()
+        {
+            DateTime dt = ((DateTime)m_dtCurrentSelect).AddMonths(1);
+            if (dt.Year <= LAST_YEAR)
+            {
+                f_SetCurrentDay(dt);
+            }
+        }
+
+        /// <summary>
+        /// 選択日の月を日曜始まりの6週で表示します。非稼動日にはアイコンを付け、
+        /// 範囲外(FIRST_YEAR～LAST_YEAR)の日は空欄で選べません。
+        /// </summary>
+        private void f_UpdateCarendar()
+        {
+            DateTime dtSelect = (DateTime)m_dtCurrentSelect;
+            DateTime dtFirst = new DateTime(dtSelect.Year, dtSelect.Month, 1);
+            DateTime dtMin = new DateTime(FIRST_YEAR, 1, 1);
+            DateTime dtMax = new DateTime(LAST_YEAR, 12, 31);
+            DateTime dtDay = dtFirst.AddDays(-(int)dtFirst.DayOfWeek);
+
+            lblCarendarMonth.Text = dtSelect.ToString("Y");
+            foreach (CalenderDateControlProperty calDate in m_aryCalenderDateControlProperty)
+            {
+                Label lbl = calDate.ctlDayLabel;
+                calDate.dtDate = dtDay;
+                calDate.blnLastMonth = (dtDay < dtFirst);
+                calDate.blnNextMonth = (dtDay.Month != dtFirst.Month) && !calDate.blnLastMonth;
+                calDate.blnEnabled = (dtDay >= dtMin && dtDay <= dtMax);
+                lbl.Text = calDate.blnEnabled ? dtDay.Day.ToString() : "";
+                lbl.ImageIndex = (calDate.blnEnabled && m_NoOperatingDate.IsNoOperatingDate(dtDay)) ? 0 : -1;
+                if (dtDay == dtSelect)
+                {
+                    lbl.BackColor = SystemColors.Highlight;
+                    lbl.ForeColor = SystemColors.HighlightText;
+                }
+                else
+                {
+                    lbl.BackColor = SystemColors.Window;
+                    lbl.ForeColor = (calDate.blnLastMonth || calDate.blnNextMonth) ? SystemColors.GrayText : SystemColors.WindowText;
+                }
+                dtDay = dtDay.AddDays(1);
+            }
+        }
         
 
         /// <summary>

@@ -1,7 +1,3 @@
-using PJLinkNetUt2;
-using PJLinkNetUt2.depend;
-using PJLinkNetUt2.Presentation;
-using PJLinkNetUt2.Commander;
 
 using System.Windows.Forms;
 

@@ -3,10 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
-using PJLinkNetUt2;
-using PJLinkNetUt2.depend;
-using PJLinkNetUt2.Scheduler;
-using PJLinkNetUt2.Commander;
 
 namespace PcCtlUtPro4
 {

@@ -24,6 +24,27 @@ namespace PcCtlUtPro4
         /// </summary>
         protected ValueType m_VirtualDate;
 
+        public VirtualTimeSetting()
+        {
+            this.InitializeComponent();
+            this.m_VirtualDateMode = false;
+            this.m_VirtualTimeIncrease = 1;
+            this.m_VirtualDate = DateTime.Now;
+        }
+
+        /// <summary>
+        /// Shows the current settings (set through the properties before showing).
+        /// </summary>
+        private void VirtualTimeSetting_Load(object sender, EventArgs e)
+        {
+            DateTime dtVirtual = (DateTime)this.m_VirtualDate;
+            this.dateStartDate.Value = dtVirtual.Date;
+            this.dateStartTime.Value = dtVirtual;
+            this.txtAcceleration.Text = this.m_VirtualTimeIncrease.ToString();
+            this.chkTimeBase.Checked = this.m_VirtualDateMode;
+            this.chkTimeBase_CheckedChanged(this.chkTimeBase, EventArgs.Empty);
+        }
+
         private void btnCancel_Click(object sender, EventArgs e)
         {
             this.Close();

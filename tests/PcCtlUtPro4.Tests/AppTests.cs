@@ -1,0 +1,185 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using PelviNex;
+using PJData;
+using Xunit;
+
+namespace PcCtlUtPro4.Tests
+{
+    [Collection("registry")]
+    public class AppTests
+    {
+        static string TempFile()
+        {
+            return Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".lst");
+        }
+
+        [Fact]
+        public void UserListSavedAndLoadedBack()
+        {
+            string path = TempFile();
+            int idA, idB;
+            using (CPcCtlUtPro4Data data = new CPcCtlUtPro4Data(new string[0]))
+            {
+                Assert.Equal(-1, data.LoadUserList(path));
+                idA = data.AddProjector("Hall A", DeviceType.LAN_DEV, CProjectorData.TYPE_LAN.IP, "127.0.0.1", "7142", false, "front", 3).DataID;
+                idB = data.AddProjector("Hall B", DeviceType.LAN_DEV, CProjectorData.TYPE_LAN.HOST, "pjhost", "7143", false, "rear", 0).DataID;
+                data.UpdateGroupDataAtCreateGroup("Stage");
+                data.m_arrCopyProjectors.Add(idB);
+                Assert.Equal(0, data.UpdateGroupDataAtPasteProjector("Stage"));
+                Assert.Equal(0, data.SaveUserList(path, ref data.m_colPjDatas, null));
+            }
+            using (CPcCtlUtPro4Data data = new CPcCtlUtPro4Data(new string[0]))
+            {
+                Assert.Equal(0, data.LoadUserList(path));
+                CProjectorDataThread a = data.f_GetProjectorData(idA), b = data.f_GetProjectorData(idB);
+                Assert.Equal(new object[] { "Hall A", "127.0.0.1", "7142", CProjectorData.TYPE_LAN.IP, 3, "front" },
+                             new object[] { a.SettingName, a.ConnectName, a.ConnectNumber, a.LanType, a.MonitorID, a.Comment });
+                Assert.Equal(new object[] { "Hall B", "pjhost", "7143", CProjectorData.TYPE_LAN.HOST, DeviceType.LAN_DEV },
+                             new object[] { b.SettingName, b.ConnectName, b.ConnectNumber, b.LanType, b.ConnectType });
+                CProjectorGroup group = (CProjectorGroup)data.m_ProjectorGroups[0];
+                Assert.Equal("Stage", group.m_FullPath);
+                Assert.Equal(new object[] { idB }, new System.Collections.ArrayList(group.m_RegisteredProjectorID.Values).ToArray());
+                Assert.Empty(a.m_GroupList);
+                Assert.Equal("Stage", b.m_GroupList[group.m_intGroupID]);
+            }
+            File.Delete(path);
+        }
+
+        [Fact]
+        public void UserListWithWrongMagicCodeIsRefused()
+        {
+            string path = TempFile();
+            File.WriteAllText(path, "[Header Info]\r\nMagicCode=000-0000\r\n[Setting 001]\r\nSettingName=X\r\n");
+            using (CPcCtlUtPro4Data data = new CPcCtlUtPro4Data(new string[0]))
+            {
+                data.AddProjector("Kept", DeviceType.LAN_DEV, CProjectorData.TYPE_LAN.IP, "127.0.0.1", "7142", false, "", 0);
+                Assert.Equal(-2, data.CheckUserList(path));
+                Assert.Equal(-2, data.LoadUserList(path));
+                Assert.Equal(1, data.m_colPjDatas.Count);
+            }
+            File.Delete(path);
+        }
+
+        [Fact]
+        public void RegistrySettingsReadBack()
+        {
+            DateTime day = new DateTime(2031, 7, 4);
+            using (CPcCtlUtPro4Data data = new CPcCtlUtPro4Data(new string[0]))
+            {
+                data.MailSetting.ToAddress.Clear();
+                data.MailSetting.ToAddress.Add("ops@example.com");
+                data.MailSetting.SMTPServer = "127.0.0.1";
+                data.MailSetting.nAuthorityMethod = 2;
+                data.OptionSetting.AutoUpdateInterval = 25;
+                data.NoOperatingDate.Add(day);
+                data.MainPosX = 40;
+                data.ErrorPainVisible = false;
+                data.PjListSortID = 5;
+                data.WorkOfflineEnabled = true;
+                ((CListViewColumnStatus)data.m_arrPjListDetailColumns[1]).Width = 333;
+                data.WriteRegistryAll();
+            }
+            using (CPcCtlUtPro4Data data = new CPcCtlUtPro4Data(new string[0]))
+            {
+                Assert.Equal(new object[] { "ops@example.com" }, data.MailSetting.ToAddress.ToArray());
+                Assert.Equal("127.0.0.1", data.MailSetting.SMTPServer);
+                Assert.Equal(2, data.MailSetting.nAuthorityMethod);
+                Assert.Equal(25, data.OptionSetting.AutoUpdateInterval);
+                Assert.True(data.NoOperatingDate.IsNoOperatingDate(day));
+                Assert.False(data.NoOperatingDate.IsNoOperatingDate(day.AddDays(1)));
+                Assert.Equal(40, data.MainPosX);
+                Assert.False(data.ErrorPainVisible);
+                Assert.Equal(5, data.PjListSortID);
+                Assert.True(data.WorkOfflineEnabled);
+                Assert.Equal(333, ((CListViewColumnStatus)data.m_arrPjListDetailColumns[1]).Width);
+                data.WorkOfflineEnabled = false;
+                data.WriteRegistryAll();
+            }
+        }
+
+        // Runs a projector request and waits for the Disconnect the thread queues after it.
+        static void Run(CProjectorDataThread th, Action call)
+        {
+            ManualResetEvent done = new ManualResetEvent(false);
+            CProjectorDataThread.ProcessCompletedDelegate onDone = (r, id, c) => { if (c == CThreadCommandBase.ThreadCommand.Disconnect) done.Set(); };
+            th.ProcessCompleted += onDone;
+            call();
+            Assert.True(done.WaitOne(60000));
+            th.ProcessCompleted -= onDone;
+        }
+
+        static object Call(Form form, string name, params object[] args)
+        {
+            return form.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, args);
+        }
+
+        [Fact]
+        public void AdjustmentUndoAndRedoResendGain()
+        {
+            // The projector stand-in (see ProjectorThreadTests) keeps what is set.
+            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ProjectorStandIn.exe");
+            using (Process standIn = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" 0") { UseShellExecute = false, RedirectStandardOutput = true }))
+            using (CPcCtlUtPro4Data data = new CPcCtlUtPro4Data(new string[0]))
+            using (FormAdjustment form = new FormAdjustment())
+            {
+                string line = standIn.StandardOutput.ReadLine();
+                CProjectorDataThread pj = data.AddProjector("Stand-in", DeviceType.LAN_DEV, CProjectorData.TYPE_LAN.IP, "127.0.0.1", line.Substring(line.LastIndexOf(':') + 1), true, "", 0);
+                Run(pj, pj.GetAllGain);
+                int oldValue = pj.BrightnessCurrent;
+                // The owner of the form passes its requests to the projector thread.
+                form.ProjectorData = pj;
+                form.ID = pj.DataID;
+                form.OnSetGainRequest += (id, item, value) => Run(pj, () => pj.SetGain(CThreadCommandBase.GAIN_DETAIL_NO.GDN_BRIGHT, 0, CThreadCommandBase.GAIN_ADJUST_MODE.GAM_ABSOLUTE, (short)value));
+                form.OnGetGainRequest += (id, item) => Run(pj, () => pj.GetGain(CThreadCommandBase.GAIN_DETAIL_NO.GDN_BRIGHT));
+                form.f_UpdateParam();
+                HScrollBar bar = (HScrollBar)typeof(FormAdjustment).GetField("hscrollBrightness", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+                bar.Value = oldValue + 10;
+                Call(form, "hscrollBrightness_KeyUp", bar, new KeyEventArgs(Keys.Right));
+                Assert.Equal(oldValue + 10, pj.BrightnessCurrent);
+                Call(form, "btnUndo_Click", form, EventArgs.Empty);
+                Assert.Equal(oldValue, pj.BrightnessCurrent);
+                Assert.Equal(oldValue, bar.Value);
+                Call(form, "btnRedo_Click", form, EventArgs.Empty);
+                Assert.Equal(oldValue + 10, pj.BrightnessCurrent);
+                standIn.Kill();
+            }
+        }
+
+        [Fact]
+        public void DialogsShow()
+        {
+            using (CPcCtlUtPro4Data data = new CPcCtlUtPro4Data(new string[0]))
+            {
+                data.WorkOfflineEnabled = true;
+                CProjectorDataThread pj = data.AddProjector("Offline", DeviceType.LAN_DEV, CProjectorData.TYPE_LAN.IP, "127.0.0.1", "7142", true, "", 0);
+                Run(pj, pj.GetAllGain);
+                FormAdjustment adjustment = new FormAdjustment();
+                adjustment.ProjectorData = pj;
+                FormProperty property = new FormProperty();
+                property.ProjectorData = pj;
+                FormChooseProjectorListColumn columns = new FormChooseProjectorListColumn();
+                columns.m_arrPjListDetailColumns = data.m_arrPjListDetailColumns;
+                columns.m_arrPjListDetailColumnsDefault = data.m_arrPjListDetailColumnsDefault;
+                FormSettingNoOperatingDate pickDate = new FormSettingNoOperatingDate(FormSettingNoOperatingDate.CALENDARMODE.CM_SINGLESELECT);
+                pickDate.CurrentSelect = DateTime.Today;
+                Form[] forms = { adjustment, new FormAutoSearchSerial(), columns, new FormOptionSetting(), property,
+                                 new FormScheduleEdit(data.ScheduleManager, FormScheduleEdit.EDITMODE.EM_ADD, data), new FormSetLayout(),
+                                 new FormSettingNoOperatingDate(), pickDate, new ScheduleEdit(), new VirtualTimeSetting() };
+                foreach (Form form in forms)
+                {
+                    form.Show();
+                    Application.DoEvents();
+                    Assert.True(form.Visible);
+                    Assert.NotEqual("", form.Text);
+                    form.Close();
+                    form.Dispose();
+                }
+            }
+        }
+    }
+}
