@@ -144,15 +144,15 @@ namespace PcCtlUtPro4
                 case CDataThreadEventSMTPSend e: f_SendMail(e.MailSetting, e.Subject, e.Body); break;
                 case CDataThreadEventCommunicateGroupIDEnable e: m_blnCommunicateGroupID = e.Enable; break;
                 case CDataThreadEventScheduleStart e:
-                    m_Schedule.ThreadEnqueue(new CScheduleThreadCommandDateTimeUpdate { Command = TC.DateTimeUpdate, DateUpdate = true, dtTime = e.Date });
-                    m_Schedule.ThreadEnqueue(new CScheduleThreadCommandExecute { Command = TC.Execute });
+                    m_Schedule.ThreadEnqueue(new CScheduleThreadCommandDateTimeUpdate { DateUpdate = true, dtTime = e.Date });
+                    m_Schedule.ThreadEnqueue(new CScheduleThreadCommandExecute());
                     break;
-                case CDataThreadEventScheduleLogEnable e: m_Schedule.ThreadEnqueue(new CScheduleThreadCommandSetLogEnable { Command = TC.SetLogEnable, LogEnable = e.Enable }); break;
-                case CDataThreadEventScheduleChangeLogPath e: m_Schedule.ThreadEnqueue(new CScheduleThreadCommandSetLogPath { Command = TC.SetLogPath, LogPath = e.Path }); break;
+                case CDataThreadEventScheduleLogEnable e: m_Schedule.ThreadEnqueue(new CScheduleThreadCommandSetLogEnable { LogEnable = e.Enable }); break;
+                case CDataThreadEventScheduleChangeLogPath e: m_Schedule.ThreadEnqueue(new CScheduleThreadCommandSetLogPath { LogPath = e.Path }); break;
                 case CDataThreadEventScheduleExecuteRetry e:
-                    m_Schedule.ThreadEnqueue(new CScheduleThreadCommandExcuteRetry { Command = TC.ExcuteRetry, IdxKey = e.Key, CommIDList = e.CommIDList, ErrorCmd = e.ErrorCmd, SendGroupID = e.SendGroupID });
+                    m_Schedule.ThreadEnqueue(new CScheduleThreadCommandExcuteRetry { IdxKey = e.Key, CommIDList = e.CommIDList, ErrorCmd = e.ErrorCmd, SendGroupID = e.SendGroupID });
                     break;
-                case CDataThreadEventScheduleExecute e: m_Schedule.ThreadEnqueue(new CScheduleThreadCommandExecute { Command = TC.Execute }); break;
+                case CDataThreadEventScheduleExecute e: m_Schedule.ThreadEnqueue(new CScheduleThreadCommandExecute()); break;
                 default:
                     // 専用クラスのない要求（TargetList は基底の byte[]）
                     switch (evt.ThreadEvent)
@@ -307,12 +307,12 @@ namespace PcCtlUtPro4
             f_Raise(new CDataThreadEventCommandErrorEndSchedule { ThreadEvent = E.CommandErrorEndSchedule, ItemIDList = ids, ErrorMsg = result, ErrorCode = code,
                 ScheduleId = scheduleId, CmdId = cmd, ExcDateTime = time, ErrorCmd = thCmd, SendGroupID = sendGroupID });
             foreach (int id in ids) f_AddScheduleLog(id, scheduleId, time, CScheduleData.STATUS_TYPE.ST_FAILED, result);
-            m_Schedule.ThreadEnqueue(new CScheduleThreadCommandExcuteRetry { Command = TC.ExcuteRetry, IdxKey = (uint)scheduleId, CommIDList = ids, ErrorCmd = thCmd, SendGroupID = sendGroupID });
+            m_Schedule.ThreadEnqueue(new CScheduleThreadCommandExcuteRetry { IdxKey = (uint)scheduleId, CommIDList = ids, ErrorCmd = thCmd, SendGroupID = sendGroupID });
         }
 
         protected void f_AddScheduleLog(int dataID, int scheduleId, ValueType time, CScheduleData.STATUS_TYPE status, string msg)
         {
-            m_Schedule.ThreadEnqueue(new CScheduleThreadCommandAddLog { Command = TC.AddLog, CommID = dataID,
+            m_Schedule.ThreadEnqueue(new CScheduleThreadCommandAddLog { CommID = dataID,
                 ScheduleData = (CScheduleData)m_Data.ScheduleManager.ScheduleData[(uint)scheduleId], dtTime = time, Status = status, ErrorMsg = msg });
         }
 

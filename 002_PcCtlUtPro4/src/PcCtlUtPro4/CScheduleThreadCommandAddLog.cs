@@ -7,6 +7,11 @@ namespace PcCtlUtPro4
     /// </summary>
     public class CScheduleThreadCommandAddLog : CScheduleThreadCommandBase
     {
+        public CScheduleThreadCommandAddLog()
+        {
+            m_command = ThreadCommand.AddLog;
+        }
+
         /// <summary>
         /// CommID
         /// </summary>

@@ -4,6 +4,11 @@ namespace PcCtlUtPro4
 {
     public class CScheduleThreadCommandDateTimeUpdate : CScheduleThreadCommandBase
     {
+        public CScheduleThreadCommandDateTimeUpdate()
+        {
+            m_command = ThreadCommand.DateTimeUpdate;
+        }
+
         /// <summary>
         /// 時間更新要求
         /// </summary>

@@ -6,6 +6,11 @@ namespace PcCtlUtPro4
 {
     public class CScheduleThreadCommandExcuteRetry : CScheduleThreadCommandBase
     {
+        public CScheduleThreadCommandExcuteRetry()
+        {
+            m_command = ThreadCommand.ExcuteRetry;
+        }
+
         /// <summary>
 		/// スケジュール列のindex番号
 		/// </summary>

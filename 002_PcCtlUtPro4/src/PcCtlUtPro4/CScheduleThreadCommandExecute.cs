@@ -4,6 +4,11 @@ namespace PcCtlUtPro4
 {
     public class CScheduleThreadCommandExecute : CScheduleThreadCommandBase
     {
+        public CScheduleThreadCommandExecute()
+        {
+            m_command = ThreadCommand.Execute;
+        }
+
         /// <summary>
 		/// 割込み時刻
 		/// </summary>

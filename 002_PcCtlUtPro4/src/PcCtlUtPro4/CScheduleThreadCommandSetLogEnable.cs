@@ -4,6 +4,11 @@ namespace PcCtlUtPro4
 {
     public class CScheduleThreadCommandSetLogEnable : CScheduleThreadCommandBase
     {
+        public CScheduleThreadCommandSetLogEnable()
+        {
+            m_command = ThreadCommand.SetLogEnable;
+        }
+
         /// <summary>
         /// ログ記録ON/OFF状態
         /// </summary>

@@ -2,6 +2,11 @@ namespace PcCtlUtPro4
 {
     public class CScheduleThreadCommandSetLogPath : CScheduleThreadCommandBase
     {
+        public CScheduleThreadCommandSetLogPath()
+        {
+            m_command = ThreadCommand.SetLogPath;
+        }
+
         protected string m_strLogPath;
 
         /// <summary>

@@ -4,6 +4,11 @@ namespace PcCtlUtPro4
 {
     public class CScheduleThreadCommandSetResult : CScheduleThreadCommandBase
     {
+        public CScheduleThreadCommandSetResult()
+        {
+            m_command = ThreadCommand.SetResult;
+        }
+
         /// <summary>
         /// スケジュール列のindex番号
         /// </summary>

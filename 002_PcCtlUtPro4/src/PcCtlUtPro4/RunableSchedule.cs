@@ -243,7 +243,7 @@ namespace PcCtlUtPro4
                 && data.ExcuteAdminInfo.IsExcuteScheduleCompleted(&status))
             {
                 data.ExcuteAdminInfo.ExStatus = CScheduleExcuteAdminInfo.EX_STATUS.ST_COMPLETED;
-                ThreadEnqueue(new CScheduleThreadCommandSetResult { Command = TC.SetResult, IdxKey = key, Status = (CScheduleData.STATUS_TYPE)status });
+                ThreadEnqueue(new CScheduleThreadCommandSetResult { IdxKey = key, Status = (CScheduleData.STATUS_TYPE)status });
             }
         }
 
