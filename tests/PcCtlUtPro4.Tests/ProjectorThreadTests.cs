@@ -20,7 +20,7 @@ namespace PcCtlUtPro4.Tests
         Process m_StandIn;
 
         // Starts the stand-in on a free port; its first line names the port.
-        string StartStandIn()
+        internal string StartStandIn()
         {
             string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ProjectorStandIn.exe");
             m_StandIn = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" 0") { UseShellExecute = false, RedirectStandardOutput = true });
