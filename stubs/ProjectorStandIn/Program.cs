@@ -38,7 +38,7 @@ namespace ProjectorStandIn
 			{ "0011", new[] { 5, 1 } },			// vertical partitions
 			{ "0012", new[] { 25, 1 } },		// position
 			{ "0013", new[] { 1, 0 } },			// tile compensation
-			{ "0014", new[] { 1, 1 } },			// enable
+			{ "0014", new[] { 3, 1 } },			// enable; the tile-matrix commands write 2 (on) and 3 (off) here
 			{ "0015", new[] { 2, 1 } },			// power lamp
 			{ "0016", new[] { 1023, 0 } },		// group ID
 			{ "0017", new[] { 0xFFFF, 1234 } },	// hours powered
