@@ -229,7 +229,7 @@ namespace PcCtlUtPro4
 
         protected static string f_ConnectionKey(CProjectorDataThread pj)
         {
-            return pj.ConnectType + "\t" + pj.ConnectName + "\t" + pj.ConnectNumber;
+            return pj.ConnectType + "\t" + pj.LanType + "\t" + pj.ConnectName + "\t" + pj.ConnectNumber;
         }
 
         /// <summary>
@@ -244,7 +244,7 @@ namespace PcCtlUtPro4
                 if (pj.GroupIDCurrent != info.Val) continue;
                 foreach (CProjectorDataThread other in new ArrayList(m_Data.m_colPjDatas.Values))
                 {
-                    if (f_ConnectionKey(other) == f_ConnectionKey(pj) && (other.GroupIDCurrent & info.Val) != 0 && !ids.Contains(other.DataID))
+                    if (other.f_IsConnectDestinationCompare(pj) && (other.GroupIDCurrent & info.Val) != 0 && !ids.Contains(other.DataID))
                         return 0;
                 }
                 return info.Val;
