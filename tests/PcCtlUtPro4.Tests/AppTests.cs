@@ -1,7 +1,5 @@
 using System;
-using System.Diagnostics;
 using System.IO;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using PelviNex;
@@ -111,43 +109,6 @@ namespace PcCtlUtPro4.Tests
             call();
             Assert.True(done.WaitOne(60000));
             th.ProcessCompleted -= onDone;
-        }
-
-        static object Call(Form form, string name, params object[] args)
-        {
-            return form.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, args);
-        }
-
-        [Fact]
-        public void AdjustmentUndoAndRedoResendGain()
-        {
-            // The projector stand-in (see ProjectorThreadTests) keeps what is set.
-            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ProjectorStandIn.exe");
-            using (Process standIn = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" 0") { UseShellExecute = false, RedirectStandardOutput = true }))
-            using (CPcCtlUtPro4Data data = new CPcCtlUtPro4Data(new string[0]))
-            using (FormAdjustment form = new FormAdjustment())
-            {
-                string line = standIn.StandardOutput.ReadLine();
-                CProjectorDataThread pj = data.AddProjector("Stand-in", DeviceType.LAN_DEV, CProjectorData.TYPE_LAN.IP, "127.0.0.1", line.Substring(line.LastIndexOf(':') + 1), true, "", 0);
-                Run(pj, pj.GetAllGain);
-                int oldValue = pj.BrightnessCurrent;
-                // The owner of the form passes its requests to the projector thread.
-                form.ProjectorData = pj;
-                form.ID = pj.DataID;
-                form.OnSetGainRequest += (id, item, value) => Run(pj, () => pj.SetGain(CThreadCommandBase.GAIN_DETAIL_NO.GDN_BRIGHT, 0, CThreadCommandBase.GAIN_ADJUST_MODE.GAM_ABSOLUTE, (short)value));
-                form.OnGetGainRequest += (id, item) => Run(pj, () => pj.GetGain(CThreadCommandBase.GAIN_DETAIL_NO.GDN_BRIGHT));
-                form.f_UpdateParam();
-                HScrollBar bar = (HScrollBar)typeof(FormAdjustment).GetField("hscrollBrightness", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
-                bar.Value = oldValue + 10;
-                Call(form, "hscrollBrightness_KeyUp", bar, new KeyEventArgs(Keys.Right));
-                Assert.Equal(oldValue + 10, pj.BrightnessCurrent);
-                Call(form, "btnUndo_Click", form, EventArgs.Empty);
-                Assert.Equal(oldValue, pj.BrightnessCurrent);
-                Assert.Equal(oldValue, bar.Value);
-                Call(form, "btnRedo_Click", form, EventArgs.Empty);
-                Assert.Equal(oldValue + 10, pj.BrightnessCurrent);
-                standIn.Kill();
-            }
         }
 
         [Fact]

@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
@@ -135,7 +136,7 @@ namespace PcCtlUtPro4.Tests
             using (CPcCtlUtPro4Data data = new CPcCtlUtPro4Data(new string[] { "/VT" }))
             using (CDataThread dt = new CDataThread(data))
             {
-                int id = AddLan(data, port, 1), watcher = AddLan(data, port, 2);
+                int id = AddLan(data, port, 1);
                 data.NoOperatingDate.Add(day);
                 CScheduleData[] sd = new CScheduleData[2];
                 for (int i = 0; i < 2; i++)
@@ -146,6 +147,9 @@ namespace PcCtlUtPro4.Tests
                     data.ScheduleManager.f_AddSchedule(sd[i], false);
                 }
                 List<CDataThreadEventBase> got = Collect(dt);
+                // the pane is refreshed (a schedule event for no one projector) once the result is stored
+                CScheduleData.STATUS_TYPE shown = CScheduleData.STATUS_TYPE.ST_UNEXECUTION;
+                dt.ThreadEventRaised += e => { if (e is CDataThreadEventCommandCompletedSchedule && ((CDataThreadEventCommandCompletedSchedule)e).ItemID < 0) shown = sd[1].Status; };
                 dt.ThreadEnqueue(new CDataThreadEventScheduleChangeLogPath { Path = dir });
                 dt.ThreadEnqueue(new CDataThreadEventScheduleLogEnable { Enable = true });
                 dt.Schedule.TimeIncrease = 60;
@@ -155,15 +159,62 @@ namespace PcCtlUtPro4.Tests
                 Assert.True(WaitUntil(() => sd[1].Status == CScheduleData.STATUS_TYPE.ST_COMPLETED));
                 Assert.Equal(CScheduleData.STATUS_TYPE.ST_UNEXECUTION, sd[0].Status);
                 Assert.Equal(CScheduleExcuteAdminInfo.EX_STATUS.ST_UNEXECUTION, sd[0].ExcuteAdminInfo.ExStatus);
-                lock (got) Assert.Equal(id, got.OfType<CDataThreadEventCommandCompletedSchedule>().Single().ItemID);
+                Assert.True(WaitUntil(() => shown == CScheduleData.STATUS_TYPE.ST_COMPLETED));
+                lock (got) Assert.Equal(new[] { id, -1 }, got.OfType<CDataThreadEventCommandCompletedSchedule>().Select(e => e.ItemID));
                 string log = File.ReadAllText(Path.Combine(dir, RunableSchedule.LOG_FILE_NAME));
                 Assert.Contains("2030/01/08 00:00\t127.0.0.1\tPJ" + port + "-1\tFID_POWERON\tST_COMPLETED", log);
                 Assert.DoesNotContain("2030/01/07", log);
 
-                // the stand-in itself is on: another projector thread on it reads the power state
-                dt.ThreadEnqueue(new CDataThreadEventAutoAllUpdate { TargetList = new[] { watcher } });
+                // the scheduled projector reads its power state back from the stand-in
+                dt.ThreadEnqueue(new CDataThreadEventAutoAllUpdate { TargetList = new[] { id } });
                 Assert.True(WaitUntil(() => Of<CDataThreadEventCommandCompleted>(got, CThreadCommandBase.ThreadCommand.AllUpdate).Count == 1));
-                Assert.Equal(1, data.f_GetProjectorData(watcher).LastRunningState);
+                Assert.Equal(1, data.f_GetProjectorData(id).LastRunningState);
+            }
+        }
+
+        [Fact]
+        public void ScheduleRestartedInTheMinuteItRanDoesNotRunItAgain()
+        {
+            int port;
+            DateTime start = new DateTime(2030, 1, 7, 10, 0, 0);
+            using (Server pj = StandIn(out port))
+            using (CPcCtlUtPro4Data data = new CPcCtlUtPro4Data(new string[] { "/VT" }))
+            using (CDataThread dt = new CDataThread(data))
+            {
+                int id = AddLan(data, port, 1);
+                CScheduleData sd = new CScheduleData { TargetType = CScheduleData.TARGET_TYPE.TT_PROJECTOR, TargetName = "127.0.0.1", MonitorID = 1,
+                    Function = CScheduleData.FUNCTION_ID.FID_POWEROFF, DurationType = CScheduleData.DURATION_TYPE.DT_DATE, StartDay = start, Time = start.TimeOfDay };
+                data.ScheduleManager.f_AddSchedule(sd, false);
+                List<CDataThreadEventBase> got = Collect(dt);
+                dt.ThreadEnqueue(new CDataThreadEventScheduleStart { Date = start });
+                Assert.True(WaitUntil(() => sd.Status == CScheduleData.STATUS_TYPE.ST_COMPLETED));
+
+                // as the window does after a schedule is edited
+                dt.ThreadEnqueue(new CDataThreadEventScheduleStart { Date = dt.Schedule.Now });
+                Thread.Sleep(6000);
+                Assert.True(dt.Schedule.Now < start.AddMinutes(1));
+                lock (got) Assert.Single(got.OfType<CDataThreadEventCommandCompletedSchedule>().Where(e => e.ItemID == id));
+            }
+        }
+
+        [Fact]
+        public void TestMailWithoutServerAndSenderIsReportedAsInvalidSetting()
+        {
+            using (CPcCtlUtPro4Data data = new CPcCtlUtPro4Data(new string[0]))
+            {
+                data.MailSetting = new CMailSetting { SMTPServer = "", SenderAddress = "" };
+                data.MailSetting.ToAddress.Add("admin@example.com");
+                data.WriteRegistryAll();
+            }
+            using (CPcCtlUtPro4Data data = new CPcCtlUtPro4Data(new string[0]))
+            using (CDataThread dt = new CDataThread(data))
+            {
+                FieldInfo result = typeof(CMailSetting).GetField("m_ExecStatus", BindingFlags.Static | BindingFlags.NonPublic);
+                CMailSetting mail = data.MailSetting;
+                mail.ProcessEndHanler(SMTPThreads.SMTP_RESULT.SR_EXECUTING);
+                dt.ThreadEnqueue(new CDataThreadEventSMTPSend { MailSetting = mail, Subject = mail.MsgTitle, Body = "test" });
+                Assert.True(WaitUntil(() => (SMTPThreads.SMTP_RESULT)result.GetValue(null) != SMTPThreads.SMTP_RESULT.SR_EXECUTING));
+                Assert.Equal(SMTPThreads.SMTP_RESULT.SR_INVALIDSETTING, result.GetValue(null));
             }
         }
     }

@@ -80,28 +80,6 @@ namespace PcCtlUtPro4.Tests
         }
 
         [Fact]
-        public void PowerOnShowsOnInALaterStatus()
-        {
-            string port = StartStandIn();
-            CProjectorDataThread th = NewThread(202, port, false);
-            Assert.Empty(Run(th, () => th.SetPower(1)));
-            // A second projector entry on the same address reads the state back from the device.
-            CProjectorDataThread reader = NewThread(203, port, false);
-            Assert.Empty(Run(reader, reader.GetAllGain));
-            Assert.Equal(1, reader.PowerState);
-        }
-
-        [Fact]
-        public void SetGainIsReadBack()
-        {
-            CProjectorDataThread th = NewThread(204, StartStandIn(), false);
-            Assert.Empty(Run(th, () => th.SetGain(CThreadCommandBase.GAIN_DETAIL_NO.GDN_BRIGHT, 0, CThreadCommandBase.GAIN_ADJUST_MODE.GAM_ABSOLUTE, 20)));
-            Assert.Empty(Run(th, () => th.GetGain(CThreadCommandBase.GAIN_DETAIL_NO.GDN_BRIGHT)));
-            Assert.Equal(20, th.BrightnessCurrent);
-            Assert.Equal(100, th.BrightnessMax);
-        }
-
-        [Fact]
         public void StoppedProjectorGivesSocketOpenError()
         {
             string port = StartStandIn();

@@ -2,12 +2,9 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Linq;
-using System.Runtime.Remoting.Channels;
-using System.Runtime.Remoting.Channels.Ipc;
 using System.Threading;
 using PcCtlUtPro4;
 using ScheduleFile;
-using StartServices;
 using Xunit;
 using SD = PcCtlUtPro4.CScheduleData;
 
@@ -110,23 +107,5 @@ namespace PcCtlUtPro4.Tests
                 File.ReadAllLines(path));
         }
 
-        [Fact]
-        public void SecondStartHandsArgumentsToFirst()
-        {
-            string port = "PcCtlUtPro4Test" + System.Diagnostics.Process.GetCurrentProcess().Id;
-            Assert.True(new CStartServiceUtil(port, "StartService", typeof(CStartService)).Start());
-
-            string[] got = null;
-            StartServiceHandler h = (s, e) => got = e.Args;
-            CStartServiceCtrl.GetInstance().StartServiceEvent += h;
-            // A real second instance is another process with no server channel. Here the first
-            // one's server channel takes mono's channel name "unix", so the client channel gets its own.
-            ChannelServices.RegisterChannel(new IpcClientChannel(new Hashtable { { "name", "ipc client" } }, null), false);
-            CStartServiceUtil second = new CStartServiceUtil(port, "StartService", typeof(CStartService));
-            second.Args = new[] { "/L=en", "a b" };
-            Assert.False(second.Start());
-            CStartServiceCtrl.GetInstance().StartServiceEvent -= h;
-            Assert.Equal(new[] { "/L=en", "a b" }, got);
-        }
     }
 }

@@ -34,7 +34,7 @@ namespace PcCtlUtPro4
         }
 
         /// <summary>
-        /// 子フォームを表示する。表示中のIDならそのフォームを前面に出し、最大数に達していればnullを返す。
+        /// 子フォームを表示する。表示中のIDならそのフォームを前面に出し、最大数に達していれば最初に開いたものを閉じてから開く。
         /// </summary>
         public Form ShowChildForm(int intID)
         {
@@ -46,7 +46,7 @@ namespace PcCtlUtPro4
             }
             if (m_colChildForms.Count >= m_intMaxChildCount)
             {
-                return null;
+                ((CChildFormManageData)m_colChildForms.GetByIndex(0)).FormChild.Close();
             }
             data = new CChildFormManageData(f_CreateForm(), intID);
             m_colChildForms.Add(intID, data);

@@ -39,6 +39,7 @@ namespace PcCtlUtPro4
             m_Data = data;
             m_LogManager.Enable = data.OptionSetting.SaveTransportLog;
             m_LogManager.LogPath = data.OptionSetting.TransportLogPath;
+            m_LogManager.ProcessError += (result, cmd) => f_RaiseLogError(result);
             m_blnCommunicateGroupID = data.OptionSetting.CommunicateGroupID;
             m_SMTPThread.ProcessEndEvent += f_SMTPProcessEnd;
             m_Schedule = new RunableSchedule(data, this);
@@ -280,10 +281,16 @@ namespace PcCtlUtPro4
             return pj;
         }
 
-        protected void f_Raise(CDataThreadEventBase evt)
+        internal void f_Raise(CDataThreadEventBase evt)
         {
             DataThreadEventDelegate handler = ThreadEventRaised;
             if (handler != null) handler(evt);
+        }
+
+        /// <summary>通信ログ・スケジュールログの書込み失敗（特定のプロジェクタはない）</summary>
+        internal void f_RaiseLogError(string msg)
+        {
+            f_Raise(new CDataThreadEventCommandErrorEnd { ThreadEvent = E.CommandErrorEnd, ItemID = -1, ErrorMsg = msg });
         }
 
         protected void f_ProcessError(string result, int dataID, CThreadCommandBase.ThreadCommand cmd, int code)

@@ -306,6 +306,15 @@ namespace PcCtlUtPro4
         }
 
         /// <summary>
+        /// メール設定の文字列値を読む。読めないか空なら null（送信スレッドが未設定として扱う）。
+        /// </summary>
+        protected String f_ReadMailString(String strName)
+        {
+            String strDst = f_ReadString(APPREG_KEY_MAIL, strName);
+            return (strDst != "") ? strDst : null;
+        }
+
+        /// <summary>
         /// WriteWndSettings の逆。列状態は列数が一致する配列だけを反映する。
         /// </summary>
         protected REG_RESULT ReadWndSettings()
@@ -364,11 +373,11 @@ namespace PcCtlUtPro4
             m_MailSetting.Comment       = f_ReadString(strKeyMail, APPREG_NAME_MAILCOMMENT);
             ReadRegistryBoolean(strKeyMail, APPREG_NAME_MAILENABLED, out blnEnable, false);
             m_MailSetting.IsSendEnable  = blnEnable;
-            m_MailSetting.SMTPServer    = f_ReadString(strKeyMail, APPREG_NAME_MAILSMTPSERVER);
-            m_MailSetting.POP3Server    = f_ReadString(strKeyMail, APPREG_NAME_MAILPOP3SERVER);
-            m_MailSetting.UserName      = f_ReadString(strKeyMail, APPREG_NAME_MAILUSER);
-            m_MailSetting.Password      = f_ReadString(strKeyMail, APPREG_NAME_MAILPASS);
-            m_MailSetting.SenderAddress = f_ReadString(strKeyMail, APPREG_NAME_MAILSENDER);
+            m_MailSetting.SMTPServer    = f_ReadMailString(APPREG_NAME_MAILSMTPSERVER);
+            m_MailSetting.POP3Server    = f_ReadMailString(APPREG_NAME_MAILPOP3SERVER);
+            m_MailSetting.UserName      = f_ReadMailString(APPREG_NAME_MAILUSER);
+            m_MailSetting.Password      = f_ReadMailString(APPREG_NAME_MAILPASS);
+            m_MailSetting.SenderAddress = f_ReadMailString(APPREG_NAME_MAILSENDER);
             ReadRegistryInt(strKeyMail, APPREG_NAME_MAILAUTHORITY, ref intAuthority);
             m_MailSetting.nAuthorityMethod = intAuthority;
             return REG_RESULT.RR_NOERROR;
@@ -786,7 +795,7 @@ namespace PcCtlUtPro4
                 rkeyReg = Registry.CurrentUser.CreateSubKey(strKey);
                 if (rkeyReg != null)
                 {
-                    rkeyReg.SetValue(strName, strSrc, RegistryValueKind.String);
+                    rkeyReg.SetValue(strName, strSrc ?? "", RegistryValueKind.String);
                     rkeyReg.Close();
                 }
                 else

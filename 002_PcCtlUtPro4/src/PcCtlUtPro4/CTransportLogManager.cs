@@ -161,6 +161,7 @@ namespace PcCtlUtPro4
             }
             try
             {
+                Directory.CreateDirectory(m_strLogPath);
                 using (StreamWriter sw = new StreamWriter(Path.Combine(m_strLogPath, LOG_FILE_NAME), blnAppend, Encoding.GetEncoding(LOG_ENCODING_NUM)))
                 {
                     sw.WriteLine(line.ToString());

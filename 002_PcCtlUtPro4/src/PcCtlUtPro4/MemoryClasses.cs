@@ -541,10 +541,9 @@ namespace PcCtlUtPro4
             System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
 
             // m_ExecStatus is static, so every CMailSetting instance shares one result and only
-            // one send can be awaited at a time. The result must arrive through ProcessEndHanler
-            // after this line runs, because any value stored earlier is overwritten here and the
-            // wait below then continues.
-            m_ExecStatus = SMTPThreads.SMTP_RESULT.SR_EXECUTING;    // 実行中で開始
+            // one send can be awaited at a time. The caller stores SR_EXECUTING through
+            // ProcessEndHanler before it queues the send, so a result that arrives before this
+            // wait starts is kept.
 
             // 実行中の間、処理を待ち
             if (m_ExecStatus == SMTPThreads.SMTP_RESULT.SR_EXECUTING)

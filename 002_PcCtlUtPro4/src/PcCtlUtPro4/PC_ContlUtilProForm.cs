@@ -54,7 +54,7 @@ namespace PcCtlUtPro4
         private ListView lsvSchedules;
         private ListBox lstErrors;
         private Timer tmrAutoUpdate;
-        private ToolStripMenuItem mnuFileOffline, mnuPjInput, mnuPjSound, mnuPjPictureMode, mnuPjAspect, mnuPjPowerOn, mnuSchAuto, mnuSchVirtualTime;
+        private ToolStripMenuItem mnuFileOffline, mnuPjInput, mnuPjSound, mnuPjPictureMode, mnuPjAspect, mnuPjPowerOn, mnuPjAdjustment, mnuSchAuto, mnuSchVirtualTime;
 
         public PC_ContlUtilProForm(CPcCtlUtPro4Data data)
         {
@@ -112,7 +112,7 @@ namespace PcCtlUtPro4
             f_Menu(m.DropDownItems, "mnuPjTileMatrixOff", mnuPjTileMatrixOff_Click);
             m.DropDownItems.Add(new ToolStripSeparator());
             f_Menu(m.DropDownItems, "mnuPjProperty", (s, e) => f_ShowChild(m_PropertyManager));
-            f_Menu(m.DropDownItems, "mnuPjAdjustment", (s, e) => f_ShowChild(m_AdjustmentManager));
+            mnuPjAdjustment = f_Menu(m.DropDownItems, "mnuPjAdjustment", (s, e) => f_ShowChild(m_AdjustmentManager));
 
             m = f_Menu(mnuMain.Items, "mnuGroup", null);
             f_Menu(m.DropDownItems, "mnuGrpCreate", mnuGrpCreate_Click);
@@ -123,6 +123,7 @@ namespace PcCtlUtPro4
             f_Menu(m.DropDownItems, "mnuGrpRemove", (s, e) => f_GroupAction(path => { foreach (int id in f_SelectedIDs()) m_Data.UpdateGroupDataAtDeleteProjector(path, id); }));
             f_Menu(m.DropDownItems, "mnuGrpIconView", (s, e) => f_SetView(PD_VIEW.ICON));
             f_Menu(m.DropDownItems, "mnuGrpListView", (s, e) => f_SetView(PD_VIEW.LIST));
+            f_Menu(m.DropDownItems, "mnuGrpLayoutFix", mnuGrpLayoutFix_Click);
 
             m = f_Menu(mnuMain.Items, "mnuSchedule", null);
             f_Menu(m.DropDownItems, "mnuSchAdd", (s, e) => f_EditSchedule(null));
@@ -137,6 +138,7 @@ namespace PcCtlUtPro4
             m = f_Menu(mnuMain.Items, "mnuSettings", null);
             f_Menu(m.DropDownItems, "mnuSetOption", mnuSetOption_Click);
             f_Menu(m.DropDownItems, "mnuSetColumns", mnuSetColumns_Click);
+            f_Menu(m.DropDownItems, "mnuSetMail", mnuSetMail_Click);
             f_Menu(m.DropDownItems, "mnuSetTestMail", mnuSetTestMail_Click);
 
             m = f_Menu(mnuMain.Items, "mnuHelp", null);
@@ -346,7 +348,7 @@ namespace PcCtlUtPro4
         protected void f_AddError(int id, string msg)
         {
             CProjectorDataThread pj = m_Data.f_GetProjectorData(id);
-            lstErrors.Items.Insert(0, DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss") + "  " + (pj != null ? pj.SettingName : id.ToString()) + "  " + msg);
+            lstErrors.Items.Insert(0, DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss") + "  " + (pj != null ? pj.SettingName : id < 0 ? "" : id.ToString()) + "  " + msg);
         }
 
         /// <summary>有効なプロジェクタすべての状態更新（起動時とオプションの自動更新間隔ごと）</summary>
@@ -479,11 +481,11 @@ namespace PcCtlUtPro4
         }
 
         // アイコン表示：グループの位置（GetMonitorIconPos、1から）、位置のないものは前から詰める
-        private List<KeyValuePair<ListViewItem, int>> f_IconPlaces(out Size layout)
+        private List<KeyValuePair<ListViewItem, int>> f_IconPlaces(out Size layout, out int groupID)
         {
             PD_VIEW mode = PD_VIEW.LIST;
             layout = Size.Empty;
-            int groupID = m_Data.GetGroupLayout(f_SelectedNodePath(), ref mode, ref layout);
+            groupID = m_Data.GetGroupLayout(f_SelectedNodePath(), ref mode, ref layout);
             List<KeyValuePair<ListViewItem, int>> places = new List<KeyValuePair<ListViewItem, int>>();
             int next = 0;
             foreach (ListViewItem item in lsvProjectors.Items)
@@ -503,7 +505,8 @@ namespace PcCtlUtPro4
         private void pnlIcons_Paint(object sender, PaintEventArgs e)
         {
             Size layout;
-            List<KeyValuePair<ListViewItem, int>> places = f_IconPlaces(out layout);
+            int groupID;
+            List<KeyValuePair<ListViewItem, int>> places = f_IconPlaces(out layout, out groupID);
             for (int i = 0; i < layout.Width * layout.Height; i++) e.Graphics.DrawRectangle(SystemPens.ControlDark, f_IconRect(i, layout));
             foreach (KeyValuePair<ListViewItem, int> place in places)
             {
@@ -517,11 +520,27 @@ namespace PcCtlUtPro4
             }
         }
 
+        /// <summary>アイコンを選ぶ。プロジェクタを一台選んだまま空いた枠を押すと、そのグループでの位置をそこにする</summary>
         private void pnlIcons_MouseClick(object sender, MouseEventArgs e)
         {
             Size layout;
-            foreach (KeyValuePair<ListViewItem, int> place in f_IconPlaces(out layout)) place.Key.Selected = f_IconRect(place.Value, layout).Contains(e.Location);
+            int groupID, cell = -1;
+            List<KeyValuePair<ListViewItem, int>> places = f_IconPlaces(out layout, out groupID);
+            for (int i = 0; i < layout.Width * layout.Height; i++) if (f_IconRect(i, layout).Contains(e.Location)) cell = i;
+            if (cell >= 0 && lsvProjectors.SelectedItems.Count == 1 && !places.Exists(place => place.Value == cell))
+                m_Data.f_GetProjectorData(int.Parse(lsvProjectors.SelectedItems[0].Name)).m_GroupIconPosList[groupID] = cell + 1;
+            else foreach (KeyValuePair<ListViewItem, int> place in places) place.Key.Selected = place.Value == cell;
             pnlIcons.Invalidate();
+        }
+
+        /// <summary>選んだグループのプロジェクタに、アイコン表示の位置（1から）と面数でレイアウト調整を送る</summary>
+        private void mnuGrpLayoutFix_Click(object sender, EventArgs e)
+        {
+            Size layout;
+            int groupID;
+            Hashtable positions = new Hashtable();
+            foreach (KeyValuePair<ListViewItem, int> place in f_IconPlaces(out layout, out groupID)) positions[int.Parse(place.Key.Name)] = place.Value + 1;
+            if (positions.Count > 0) f_Send(new CDataThreadEventSetLayoutFix { TargetPosList = positions, HPartNum = layout.Width, VPartNum = layout.Height });
         }
         #endregion
 
@@ -600,6 +619,11 @@ namespace PcCtlUtPro4
         private void mnuPjDelete_Click(object sender, EventArgs e)
         {
             ArrayList reconnect = new ArrayList();
+            // 所属グループからも外す（IDは次に追加するプロジェクタが使う）
+            foreach (int id in f_SelectedIDs())
+            {
+                foreach (string path in new ArrayList(m_Data.f_GetProjectorData(id).m_GroupList.Values)) m_Data.UpdateGroupDataAtDeleteProjector(path, id);
+            }
             m_Data.DeleteModifyProjectors(new ArrayList(f_SelectedIDs()), null, null, ref reconnect);
             f_RefreshList();
         }
@@ -620,6 +644,8 @@ namespace PcCtlUtPro4
             f_FillMenu(mnuPjSound, profile != null ? profile.SoundTerminals : m_Data.MultiSoundTerminalList, v => new CDataThreadEventSetSoundTerminal { TargetList = f_SelectedIDs(), SoundSignal = v });
             f_FillMenu(mnuPjPictureMode, profile != null ? profile.PictureModeList : null, v => new CDataThreadEventSetPictureMode { TargetList = f_SelectedIDs(), Param = v });
             f_FillMenu(mnuPjAspect, profile != null ? profile.SizeSelectList : null, v => new CDataThreadEventSetAspect { TargetList = f_SelectedIDs(), Param = v });
+            // 調整画面はプロファイル（最初の状態取得）のあるプロジェクタだけ
+            mnuPjAdjustment.Enabled = profile != null;
         }
 
         private void f_FillMenu(ToolStripMenuItem menu, CInputTerminalList list, Func<int, CDataThreadEventBase> request)
@@ -692,7 +718,9 @@ namespace PcCtlUtPro4
         {
             CProjectorDataThread pj = f_SelectedProjector();
             if (pj != null) return pj.ConnectName;
-            return f_SelectedGroupPath() ?? m_Resources.GetString("GroupTreeAllMonitors");
+            // グループは FormScheduleEdit が保存する形（「グループ」\パス）
+            string path = f_SelectedGroupPath();
+            return path != null ? m_Resources.GetString("GroupTreeGroup") + "\\" + path : m_Resources.GetString("GroupTreeAllMonitors");
         }
 
         protected void f_RefreshSchedules()
@@ -733,8 +761,10 @@ namespace PcCtlUtPro4
             f_ScheduleChanged();
         }
 
+        /// <summary>スケジュールか稼働しない日が変わった：スケジュールファイルに保存して実行予定を作り直す</summary>
         private void f_ScheduleChanged()
         {
+            if (!f_SaveScheduleFile(m_Data.ScheduleFilePath)) f_FileError();
             f_RefreshSchedules();
             if (m_Data.ScheduleIsInExecution) f_Send(new CDataThreadEventScheduleStart { Date = m_DataThread.Schedule.Now });
         }
@@ -784,15 +814,21 @@ namespace PcCtlUtPro4
             using (SaveFileDialog dlg = new SaveFileDialog { Filter = m_FormResources.GetString("FilterSchedule"), FileName = CScheduleFile.DEF_SCHEDULE_NAME })
             {
                 if (dlg.ShowDialog(this) != DialogResult.OK) return;
-                CScheduleFile file = new CScheduleFile();
-                file.Schedule = m_Data.ScheduleManager;
-                file.SetHolidayParam(m_Data.NoOperatingDate);
-                bool saved = file.SaveScheduleFile(dlg.FileName, true);
-                file.Schedule = null;
-                file.Dispose();
-                if (!saved) f_FileError();
+                if (!f_SaveScheduleFile(dlg.FileName)) f_FileError();
                 else m_Data.ScheduleFilePath = dlg.FileName;
             }
+        }
+
+        /// <summary>スケジュールと稼働しない日を書く</summary>
+        private bool f_SaveScheduleFile(string path)
+        {
+            CScheduleFile file = new CScheduleFile();
+            file.Schedule = m_Data.ScheduleManager;
+            file.SetHolidayParam(m_Data.NoOperatingDate);
+            bool saved = file.SaveScheduleFile(path, true);
+            file.Schedule = null;
+            file.Dispose();
+            return saved;
         }
 
         private void mnuSchAuto_Click(object sender, EventArgs e)
@@ -850,8 +886,37 @@ namespace PcCtlUtPro4
         private void mnuSetTestMail_Click(object sender, EventArgs e)
         {
             CMailSetting mail = m_Data.MailSetting;
+            // 結果が待ちより先に届いても残るよう、送る前に「実行中」にする
+            mail.ProcessEndHanler(SMTPThreads.SMTP_RESULT.SR_EXECUTING);
             f_Send(new CDataThreadEventSMTPSend { MailSetting = mail, Subject = mail.MsgTitle, Body = m_FormResources.GetString("TestMailBody") });
             mail.SendMailProcessEndWait();
+        }
+
+        /// <summary>メール通知の設定（空の欄は未設定：送信スレッドが設定不正として知らせる）</summary>
+        private void mnuSetMail_Click(object sender, EventArgs e)
+        {
+            CMailSetting mail = m_Data.MailSetting;
+            string[] labels = { "PromptMailEnabled", "PromptSMTPServer", "PromptSender", "PromptRecipient1", "PromptRecipient2", "PromptRecipient3",
+                "PromptAuthority", "PromptPOP3Server", "PromptUser", "PromptPassword", "PromptMailComment" };
+            string[] values = { mail.IsSendEnable.ToString(), mail.SMTPServer, mail.SenderAddress, null, null, null,
+                mail.nAuthorityMethod.ToString(), mail.POP3Server, mail.UserName, mail.Password, mail.Comment };
+            mail.ToAddress.CopyTo(0, values, 3, Math.Min(3, mail.ToAddress.Count));
+            string[][] choices = new string[labels.Length][];
+            choices[0] = new string[0];
+            choices[6] = m_FormResources.GetString("AuthorityChoices").Split('|');
+            if (!f_Prompt(labels, values, choices)) return;
+            for (int i = 0; i < values.Length; i++) if (values[i] == "") values[i] = null;
+            mail.IsSendEnable = bool.Parse(values[0]);
+            mail.SMTPServer = values[1];
+            mail.SenderAddress = values[2];
+            mail.ToAddress.Clear();
+            for (int i = 3; i < 6; i++) if (values[i] != null) mail.ToAddress.Add(values[i]);
+            mail.nAuthorityMethod = int.Parse(values[6]);
+            mail.POP3Server = values[7];
+            mail.UserName = values[8];
+            mail.Password = values[9];
+            mail.Comment = values[10];
+            m_Data.WriteRegistryFunc(CPcCtlUtPro4Reg.REG_SECT_MAIL);
         }
 
         private void mnuHelpAbout_Click(object sender, EventArgs e)
@@ -863,17 +928,32 @@ namespace PcCtlUtPro4
         }
         #endregion
 
-        /// <summary>入力欄だけの小さな画面（見出しは resx の文字列名）。OKなら values に入力が入る</summary>
-        private bool f_Prompt(string[] labels, string[] values)
+        /// <summary>
+        /// 入力欄だけの小さな画面（見出しは resx の文字列名）。OKなら values に入力が入る。
+        /// choices[i] が空の配列ならチェックボックス（値は True/False）、要素があればその選択肢（値は選んだ番号）
+        /// </summary>
+        private bool f_Prompt(string[] labels, string[] values, string[][] choices = null)
         {
             using (Form frm = new Form { Text = m_Data.MailSetting.MsgTitle, FormBorderStyle = FormBorderStyle.FixedDialog, MaximizeBox = false, MinimizeBox = false,
                 StartPosition = FormStartPosition.CenterParent, ShowInTaskbar = false, ClientSize = new Size(330, labels.Length * 30 + 50) })
             {
-                TextBox[] boxes = new TextBox[labels.Length];
+                Control[] boxes = new Control[labels.Length];
                 for (int i = 0; i < labels.Length; i++)
                 {
+                    string[] items = choices != null ? choices[i] : null;
                     frm.Controls.Add(new Label { Text = m_FormResources.GetString(labels[i]), Location = new Point(10, 13 + i * 30), AutoSize = true });
-                    frm.Controls.Add(boxes[i] = new TextBox { Text = values[i], Location = new Point(120, 10 + i * 30), Width = 200 });
+                    if (items == null) boxes[i] = new TextBox { Text = values[i] };
+                    else if (items.Length == 0) boxes[i] = new CheckBox { Checked = bool.Parse(values[i]) };
+                    else
+                    {
+                        ComboBox box = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList };
+                        box.Items.AddRange(items);
+                        box.SelectedIndex = int.Parse(values[i]);
+                        boxes[i] = box;
+                    }
+                    boxes[i].Location = new Point(120, 10 + i * 30);
+                    boxes[i].Width = 200;
+                    frm.Controls.Add(boxes[i]);
                 }
                 Button ok = new Button { Text = m_FormResources.GetString("PromptOK"), DialogResult = DialogResult.OK, Location = new Point(160, labels.Length * 30 + 15) };
                 Button cancel = new Button { Text = m_FormResources.GetString("PromptCancel"), DialogResult = DialogResult.Cancel, Location = new Point(245, labels.Length * 30 + 15) };
@@ -882,7 +962,8 @@ namespace PcCtlUtPro4
                 frm.AcceptButton = ok;
                 frm.CancelButton = cancel;
                 if (frm.ShowDialog(this) != DialogResult.OK) return false;
-                for (int i = 0; i < labels.Length; i++) values[i] = boxes[i].Text.Trim();
+                for (int i = 0; i < labels.Length; i++)
+                    values[i] = boxes[i] is CheckBox ? ((CheckBox)boxes[i]).Checked.ToString() : boxes[i] is ComboBox ? ((ComboBox)boxes[i]).SelectedIndex.ToString() : boxes[i].Text.Trim();
                 return true;
             }
         }

@@ -10,6 +10,7 @@ using PJData;
 using TC = PcCtlUtPro4.CScheduleThreadCommandBase.ThreadCommand;
 using FID = PcCtlUtPro4.CScheduleData.FUNCTION_ID;
 using EX = PcCtlUtPro4.CScheduleExcuteAdminInfoSub.EXCUTE_STATUS;
+using E = PcCtlUtPro4.CDataThreadEventBase.DataThreadEvent;
 
 namespace PcCtlUtPro4
 {
@@ -54,7 +55,7 @@ namespace PcCtlUtPro4
             get { return m_dtBase.AddTicks((DateTime.Now - m_dtReal).Ticks * m_intTimeIncrease); }
         }
 
-        /// <summary>時刻の進む倍率（VirtualTimeSetting.VirtualTimeIncrease）</summary>
+        /// <summary>時刻の進む倍率（VirtualTimeSetting.VirtualTimeIncrease、1未満は1）</summary>
         public int TimeIncrease
         {
             get { return m_intTimeIncrease; }
@@ -62,7 +63,7 @@ namespace PcCtlUtPro4
             {
                 m_dtBase = Now;
                 m_dtReal = DateTime.Now;
-                m_intTimeIncrease = value;
+                m_intTimeIncrease = Math.Max(1, value);
                 m_Wait.Set();
             }
         }
@@ -117,15 +118,19 @@ namespace PcCtlUtPro4
                     break;
                 case TC.DateTimeUpdate:
                     CScheduleThreadCommandDateTimeUpdate update = (CScheduleThreadCommandDateTimeUpdate)cmd;
+                    DateTime running = f_Minute(Now);
                     m_dtReal = DateTime.Now;
                     m_dtBase = update.dtTime != null ? (DateTime)update.dtTime : m_dtReal;
-                    m_dtLast = f_Minute(m_dtBase).AddMinutes(-1);
+                    // 動作中で時計が同じ分のまま（編集などでの再開始）なら実行済みの分は実行し直さない
+                    if (!m_blnStarted || f_Minute(m_dtBase) != running) m_dtLast = f_Minute(m_dtBase).AddMinutes(-1);
                     if (update.DateUpdate) m_Data.ExcuteSchedule.ScheduleData = m_Data.ScheduleManager.MakeExpandSchedules(m_dtBase, true);
                     break;
                 case TC.SetResult:
                     CScheduleThreadCommandSetResult result = (CScheduleThreadCommandSetResult)cmd;
                     CScheduleData data = (CScheduleData)m_Data.ScheduleManager.ScheduleData[result.IdxKey];
                     if (data != null) data.Status = result.Status;
+                    // 結果を入れてから画面のスケジュール一覧を更新させる（特定のプロジェクタはない）
+                    m_DataThread.f_Raise(new CDataThreadEventCommandCompletedSchedule { ThreadEvent = E.CommandCompletedSchedule, ItemID = -1, ScheduleId = (int)result.IdxKey });
                     break;
                 case TC.AddLog:
                     f_AddLog((CScheduleThreadCommandAddLog)cmd);
@@ -259,11 +264,12 @@ namespace PcCtlUtPro4
                     log.ScheduleData.Function.ToString(), log.Status.ToString(), log.ErrorMsg);
                 try
                 {
+                    Directory.CreateDirectory(m_strLogPath);
                     File.AppendAllText(Path.Combine(m_strLogPath, LOG_FILE_NAME), line + "\r\n", Encoding.GetEncoding(CTransportLogManager.LOG_ENCODING_NUM));
                 }
                 catch (Exception e)
                 {
-                    System.Diagnostics.Debug.Print("RunableSchedule log: " + e.Message);
+                    m_DataThread.f_RaiseLogError(e.Message);
                 }
             }
             CScheduleExcuteAdminInfoSub sub = (CScheduleExcuteAdminInfoSub)log.ScheduleData.ExcuteAdminInfo.Detailes[log.CommID];
