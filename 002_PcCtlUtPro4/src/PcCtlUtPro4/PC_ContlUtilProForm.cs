@@ -619,12 +619,13 @@ namespace PcCtlUtPro4
         private void mnuPjDelete_Click(object sender, EventArgs e)
         {
             ArrayList reconnect = new ArrayList();
+            int[] ids = f_SelectedIDs();
             // 所属グループからも外す（IDは次に追加するプロジェクタが使う）
-            foreach (int id in f_SelectedIDs())
+            foreach (int id in ids)
             {
                 foreach (string path in new ArrayList(m_Data.f_GetProjectorData(id).m_GroupList.Values)) m_Data.UpdateGroupDataAtDeleteProjector(path, id);
             }
-            m_Data.DeleteModifyProjectors(new ArrayList(f_SelectedIDs()), null, null, ref reconnect);
+            m_Data.DeleteModifyProjectors(new ArrayList(ids), null, null, ref reconnect);
             f_RefreshList();
         }
 
