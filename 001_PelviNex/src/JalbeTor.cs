@@ -268,10 +268,9 @@ namespace PelviNex
 
 	    public virtual int Open(string name,string number)
 	    {
-	        // The two-argument form always opens non-blocking and returns 0 whatever the
+	        // The two-argument form always opens non-blocking and returns what the
 	        // three-argument form returns.
-	        Open(name, number,false);
-	        return 0;
+	        return Open(name, number,false);
 	    }
 	    public virtual int Open(string name,string number,[MarshalAs(UnmanagedType.U1)] bool blocking)
 	    {
@@ -642,7 +641,10 @@ namespace PelviNex
 	        // queued, after the queue count was already raised.
 	        Array.Copy(data,b,size);
 	        item.size = size;
-	        sendQueue.Enqueue(item);
+	        lock (sendQueue.SyncRoot)
+	        {
+	            sendQueue.Enqueue(item);
+	        }
 
 	        RaiseOnProgress(32, 128);
 
@@ -770,9 +772,15 @@ namespace PelviNex
 					// The loop drains every queued item, including ones queued by earlier calls
 					// whose thread has not reached them yet, so one thread may write items queued
 					// by several Send calls.
-					while(sendQueue.Count>0)
+					while(true)
 					{
-						SendQueueItem item = (SendQueueItem)sendQueue.Dequeue();
+						SendQueueItem item;
+						lock (sendQueue.SyncRoot)
+						{
+							if(sendQueue.Count==0)
+								break;
+							item = (SendQueueItem)sendQueue.Dequeue();
+						}
 						serialPort.Write(item.data,0,item.size);
 						wrote = true;
 
@@ -858,7 +866,10 @@ namespace PelviNex
 	            }
 	            RaiseOnProgress(64, 128);
 
-	            sendQueue.Clear();
+	            lock (sendQueue.SyncRoot)
+	            {
+	                sendQueue.Clear();
+	            }
 	            lock (this)
 	            {
 	                m_SendQueueCount = 0;
