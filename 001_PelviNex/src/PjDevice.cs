@@ -118,6 +118,22 @@ namespace PelviNex
 		private void _OnPortErrorHandle(PjException e)
 		{
 			port.Close();
+			raise_OnError(e);
+		}
+
+		private void ReleasePort()
+		{
+			PortBase old = port;
+			if (old != null)
+			{
+				old.OnError -= this._OnPortErrorHandle;
+				old.OnConnected -= this._OnPortConnectedHandle;
+				old.OnSend -= this._OnPortSendHandle;
+				old.OnProgress -= this._OnPortProgressHandle;
+				using (old)
+				{
+				}
+			}
 		}
 
 		private void _OnPortSendHandle(byte[] cmd, int size)
@@ -319,6 +335,7 @@ namespace PelviNex
 				switch (type)
 				{
 				case DeviceType.LAN_DEV:
+					ReleasePort();
 					port = new PortTcp();
 					// Error and connected events are routed only in non-blocking mode. Blocking
 					// callers get errors as return codes.
@@ -331,6 +348,7 @@ namespace PelviNex
 					port.OnProgress += this._OnPortProgressHandle;
 					break;
 				case DeviceType.RS232C_DEV:
+					ReleasePort();
 					port = new PortCom();
 					port.OnSend += this._OnPortSendHandle;
 					port.OnProgress += this._OnPortProgressHandle;
