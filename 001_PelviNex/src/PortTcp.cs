@@ -261,11 +261,11 @@ namespace PelviNex
 					{
 						Monitor.Enter(this);
 						ThreadStart start = new ThreadStart(SendProc);
-						if (start != null)
+						if (sendThread == null)
 						{
 							sendThread = new Thread(start);
+							sendThread.Start();
 						}
-						sendThread.Start();
 						result = 0;
 					}
 					catch (Exception ex)
@@ -406,6 +406,27 @@ namespace PelviNex
 			RaiseOnConnected();
 		}
 
+		private bool HasPendingSend()
+		{
+			Monitor.Enter(this);
+			try
+			{
+				if (sendQueue.Count > 0)
+				{
+					return true;
+				}
+				if (sendThread == Thread.CurrentThread)
+				{
+					sendThread = null;
+				}
+				return false;
+			}
+			finally
+			{
+				Monitor.Exit(this);
+			}
+		}
+
 		protected void SendProc()
 		{
 			try
@@ -413,7 +434,7 @@ namespace PelviNex
 				try
 				{
 					NetworkStream ns = tcpClient.GetStream();
-					while (sendQueue.Count > 0)
+					while (HasPendingSend())
 					{
 						SendQueueItem sendQueueItem = (SendQueueItem)sendQueue.Dequeue();
 						ns.Write(sendQueueItem.data, 0, sendQueueItem.size);
@@ -480,7 +501,10 @@ namespace PelviNex
 			{
 				connected = tcpClient.Connected;
 				Monitor.Enter(this);
-				sendThread = null;
+				if (sendThread == Thread.CurrentThread)
+				{
+					sendThread = null;
+				}
 				Monitor.Exit(this);
 			}
 		}
