@@ -31,6 +31,9 @@ namespace PcCtlUtPro4.Tests
                 Assert.Equal(0, data.UpdateGroupDataAtPasteProjector("Stage"));
                 Assert.Equal(0, data.SaveUserList(path, ref data.m_colPjDatas, null));
             }
+            // Comment lines added by hand stay in their section when the list is saved again.
+            string comments = "[Setting 001]\r\n; hall\r\n; left\r\n";
+            File.WriteAllText(path, File.ReadAllText(path).Replace("[Setting 001]\r\n", comments));
             using (CPcCtlUtPro4Data data = new CPcCtlUtPro4Data(new string[0]))
             {
                 Assert.Equal(0, data.LoadUserList(path));
@@ -44,7 +47,9 @@ namespace PcCtlUtPro4.Tests
                 Assert.Equal(new object[] { idB }, new System.Collections.ArrayList(group.m_RegisteredProjectorID.Values).ToArray());
                 Assert.Empty(a.m_GroupList);
                 Assert.Equal("Stage", b.m_GroupList[group.m_intGroupID]);
+                Assert.Equal(0, data.SaveUserList(path, ref data.m_colPjDatas, null));
             }
+            Assert.Contains(comments + "SettingName=Hall A", File.ReadAllText(path));
             File.Delete(path);
         }
 

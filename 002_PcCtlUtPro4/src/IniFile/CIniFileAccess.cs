@@ -376,7 +376,7 @@ namespace IniFile
 				iniData = (IniData)iniDataArray[i];
 
 				/* キー文字列が一致したらマッチングさせる */
-				if (string.Compare(iniData.Key, strKey, true) == 0)
+				if ((string.Compare(iniData.Key, strKey, true) == 0) && (string.Compare(strSection, iniData.Section, true) == 0))
 				{
 					if (strParameter == null)
 					{
@@ -434,14 +434,14 @@ namespace IniFile
 				}
 				else
 				{
-					// The insert sits inside this section, so only sections starting after it
-					// shift by one.
+					// The insert sits inside this section, so sections starting after it shift by
+					// one, and so does another section starting at the same row when this one holds no rows.
 					iniDataArray.Insert(i - delFollows, new IniData(strSection, strKey, strParameter, blDoubleQuotation));
 					sectCount = sectionList.Count;
 					for(sectIndex = 0; sectCount > sectIndex; sectIndex++)
 					{
 						seek = (int)sectionList.GetByIndex(sectIndex);
-						if (seek > tmpSectionPos)
+						if ((seek > tmpSectionPos) || ((seek == tmpSectionPos) && (seek == i - delFollows) && (sectIndex != sectionIndex)))
 						{
 							sectionList.SetByIndex(sectIndex, seek + 1);
 						}
@@ -519,7 +519,7 @@ namespace IniFile
 						{
 							/* 重複したセクションなので、以降の行はそのまま格納する */
 							blKeyProceed = true;
-							this._AddIniData(tmpSection, tmpKey, iniLine, ref iniDataArray, lastIsChain);
+							this._AddIniData(tmpSection, "", iniLine, ref iniDataArray, lastIsChain);
 						}
 						else
 						{
@@ -540,7 +540,7 @@ namespace IniFile
 						else
 						{
 							/* パルサエラーなのでパラメータにiniLineを突っ込んでおく */
-							this._AddIniData(tmpSection, tmpKey, iniLine, ref iniDataArray, lastIsChain);
+							this._AddIniData(tmpSection, "", iniLine, ref iniDataArray, lastIsChain);
 						}
 						if (sectCheck == true)
 						{
@@ -662,21 +662,21 @@ namespace IniFile
 			for(i = 0; i < IniDataCount; i++)
 			{
 				iniData = (IniData)iniDataArray[i];
-				// Rows with an empty key are written as raw text, with no header and no quoting.
+				// A header is written whenever the section name differs from the previous
+				// row. The comparison is case-sensitive, so the same section spelled in
+				// another case gets a second header.
+				if (tmpSection != iniData.Section)
+				{
+					tmpSection = iniData.Section;
+					tmpData.Append("[" + tmpSection + "]" + "\r\n");
+				}
+				// Rows with an empty key are written as raw text, with no quoting.
 				if (iniData.Key == "")
 				{
 					tmpData.Append(iniData.Parameter + "\r\n");
 				}
 				else
 				{
-					// A header is written whenever the section name differs from the previous
-					// keyed row. The comparison is case-sensitive, so the same section spelled in
-					// another case gets a second header.
-					if (tmpSection != iniData.Section)
-					{
-						tmpSection = iniData.Section;
-						tmpData.Append("[" + tmpSection + "]" + "\r\n");
-					}
 					if (iniData.blDoubleQuotation == true)
 					{
 						tmpData.Append(iniData.Key + "=" +
@@ -946,6 +946,9 @@ namespace IniFile
 				}
 				catch (Exception)
 				{
+					// The file could not be read, so the copy starts from the data held in memory.
+					m_IniDataArrayW = new ArrayList(m_IniDataArray);
+					m_SectionListW = new SortedList(m_SectionList);
 				}
 				this._ExecuteDeleteList(ref m_IniDataArrayW, ref m_SectionListW);
 			}
@@ -953,15 +956,17 @@ namespace IniFile
 			for(i = 0; i < intCount; i ++)
 			{
 				iniData = (IniData)m_IniDataArray[i];
-				// Raw rows (key "") never match an existing key, so each save inserts them again.
+				// In sync mode raw rows (key "") are already in the copy, and an empty key would
+				// match the first raw row of the section, so they are skipped.
+				if ((blnNoSync == false) && (iniData.Key == "")) continue;
 				this._SetIniString(iniData.Section, iniData.Key, iniData.Parameter, ref m_IniDataArrayW, ref m_SectionListW, iniData.blDoubleQuotation);
 			}
 			/* 操作結果のリストをファイルとしてメモリ上に構築 */
 			this.IniToFile(ref m_FileDataW, ref m_IniDataArrayW);
 			try
 			{
-			// GetDirectoryName returns null for a root path, and Directory.Exists(null) is false.
-			if (!Directory.Exists(Path.GetDirectoryName(strPath)))
+			// GetDirectoryName returns "" for a bare file name and null for a root path; neither needs a folder made.
+			if (!string.IsNullOrEmpty(Path.GetDirectoryName(strPath)) && !Directory.Exists(Path.GetDirectoryName(strPath)))
 			{
 				Directory.CreateDirectory(Path.GetDirectoryName(strPath));
 			}
