@@ -607,7 +607,7 @@ namespace PJData
 						break;
 					case GAIN_ID.GID_GROUPID:
 						Gain.intMin = (int)GROUPID_VALUE.GROUPID_MIN;
-						Gain.intMax = (int)GROUPID_VALUE.GROUPID_MIN;
+						Gain.intMax = (int)GROUPID_VALUE.GROUPID_MAX;
 						Gain.intCurrent = 0;
 						break;
 				}
