@@ -362,7 +362,7 @@ namespace PcCtlUtPro4
 		private string f_GetVersionString()
 		{
 			string[] strArray;
-			strArray = System.Windows.Forms.Application.ProductVersion.Split(',');
+			strArray = System.Windows.Forms.Application.ProductVersion.Split('.', ',');
 
 			try
 			{
