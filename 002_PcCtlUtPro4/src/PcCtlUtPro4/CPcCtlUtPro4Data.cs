@@ -1133,11 +1133,11 @@ namespace PcCtlUtPro4
         public void f_InitProjectorDataTemp()
         {
             //削除フラグ初期化
-            m_deletedDataID.Initialize();
+            Array.Clear(m_deletedDataID, 0, m_deletedDataID.Length);
             //プロジェクタコレクションをクリア
             m_colTempPjDatas.Clear();
             //使用済みIDをクリア
-            m_usedDataIDTemp.Initialize();
+            Array.Clear(m_usedDataIDTemp, 0, m_usedDataIDTemp.Length);
         }
 
         /// <summary>
