@@ -267,6 +267,11 @@ namespace PcCtlUtPro4
                 Debug.Print("The Process Failed :{0}", ex);
                 raise_ProcessEndEvent(SMTPThreads.SMTP_RESULT.SR_INVALIDSETTING);
             }
+			catch (ArgumentException ex) 
+			{
+                Debug.Print("The Process Failed :{0}", ex);
+                raise_ProcessEndEvent(SMTPThreads.SMTP_RESULT.SR_INVALIDSETTING);
+            }
 			catch (ObjectDisposedException ex) 
 			{
 				Debug.Print("The Process Failed :{0}", ex);
