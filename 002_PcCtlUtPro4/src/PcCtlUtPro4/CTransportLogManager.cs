@@ -126,6 +126,7 @@ namespace PcCtlUtPro4
                     threadWait.Reset();
                 }
             }
+            threadWait.Close();
         }
 
         protected void AddLogProc(CLogThreadCommandBase command)
@@ -188,6 +189,7 @@ namespace PcCtlUtPro4
                     this.raise_ProcessError(e.Message, CLogThreadCommandBase.ThreadCommand.Abort);
                 }
             }
+            CommandAbort();
         }
 
         protected int CreateThread()
