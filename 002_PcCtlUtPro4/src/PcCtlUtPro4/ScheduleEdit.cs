@@ -197,6 +197,7 @@ namespace PcCtlUtPro4
             this.button2.TabIndex = 16;
             this.button2.Text = "&Entry";
             this.button2.UseVisualStyleBackColor = true;
+            this.button2.DialogResult = System.Windows.Forms.DialogResult.OK;
             // 
             // btnCancel
             // 
