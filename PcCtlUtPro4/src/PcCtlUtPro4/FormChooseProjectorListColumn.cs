@@ -327,8 +327,9 @@ namespace PcCtlUtPro4
         private void btnOK_Click(object sender,
                                  System.EventArgs e)
         {
-            // The column data is written only here; Cancel closes the dialog and leaves
-            // m_arrPjListDetailColumns as it was.
+            // The list rows are copied back only here; the reset button has already refilled
+            // m_arrPjListDetailColumns from the defaults, so the caller hands in a copy and keeps
+            // its own list on Cancel.
             this.f_UpdateColumnData(true);
 
             this.Close();
