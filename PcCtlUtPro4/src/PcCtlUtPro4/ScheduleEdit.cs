@@ -27,7 +27,7 @@ namespace PcCtlUtPro4
 
         private System.Windows.Forms.Label lblComment;
         private System.Windows.Forms.TextBox edtComment;
-        private System.Windows.Forms.Button button2;
+        private System.Windows.Forms.Button btnEntry;
         private System.Windows.Forms.Button btnCancel;
         private System.Windows.Forms.Label label4;
         private System.Windows.Forms.Label lblDayOfTheWeekDate;
@@ -93,7 +93,7 @@ namespace PcCtlUtPro4
             this.cmbFunction = new System.Windows.Forms.ComboBox();
             this.lblComment = new System.Windows.Forms.Label();
             this.edtComment = new System.Windows.Forms.TextBox();
-            this.button2 = new System.Windows.Forms.Button();
+            this.btnEntry = new System.Windows.Forms.Button();
             this.btnCancel = new System.Windows.Forms.Button();
             this.label4 = new System.Windows.Forms.Label();
             this.lblDayOfTheWeekDate = new System.Windows.Forms.Label();
@@ -189,15 +189,15 @@ namespace PcCtlUtPro4
             this.edtComment.Size = new System.Drawing.Size(273, 19);
             this.edtComment.TabIndex = 15;
             // 
-            // button2
+            // btnEntry
             // 
-            this.button2.Location = new System.Drawing.Point(197, 272);
-            this.button2.Name = "button2";
-            this.button2.Size = new System.Drawing.Size(75, 23);
-            this.button2.TabIndex = 16;
-            this.button2.Text = "&Entry";
-            this.button2.UseVisualStyleBackColor = true;
-            this.button2.DialogResult = System.Windows.Forms.DialogResult.OK;
+            this.btnEntry.Location = new System.Drawing.Point(197, 272);
+            this.btnEntry.Name = "btnEntry";
+            this.btnEntry.Size = new System.Drawing.Size(75, 23);
+            this.btnEntry.TabIndex = 16;
+            this.btnEntry.Text = "&Entry";
+            this.btnEntry.UseVisualStyleBackColor = true;
+            this.btnEntry.DialogResult = System.Windows.Forms.DialogResult.OK;
             // 
             // btnCancel
             // 
@@ -408,7 +408,7 @@ namespace PcCtlUtPro4
             this.Controls.Add(this.cmbDayOfTheWeekDate);
             this.Controls.Add(this.label4);
             this.Controls.Add(this.btnCancel);
-            this.Controls.Add(this.button2);
+            this.Controls.Add(this.btnEntry);
             this.Controls.Add(this.edtComment);
             this.Controls.Add(this.lblComment);
             this.Controls.Add(this.cmbAdvancedSetting);
