@@ -355,7 +355,7 @@ namespace PelviNex
 					break;
 				// Returns -2 for an unknown device type. The previous port is then kept.
 				default:
-					result = -2;
+					result = (int)PjException.ErrorCode.ARGOUTOFRANGE;
 					return result;
 				}
 
@@ -363,7 +363,7 @@ namespace PelviNex
 			}
 			catch (OutOfMemoryException)
 			{
-				result = -30;
+				result = (int)PjException.ErrorCode.OUTOFMEMORY;
 				return result;
 			}
 			try

@@ -84,17 +84,17 @@ namespace PelviNex
 				}
 				catch (ArgumentNullException)
 				{
-					result = -1;
+					result = (int)PjException.ErrorCode.ARGNULLPTR;
 					return result;
 				}
 				catch (FormatException)
 				{
-					result = -3;
+					result = (int)PjException.ErrorCode.ARGSTRINGERROR;
 					return result;
 				}
 				catch (OverflowException)
 				{
-					result = -2;
+					result = (int)PjException.ErrorCode.ARGOUTOFRANGE;
 					return result;
 				}
 				this.blocking = blocking;
@@ -143,7 +143,7 @@ namespace PelviNex
 				{
 					tcpClient = null;
 					openThread = null;
-					result = -30;
+					result = (int)PjException.ErrorCode.OUTOFMEMORY;
 					return result;
 				}
 				catch (Exception ex2)
@@ -169,7 +169,7 @@ namespace PelviNex
 			if (tcpClient == null)
 			{
 				Debug.WriteLine("接続されていないデバイスに対して操作を実行しようとしました。");
-				result = -5;
+				result = (int)PjException.ErrorCode.NODEVICE;
 			}
 			else
 			{
@@ -295,7 +295,7 @@ namespace PelviNex
 			if (tcpClient == null)
 			{
 				Debug.WriteLine("接続されていないデバイスに対して操作を実行しようとしました。");
-				return -5;
+				return (int)PjException.ErrorCode.NODEVICE;
 			}
 			NetworkStream st = null;
 			try
@@ -306,7 +306,7 @@ namespace PelviNex
 			{
 				Debug.WriteLine("接続されていないデバイスに対して操作を実行しようとしました。");
 				connected = tcpClient.Connected;
-				int result = -5;
+				int result = (int)PjException.ErrorCode.NODEVICE;
 				return result;
 			}
 			int num = 0;
@@ -320,19 +320,19 @@ namespace PelviNex
 				catch (ArgumentNullException)
 				{
 					Debug.WriteLine("APIの引数に不正なnullptrがあります。");
-					result = -1;
+					result = (int)PjException.ErrorCode.ARGNULLPTR;
 					return result;
 				}
 				catch (ArgumentOutOfRangeException)
 				{
 					Debug.WriteLine("APIの引数に範囲外の数値があります。");
-					result = -2;
+					result = (int)PjException.ErrorCode.ARGOUTOFRANGE;
 					return result;
 				}
 				catch (Exception)
 				{
 					Debug.WriteLine("接続されていないデバイスに対して操作を実行しようとしました。");
-					result = -5;
+					result = (int)PjException.ErrorCode.NODEVICE;
 					return result;
 				}
 				finally
@@ -344,7 +344,7 @@ namespace PelviNex
 				{
 					Debug.WriteLine("受信時に接続先からソケットをリセットされました。");
 					m_LastError = new PjException(PjException.ErrorCode.RXSOCKETRESET, "受信時に接続先からソケットをリセットされました。");
-					result = -305;
+					result = (int)PjException.ErrorCode.RXSOCKETRESET;
 					return result;
 				}
 				RaiseOnResponse(data, num);

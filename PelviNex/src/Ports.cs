@@ -508,17 +508,16 @@ namespace PelviNex
 	        }
 	        catch (System.ArgumentNullException)
 	        {
-	            // These literals match ARGNULLPTR, ARGSTRINGERROR and ARGOUTOFRANGE, and LastError
-	            // is not updated on these paths.
-	            return -1;	// ARGNULLPTR
+	            // LastError is not updated on these paths.
+	            return (int)PjException.ErrorCode.ARGNULLPTR;
 	        }
 	        catch (System.FormatException)
 	        {
-	            return -3;	// ARGSTRINGERROR
+	            return (int)PjException.ErrorCode.ARGSTRINGERROR;
 	        }
 	        catch (System.OverflowException)
 	        {
-	            return -2;	// ARGOUTOFRANGE
+	            return (int)PjException.ErrorCode.ARGOUTOFRANGE;
 	        }
 	        this.blocking = blocking;
 	        try
@@ -693,8 +692,7 @@ namespace PelviNex
 	        if (p == null)
 	        {
 	            Debug.WriteLine("接続されていないデバイスに対して操作を実行しようとしました。");
-	            // -5 matches NODEVICE.
-	            return -5;
+	            return (int)PjException.ErrorCode.NODEVICE;
 	        }
 	        int rxSize = 0;
 	        // Read is called only when bytes are already waiting, so with the infinite read
@@ -712,17 +710,17 @@ namespace PelviNex
 	            catch (System.ArgumentNullException)
 	            {
 	                Debug.WriteLine("APIの引数に不正なnullptrがあります。");
-	                return -1;  // ARGNULLPTR
+	                return (int)PjException.ErrorCode.ARGNULLPTR;
 	            }
 	            catch (System.ArgumentOutOfRangeException)
 	            {
 	                Debug.WriteLine("APIの引数に範囲外の数値があります。");
-	                return -2;  // ARGOUTOFRANGE
+	                return (int)PjException.ErrorCode.ARGOUTOFRANGE;
 	            }
 	            catch (System.InvalidOperationException)
 	            {
 	                Debug.WriteLine("接続されていないデバイスに対して操作を実行しようとしました。");
-	                return -5; // NODEVICE
+	                return (int)PjException.ErrorCode.NODEVICE;
 	            }
 	        }
 	        return rxSize;
