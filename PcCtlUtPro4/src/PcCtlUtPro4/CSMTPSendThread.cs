@@ -257,18 +257,10 @@ namespace PcCtlUtPro4
                     return;
                 }
             } 
-			catch (ArgumentNullException ex) 
-			{
-                Debug.Print("The Process Failed :{0}", ex);
-                raise_ProcessEndEvent(SMTPThreads.SMTP_RESULT.SR_INVALIDSETTING);
-            } 
-			catch (ArgumentOutOfRangeException ex) 
-			{
-                Debug.Print("The Process Failed :{0}", ex);
-                raise_ProcessEndEvent(SMTPThreads.SMTP_RESULT.SR_INVALIDSETTING);
-            }
 			catch (ArgumentException ex) 
 			{
+                // Also takes ArgumentNullException and ArgumentOutOfRangeException, and the empty
+                // sender or server that MailAddress and Host refuse.
                 Debug.Print("The Process Failed :{0}", ex);
                 raise_ProcessEndEvent(SMTPThreads.SMTP_RESULT.SR_INVALIDSETTING);
             }
