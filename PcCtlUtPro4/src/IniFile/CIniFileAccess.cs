@@ -966,9 +966,10 @@ namespace IniFile
 			try
 			{
 			// GetDirectoryName returns "" for a bare file name and null for a root path; neither needs a folder made.
-			if (!string.IsNullOrEmpty(Path.GetDirectoryName(strPath)) && !Directory.Exists(Path.GetDirectoryName(strPath)))
+			string strDirectory = Path.GetDirectoryName(strPath);
+			if (!string.IsNullOrEmpty(strDirectory) && !Directory.Exists(strDirectory))
 			{
-				Directory.CreateDirectory(Path.GetDirectoryName(strPath));
+				Directory.CreateDirectory(strDirectory);
 			}
 			/* メモリ上に構築したファイルを出力 */
 			streamWriter = new StreamWriter(strPath, false, Encoding.GetEncoding(this.m_CodePageName));
