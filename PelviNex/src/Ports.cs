@@ -260,7 +260,8 @@ namespace PelviNex
 	        blocking = true;
 	        connected = false;
 	        wrote = false;
-	        sendQueue = new Queue();
+	        // Callers queue frames while a send thread takes them, so each call on the queue is locked.
+	        sendQueue = Queue.Synchronized(new Queue());
 		}
 		~PortBase()
 		{
