@@ -89,6 +89,35 @@ namespace PcCtlUtPro4.Tests
             Assert.False(th.IsConnected);
         }
 
+        // Deleted and disposed as CPcCtlUtPro4Data deletes a projector, while its worker is inside AllUpdate's
+        // completion with the connection lock taken: that run lets the lock go, so one added again at the address answers.
+        [Fact]
+        public void DeletedWhileItsCommandRunsLeavesTheConnectionFree()
+        {
+            string port = StartStandIn();
+            CProjectorDataThread deleted = NewThread(207, port, false);
+            ManualResetEvent inside = new ManualResetEvent(false), gone = new ManualResetEvent(false);
+            deleted.ProcessCompleted += (r, id, c) => { if (c == CThreadCommandBase.ThreadCommand.AllUpdate) { inside.Set(); gone.WaitOne(); } };
+            deleted.AllUpdate();
+            Assert.True(inside.WaitOne(60000), "no AllUpdate completion");
+            deleted.Delete();
+            ((IDisposable)deleted).Dispose();
+            gone.Set();
+            // The run has ended once its data-ID mutex is free; the connection lock must be free by then.
+            using (Mutex run = new Mutex(false, "207"))
+            {
+                Assert.True(run.WaitOne(60000), "the deleted projector's run never ended");
+                run.ReleaseMutex();
+            }
+            using (Mutex connection = new Mutex(false, "127.0.0.1:" + port))
+            {
+                Assert.True(connection.WaitOne(0), "the connection lock is still held");
+                connection.ReleaseMutex();
+            }
+            CProjectorDataThread again = NewThread(208, port, false);
+            Assert.Empty(Run(again, again.AllUpdate));
+        }
+
         [Fact]
         public void OfflineRepliesComeFromOfflineProjector()
         {

@@ -744,6 +744,15 @@ namespace PJData
 				}
 				finally
 				{
+					// Deleted or disposed during this run: only this thread can release the connection
+					// lock it took, and Delete may have dropped its handle, so it is opened by name.
+					if (m_csConnectionStatus == CONNECTION_STATUS.CS_DELETED || m_Resources == null)
+					{
+						using (Mutex connection = new Mutex(false, f_GetMultiMonitorMutexString()))
+						{
+							try { connection.ReleaseMutex(); } catch (Exception) { /* not held by this run */ }
+						}
+					}
 					mutex.ReleaseMutex();
 				}
 			}
