@@ -1,7 +1,9 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using Microsoft.Win32;
 using PelviNex;
 using PJData;
 using Xunit;
@@ -78,6 +80,7 @@ namespace PcCtlUtPro4.Tests
                 data.MailSetting.ToAddress.Add("ops@example.com");
                 data.MailSetting.SMTPServer = "127.0.0.1";
                 data.MailSetting.nAuthorityMethod = 2;
+                data.MailSetting.Password = "s3cret";
                 data.OptionSetting.AutoUpdateInterval = 25;
                 data.NoOperatingDate.Add(day);
                 data.MainPosX = 40;
@@ -92,6 +95,9 @@ namespace PcCtlUtPro4.Tests
                 Assert.Equal(new object[] { "ops@example.com" }, data.MailSetting.ToAddress.ToArray());
                 Assert.Equal("127.0.0.1", data.MailSetting.SMTPServer);
                 Assert.Equal(2, data.MailSetting.nAuthorityMethod);
+                Assert.Equal("s3cret", data.MailSetting.Password);
+                using (RegistryKey mail = Registry.CurrentUser.OpenSubKey(CPcCtlUtPro4Reg.APPREG_KEY_MAIL))
+                    Assert.IsType<byte[]>(mail.GetValue(CPcCtlUtPro4Reg.APPREG_NAME_MAILPASS));
                 Assert.Equal(25, data.OptionSetting.AutoUpdateInterval);
                 Assert.True(data.NoOperatingDate.IsNoOperatingDate(day));
                 Assert.False(data.NoOperatingDate.IsNoOperatingDate(day.AddDays(1)));
@@ -144,6 +150,16 @@ namespace PcCtlUtPro4.Tests
                     Assert.NotEqual("", form.Text);
                     form.Close();
                     form.Dispose();
+                }
+                // A speed factor that is no number leaves the virtual clock dialog open, unanswered.
+                using (VirtualTimeSetting clock = new VirtualTimeSetting())
+                {
+                    clock.Show();
+                    Application.DoEvents();
+                    ((TextBox)typeof(VirtualTimeSetting).GetField("txtAcceleration", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(clock)).Text = "x";
+                    ((Button)typeof(VirtualTimeSetting).GetField("btnOK", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(clock)).PerformClick();
+                    Assert.Equal(DialogResult.None, clock.DialogResult);
+                    Assert.True(clock.Visible);
                 }
             }
         }

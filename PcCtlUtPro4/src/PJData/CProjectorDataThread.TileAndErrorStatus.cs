@@ -198,8 +198,8 @@ namespace PJData
 				}
 			}
 			foreach (GAIN_INFO tmpWork in m_GainCollection) {
-				tmpGain = tmpWork;
 				if (tmpWork.ID == GAIN_ID.GID_ENABLE && tmpWork.SubCat == GAIN_SUBCAT.GSUB_NONE) {
+					tmpGain = tmpWork;
 					//仕様により、エネーブル状態の小項目の有無によらず対象の値を常に消去しておく
 					tmpWork.intMax = 0;
 					tmpWork.intCurrent = 0;
@@ -275,8 +275,8 @@ namespace PJData
 				}
 			}
 			foreach (GAIN_INFO tmpWork in m_GainCollection) {
-				tmpGain = tmpWork;
 				if (tmpWork.ID == GAIN_ID.GID_POWERLAMP && tmpWork.SubCat == GAIN_SUBCAT.GSUB_NONE) {
+					tmpGain = tmpWork;
 					//仕様により、エネーブル状態の小項目の有無によらず対象の値を常に消去しておく
 					tmpWork.intMax = 0;
 					tmpWork.intCurrent = 0;
@@ -447,8 +447,8 @@ namespace PJData
 				}
 			}
 			foreach (GAIN_INFO tmpWork in m_GainCollection) {
-				tmpGain = tmpWork;
 				if (tmpWork.ID == GAIN_ID.GID_GROUPID && tmpWork.SubCat == GAIN_SUBCAT.GSUB_NONE) {
+					tmpGain = tmpWork;
 					//仕様により、エネーブル状態の小項目の有無によらず対象の値を常に消去しておく
 					tmpWork.intMax = 0;
 					tmpWork.intCurrent = 0;

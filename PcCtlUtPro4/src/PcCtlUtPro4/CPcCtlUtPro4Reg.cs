@@ -1,5 +1,7 @@
 using System;
 using System.Collections;
+using System.Security.Cryptography;
+using System.Text;
 using Microsoft.Win32;
 
 namespace PcCtlUtPro4
@@ -376,7 +378,16 @@ namespace PcCtlUtPro4
             m_MailSetting.SMTPServer    = f_ReadMailString(APPREG_NAME_MAILSMTPSERVER);
             m_MailSetting.POP3Server    = f_ReadMailString(APPREG_NAME_MAILPOP3SERVER);
             m_MailSetting.UserName      = f_ReadMailString(APPREG_NAME_MAILUSER);
-            m_MailSetting.Password      = f_ReadMailString(APPREG_NAME_MAILPASS);
+            byte[] bytPass = null;
+            if (ReadRegistryBin(strKeyMail, APPREG_NAME_MAILPASS, ref bytPass) == REG_RESULT.RR_NOERROR)
+            {
+                String strPass = "";
+                try { strPass = Encoding.UTF8.GetString(ProtectedData.Unprotect(bytPass, null, DataProtectionScope.CurrentUser)); }
+                catch (CryptographicException) { }  // encrypted under another user's key: read as unset
+                m_MailSetting.Password = (strPass != "") ? strPass : null;
+            }
+            else
+                m_MailSetting.Password  = f_ReadMailString(APPREG_NAME_MAILPASS);    // a password saved as plain text before
             m_MailSetting.SenderAddress = f_ReadMailString(APPREG_NAME_MAILSENDER);
             ReadRegistryInt(strKeyMail, APPREG_NAME_MAILAUTHORITY, ref intAuthority);
             m_MailSetting.nAuthorityMethod = intAuthority;
@@ -545,7 +556,8 @@ namespace PcCtlUtPro4
             WriteRegistryString(strKeyMail, APPREG_NAME_MAILSMTPSERVER, m_MailSetting.SMTPServer);
             WriteRegistryString(strKeyMail, APPREG_NAME_MAILPOP3SERVER, m_MailSetting.POP3Server);
             WriteRegistryString(strKeyMail, APPREG_NAME_MAILUSER,       m_MailSetting.UserName);
-            WriteRegistryString(strKeyMail, APPREG_NAME_MAILPASS,       m_MailSetting.Password);
+            // The password is kept encrypted for the current user (DPAPI), not as readable text.
+            WriteRegistryBin(strKeyMail, APPREG_NAME_MAILPASS, ProtectedData.Protect(Encoding.UTF8.GetBytes(m_MailSetting.Password ?? ""), null, DataProtectionScope.CurrentUser));
             WriteRegistryString(strKeyMail, APPREG_NAME_MAILSENDER,     m_MailSetting.SenderAddress);
             WriteRegistryInt(strKeyMail, APPREG_NAME_MAILAUTHORITY, m_MailSetting.nAuthorityMethod);
             return REG_RESULT.RR_NOERROR;

@@ -68,8 +68,8 @@ namespace PcCtlUtPro4
                 this.m_VirtualDate = new DateTime(this.dateStartDate.Value.Year, this.dateStartDate.Value.Month, this.dateStartDate.Value.Day, this.dateStartTime.Value.Hour, this.dateStartTime.Value.Minute, this.dateStartTime.Value.Second);
             }
             // This runs after the mode and date are stored. If the text is not an integer, the
-            // exception leaves those fields changed and DialogResult unset.
-            this.m_VirtualTimeIncrease = int.Parse(this.txtAcceleration.Text);
+            // dialog stays open with DialogResult unset, and the caller reads nothing.
+            if (!int.TryParse(this.txtAcceleration.Text, out this.m_VirtualTimeIncrease)) return;
             this.DialogResult = DialogResult.OK;
             this.Close();
         }
